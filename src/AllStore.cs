@@ -1,0 +1,11 @@
+using UnityEngine;
+using ClientServiceLibTest;
+
+public class AllStore : MonoBehaviour {
+	private void OnEnable ()
+	{
+		// Builds every goods entry each time this tab is enabled.
+		TeamStoreView tsv = FuckUtils.FetchControl<TeamStoreView>(GameStart.CDMPanel.transform,@"cdscPanel");
+		tsv.BulidAllGoods();
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Check mode: automatic or other.
+/// </summary>
+public enum CheckType
+{
+	Auto,
+	Other
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Country choices for the game.
+/// </summary>
+public enum CountryName
+{
+	china,
+	japan,
+	hongkong,
+	taiwan
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a curve rises or falls.
+/// </summary>
+public enum CurveDirection
+{
+	Up,
+	Down
+}

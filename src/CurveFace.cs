@@ -1,0 +1,8 @@
+/// <summary>
+/// The side a curve faces.
+/// </summary>
+public enum CurveFace
+{
+	Left,
+	Right
+}

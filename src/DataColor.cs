@@ -1,0 +1,9 @@
+/// <summary>
+/// Colours used when showing data.
+/// </summary>
+public enum DataColor
+{
+	red,
+	green,
+	yellow
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Links a target object back to the switch it belongs to.
+/// </summary>
+public class DeviceTarget : MonoBehaviour {
+
+	public DeviceSwitch deviceSwitch;
+
+
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Kinds of track device; None is the default.
+/// </summary>
+public enum DeviceType
+{
+	None,
+	Bean,
+	UpSpeed,
+	DownSpeed,
+	Curve,
+	StartUp
+}

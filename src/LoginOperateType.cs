@@ -1,0 +1,11 @@
+/// <summary>
+/// What a login attempt is doing; None is the default.
+/// </summary>
+public enum LoginOperateType
+{
+	None,
+	Login,
+	Create,
+	Facebook,
+	Reconnect
+}

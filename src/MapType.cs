@@ -1,0 +1,8 @@
+/// <summary>
+/// Kinds of track map.
+/// </summary>
+public enum MapType
+{
+	CLASSIC,
+	FUN
+}

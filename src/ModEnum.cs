@@ -1,0 +1,9 @@
+/// <summary>
+/// Race modes.
+/// </summary>
+public enum ModEnum
+{
+	ClassicMod,
+	FreeMod,
+	ContinuesMod
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MoveSample : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// Moves 2 units on x and back forever; the 0.1 s delay applies before the tween starts.
+		iTween.MoveBy(gameObject, iTween.Hash("x", 2, "easeType", "easeInOutExpo", "loopType", "pingPong", "delay", .1));	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using ClientServiceLibTest;
+
+public class NoSaleStore : MonoBehaviour {
+	private void OnEnable ()
+	{
+		// Same view as AllStore, filtered to the unsold goods.
+		TeamStoreView tsv = FuckUtils.FetchControl<TeamStoreView>(GameStart.CDMPanel.transform,@"cdscPanel");
+		tsv.BulidNosale();        
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Protocol priority; Normal is the default.
+/// </summary>
+public enum ProtocolLevel
+{
+	Normal,
+	Hight
+}

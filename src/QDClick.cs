@@ -1,0 +1,11 @@
+using UnityEngine;
+using gnet;
+
+public class QDClick : MonoBehaviour {
+	
+	void OnClick(){
+		RequestGetSignInInfo r = new RequestGetSignInInfo();
+		MainStart.manager.SendProtocol(r);   //gnet/RequestGetSignInInfo
+		
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Kinds of recorded race data.
+/// </summary>
+public enum RecordType
+{
+	Standard,
+	Skill,
+	Device,
+	DownTouch
+}

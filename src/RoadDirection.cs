@@ -1,0 +1,8 @@
+/// <summary>
+/// Direction a road runs in.
+/// </summary>
+public enum RoadDirection
+{
+	Positive,
+	Reverse
+}

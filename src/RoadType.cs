@@ -1,0 +1,11 @@
+/// <summary>
+/// Road segment shapes.
+/// </summary>
+public enum RoadType
+{
+	Liner,
+	Curve,
+	Slop,
+	Curve_Slop,
+	Bridge
+}

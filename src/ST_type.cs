@@ -1,0 +1,44 @@
+/// <summary>
+/// Statistic keys: archive entries are 4000 plus their index and daily entries 5000 plus their
+/// index, e.g. ST_DAILY_12 is 5012; 16 to 38 have no entries.
+/// </summary>
+public enum ST_type
+{
+	ST_LOG_TIME = 1,
+	ST_MAP_BASE = 2000,
+	ST_ARCHIVE_BASE = 4000,
+	ST_ARCHIVE_1 = 4001,
+	ST_ARCHIVE_2 = 4002,
+	ST_ARCHIVE_3 = 4003,
+	ST_ARCHIVE_4 = 4004,
+	ST_ARCHIVE_5 = 4005,
+	ST_ARCHIVE_6 = 4006,
+	ST_ARCHIVE_7 = 4007,
+	ST_ARCHIVE_8 = 4008,
+	ST_ARCHIVE_9 = 4009,
+	ST_DAILY_TASK = 5000,
+	ST_DAILY_1 = 5001,
+	ST_DAILY_2 = 5002,
+	ST_DAILY_3 = 5003,
+	ST_DAILY_4 = 5004,
+	ST_DAILY_5 = 5005,
+	ST_DAILY_6 = 5006,
+	ST_DAILY_7 = 5007,
+	ST_DAILY_8 = 5008,
+	ST_DAILY_9 = 5009,
+	ST_DAILY_10 = 5010,
+	ST_DAILY_11 = 5011,
+	ST_DAILY_12 = 5012,
+	ST_DAILY_13 = 5013,
+	ST_DAILY_14 = 5014,
+	ST_DAILY_15 = 5015,
+	ST_DAILY_39 = 5039,
+	ST_DAILY_40 = 5040,
+	ST_DAILY_41 = 5041,
+	ST_DAILY_42 = 5042,
+	ST_DAILY_43 = 5043,
+	ST_DAILY_44 = 5044,
+	ST_DAILY_45 = 5045,
+	ST_DAILY_46 = 5046,
+	ST_DAILY_47 = 5047
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Skill button; during tutorial step 0 it first clears the hint and resumes play.
+/// </summary>
+public class SkillTouch : MonoBehaviour
+{
+    public GameMatch gameMatch;
+
+    public void OnPress(bool isDown)
+    {
+        if (Singleton<GameUser>.Instance.taskid == 0 && GameMatch.game_ui.transform.Find("NewBee/EP12-1").gameObject.active)
+        {
+            GameMatch.game_ui.transform.Find("NewBee/EP12-1").gameObject.SetActive(false);
+            gameMatch.PauseState(false);
+            // Resumes at five times normal speed, not 1.
+            Time.timeScale = 5f;
+        }
+
+
+        gameMatch.SendSkill();
+    }
+}

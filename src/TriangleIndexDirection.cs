@@ -1,0 +1,8 @@
+/// <summary>
+/// Winding order for triangle indices.
+/// </summary>
+public enum TriangleIndexDirection
+{
+	Positive,
+	Reverse
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// User init state; NULL is the default.
+/// </summary>
+public enum UserStatus
+{
+	NULL,
+	INITED
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using gnet;
+
+/// <summary>
+/// Empty component.
+/// </summary>
+public class dailytask : MonoBehaviour
+{
+
+}

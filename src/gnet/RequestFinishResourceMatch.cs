@@ -1,0 +1,206 @@
+using gbean;
+using gideas;
+using gfx;
+using gcore;
+using gobj;
+using gui;
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using GNET.IO;
+using GNET.Common;
+
+namespace gnet
+{
+/// <summary>
+/// Request sent when a resource match ends. Its wire layout is the same as the regular finish
+/// request; only the type id differs.
+/// </summary>
+public class RequestFinishResourceMatch : GNET.IO.Protocol
+{
+	#region properties
+	public int mid;
+	public int result;
+	public int score;
+	public float time;
+	public float distance;
+	public float usepower;
+	public float usedura;
+	public System.Collections.Generic.Dictionary<int, int> notify;
+	public string data;
+	#endregion
+
+	public static readonly int	PROTOCOL_TYPE;
+	public static readonly int	PROTOCOL_SIZE;
+	public static readonly int	PROTOCOL_PRIO;
+
+	public RequestFinishResourceMatch() : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+	{
+		mid = (int)0;
+		result = (int)0;
+		score = (int)0;
+		time = (float)0;
+		distance = (float)0;
+		usepower = (float)0;
+		usedura = (float)0;
+		notify = new System.Collections.Generic.Dictionary<int, int>();
+		data = (string)string.Empty;
+	}
+	public RequestFinishResourceMatch(
+		int _mid_,
+		int _result_,
+		int _score_,
+		float _time_,
+		float _distance_,
+		float _usepower_,
+		float _usedura_,
+		System.Collections.Generic.Dictionary<int, int> _notify_,
+		string _data_) : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+	{
+		mid = (int)_mid_;
+		result = (int)_result_;
+		score = (int)_score_;
+		time = (float)_time_;
+		distance = (float)_distance_;
+		usepower = (float)_usepower_;
+		usedura = (float)_usedura_;
+		// The copy keeps the caller's map and this request independent.
+		notify = new System.Collections.Generic.Dictionary<int, int>((IDictionary<int, int>)_notify_);
+		data = (string)string.Copy(_data_);
+	}
+
+	static RequestFinishResourceMatch()
+	{
+		// This id alone tells this message apart from the regular finish request on the wire.
+		PROTOCOL_TYPE = 131245;
+		PROTOCOL_SIZE = 65535;
+		PROTOCOL_PRIO = 1;
+		RequestFinishResourceMatch _xa_ = new RequestFinishResourceMatch();
+		GNET.IO.Protocol.Register(PROTOCOL_TYPE, _xa_);
+	}
+
+	public override void Process(GNET.IO.Manager manager, GNET.IO.Session session)
+	{
+	}
+
+	public override int getType() { return PROTOCOL_TYPE; }
+	
+	public override object Clone()
+	{
+		return new RequestFinishResourceMatch(
+				mid,
+				result,
+				score,
+				time,
+				distance,
+				usepower,
+				usedura,
+				notify,
+				data);
+	}
+
+	/// <summary>
+	/// Order: seven scalars, then the map count, then the pairs, then the UTF-8 data. unmarshal
+	/// reads in the same sequence.
+	/// </summary>
+	public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream _os_)
+	{
+		_os_.marshal(mid);
+		_os_.marshal(result);
+		_os_.marshal(score);
+		_os_.marshal(time);
+		_os_.marshal(distance);
+		_os_.marshal(usepower);
+		_os_.marshal(usedura);
+		_os_.marshal(notify.Count);
+		foreach (System.Collections.Generic.KeyValuePair<int, int> _Entry_ in notify)
+		{
+			_os_.marshal(_Entry_.Key);
+			_os_.marshal(_Entry_.Value);
+		}
+		_os_.marshal(data, "UTF-8");
+		return _os_;
+	}
+
+	public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream _os_)
+	{
+		mid = _os_.unmarshal_int();
+		result = _os_.unmarshal_int();
+		score = _os_.unmarshal_int();
+		time = _os_.unmarshal_float();
+		distance = _os_.unmarshal_float();
+		usepower = _os_.unmarshal_float();
+		usedura = _os_.unmarshal_float();
+		{
+			int _Size_ = _os_.unmarshal_int();
+			// Zero or negative counts read no pairs. A repeated key throws.
+			while (_Size_-- > 0)
+			{
+				int _k_;
+				int _v_;
+				_k_ = _os_.unmarshal_int();
+				_v_ = _os_.unmarshal_int();
+				// Entries add onto whatever the map already holds.
+				notify.Add(_k_, _v_);
+			}
+		}
+		data = _os_.unmarshal_String("UTF-8");
+		return _os_;
+	}
+
+	public override bool Equals(object _o_)
+	{
+		if (_o_ == this) return true;
+		if (_o_ != null &&
+			_o_.GetType() == typeof(RequestFinishResourceMatch))
+		{
+			RequestFinishResourceMatch _oth_ = (RequestFinishResourceMatch)_o_;
+			if (mid != _oth_.mid) return false;
+			if (result != _oth_.result) return false;
+			if (score != _oth_.score) return false;
+			if (time != _oth_.time) return false;
+			if (distance != _oth_.distance) return false;
+			if (usepower != _oth_.usepower) return false;
+			if (usedura != _oth_.usedura) return false;
+			// Compares map references, so equal contents in separate maps count as unequal.
+			if (!notify.Equals(_oth_.notify)) return false;
+			if (!data.Equals(_oth_.data)) return false;
+			return true;
+		}
+		return false;
+	}
+
+	public override int GetHashCode()
+	{
+		int _h_ = 0;
+		_h_ += this.mid;
+		_h_ += this.result;
+		_h_ += this.score;
+		// Hashes the raw bits of the float, so distinct values give distinct contributions.
+		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.time), 0);
+		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.distance), 0);
+		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.usepower), 0);
+		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.usedura), 0);
+		_h_ += this.notify.GetHashCode();
+		_h_ += this.data.GetHashCode();
+		return _h_;
+	}
+
+	public override string ToString()
+	{
+		System.Text.StringBuilder _s_ = new System.Text.StringBuilder("(");
+		_s_.Append(mid).Append(",");
+		_s_.Append(result).Append(",");
+		_s_.Append(score).Append(",");
+		_s_.Append(time).Append(",");
+		_s_.Append(distance).Append(",");
+		_s_.Append(usepower).Append(",");
+		_s_.Append(usedura).Append(",");
+		_s_.Append(notify).Append(",");
+		// Writes T plus the length of data instead of its content.
+		_s_.Append("T").Append(data.Length).Append(",");
+		return _s_.Append(")").ToString();
+	}
+}
+}

@@ -1,0 +1,85 @@
+namespace gnet
+{
+	using Protocol		= GNET.IO.Protocol;
+	using Manager		= GNET.IO.Manager;
+	using Session		= GNET.IO.Session;
+	using OctetsStream	= GNET.Common.OctetsStream;
+	using System;
+
+    public class RequestGetSignInInfo : Protocol
+    {
+		public static readonly int PROTOCOL_TYPE = 131150;
+
+		public static readonly int PROTOCOL_SIZE = 65535;
+
+		public static readonly int PROTOCOL_PRIO = 1;
+
+		/// <summary>
+		/// Registers a default prototype under PROTOCOL_TYPE when the type is first used.
+		/// </summary>
+		static RequestGetSignInInfo()
+		{
+			RequestGetSignInInfo obj = new RequestGetSignInInfo();
+			GNET.IO.Protocol.Register(PROTOCOL_TYPE, obj);
+		}
+
+		public RequestGetSignInInfo() : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+		{
+		}
+
+		public override void Process(Manager manager, Session session)				
+		{
+			// Do Nothing
+		}
+
+        public override int getType() { return PROTOCOL_TYPE; }
+
+		public override System.Object Clone()
+		{
+			return new RequestGetSignInInfo();
+		}
+
+		/// <summary>
+		/// The message has no fields, so the stream is returned unchanged.
+		/// </summary>
+		public override OctetsStream marshal(OctetsStream _os_)
+		{
+			return _os_;
+		}
+
+		public override OctetsStream unmarshal(OctetsStream _os_)
+		{
+			return _os_;
+		}
+
+		/// <summary>
+		/// All instances of exactly this type are equal.
+		/// </summary>
+		public override bool Equals(System.Object _o1_)
+		{
+			if (_o1_ == this) return true;
+
+			if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetSignInInfo)))
+			{
+				return true;
+			}
+
+			return false;
+		}
+		/// <summary>
+		/// The hash is always 0, which agrees with Equals.
+		/// </summary>
+		public override int GetHashCode()
+        {
+			int _h_ = 0;
+			return _h_;
+        }
+		public override string ToString()
+        {
+			System.Text.StringBuilder _s_ = new System.Text.StringBuilder();
+			_s_.Append("(");
+			_s_.Append(")");
+			return _s_.ToString();
+        }
+	}
+}

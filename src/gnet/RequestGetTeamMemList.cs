@@ -1,0 +1,84 @@
+using GNET.IO;
+using System;
+namespace gnet
+{
+    /// <summary>
+    /// A request carrying one int, teamid. It has the same layout as RequestGetTeamInfo but its own
+    /// type id, so the two can only be told apart by that id.
+    /// </summary>
+    public class RequestGetTeamMemList : GNET.IO.Protocol
+    {
+        public static readonly int PROTOCOL_TYPE = 131219;
+        public static readonly int PROTOCOL_SIZE = 65535;
+        public static readonly int PROTOCOL_PRIO = 1;
+        public int teamid;
+        public RequestGetTeamMemList() : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+        {
+            teamid = 0;
+        }
+        public RequestGetTeamMemList(int _teamid_) : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+        {
+            teamid = _teamid_;
+        }
+        /// <summary>
+        /// Registers a default prototype (teamid 0) under PROTOCOL_TYPE when the type is first
+        /// used.
+        /// </summary>
+        static RequestGetTeamMemList()
+        {
+            RequestGetTeamMemList bean = new RequestGetTeamMemList();
+            GNET.IO.Protocol.Register(PROTOCOL_TYPE, bean);
+        }
+
+        #region Protocol members
+        public override void Process(GNET.IO.Manager manager, GNET.IO.Session session) { }
+        public override int getType() { return PROTOCOL_TYPE; }
+        public override System.Object Clone()
+        {
+            return new RequestGetTeamMemList(teamid);
+        }
+        public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream _os_)
+        {
+            _os_.marshal(teamid);
+            return _os_;
+        }
+        public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream _os_)
+        {
+            // Reads back the single int that marshal writes. Both sides must agree on the field
+            // order.
+            teamid = _os_.unmarshal_int();
+            return _os_;
+        }
+        #endregion
+
+        #region Object members
+        public override bool Equals(System.Object _o1_)
+        {
+            if (_o1_ == (System.Object)this) return true;
+            // Exact type match only. A null argument throws.
+            if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetTeamMemList)))
+            {
+                RequestGetTeamMemList _o_ = (RequestGetTeamMemList)_o1_;
+                if (teamid != _o_.teamid) return false;
+                return true;
+            }
+            return false;
+        }
+        public override System.Int32 GetHashCode()
+        {
+            var _h_ = 0;
+            // The hash equals teamid, keeping it consistent with Equals.
+            _h_ += teamid;
+            return _h_;
+        }
+        public override System.String ToString()
+        {
+            System.Text.StringBuilder _sb_ = new System.Text.StringBuilder();
+            _sb_.Append("(");
+            _sb_.Append(teamid).Append(",");
+            _sb_.Append(")");
+            return _sb_.ToString();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using GNET.IO;
+using System;
+namespace gnet
+{
+    /// <summary>
+    /// A request with no fields. It is identified solely by PROTOCOL_TYPE, and marshal and
+    /// unmarshal move no bytes.
+    /// </summary>
+    public class RequestGetTeamRed : GNET.IO.Protocol
+    {
+        public static readonly int PROTOCOL_TYPE = 131231;
+        public static readonly int PROTOCOL_SIZE = 65535;
+        public static readonly int PROTOCOL_PRIO = 1;
+
+        public RequestGetTeamRed() : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+        {
+        }
+
+        /// <summary>
+        /// Registers a prototype under PROTOCOL_TYPE on first use of the class.
+        /// </summary>
+        static RequestGetTeamRed()
+        {
+            RequestGetTeamRed bean = new RequestGetTeamRed();
+            GNET.IO.Protocol.Register(PROTOCOL_TYPE, bean);
+        }
+
+        #region Protocol members
+        public override void Process(GNET.IO.Manager manager, GNET.IO.Session session) { }
+        public override int getType() { return PROTOCOL_TYPE; }
+        public override System.Object Clone()
+        {
+            return new RequestGetTeamRed();
+        }
+        public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream _os_)
+        {
+            return _os_;
+        }
+        public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream _os_)
+        {
+            return _os_;
+        }
+        #endregion
+
+        #region Object members
+        public override bool Equals(System.Object _o1_)
+        {
+            if (_o1_ == (System.Object)this) return true;
+            // Any two instances of exactly this type are equal, which matches the constant hash. A
+            // null argument throws.
+            if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetTeamRed)))
+            {
+                return true;
+            }
+            return false;
+        }
+        public override System.Int32 GetHashCode()
+        {
+            var _h_ = 0;
+            return _h_;
+        }
+        public override System.String ToString()
+        {
+            System.Text.StringBuilder _sb_ = new System.Text.StringBuilder();
+            _sb_.Append("(");
+            _sb_.Append(")");
+            return _sb_.ToString();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,80 @@
+namespace gnet {
+	using System;
+	using System.Text;
+
+	/// <summary>
+	/// Field-less request; the body is empty in both directions.
+	/// </summary>
+	public class RequestRankResult : GNET.IO.Protocol
+	{
+
+		public static readonly new int PROTOCOL_TYPE = 131154;
+
+		public static readonly int PROTOCOL_SIZE = 65535;
+
+		public static readonly int PROTOCOL_PRIO = 1;
+
+
+		public RequestRankResult() : base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+		{
+		}
+
+		static RequestRankResult()
+		{
+			RequestRankResult p = new RequestRankResult();
+			Register(PROTOCOL_TYPE, p);
+		}
+
+		public override void Process(GNET.IO.Manager manager, GNET.IO.Session session)
+		{
+		}
+
+		public override int getType()
+		{
+			return PROTOCOL_TYPE;
+		}
+
+		public override object Clone()
+		{
+			return new RequestRankResult();
+		}
+
+		public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream _os_)
+		{
+			return _os_;
+		}
+
+		public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream _os_)
+		{
+			return _os_;
+		}
+
+		public override bool Equals(object _o1_)
+		{
+			if (_o1_ == this) return true;
+
+			// All instances are equal, matching the zero hash code.
+			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestRankResult)))
+			{
+				return true;
+			}
+
+			return false;
+		}
+
+		public override int GetHashCode()
+		{
+			int _h_ = 0;
+			return _h_;
+		}
+
+		public override string ToString()
+		{
+			StringBuilder _s_ = new StringBuilder();
+			_s_.Append("(");
+			_s_.Append(")");
+			return _s_.ToString();
+		}
+
+	}
+}

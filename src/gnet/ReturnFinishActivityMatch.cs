@@ -1,0 +1,361 @@
+namespace gnet
+{
+	/// <summary>
+	/// Server reply to a finished activity race. Process applies the rewards to the player on
+	/// success, or shows the tip on failure; the rest is wire encoding shared with the server.
+	/// </summary>
+	public class ReturnFinishActivityMatch : GNET.IO.Protocol
+	{
+		/// <summary>
+		/// The protocol id must match the server's; the static constructor registers a prototype
+		/// under it.
+		/// </summary>
+		public static readonly new int PROTOCOL_TYPE = 917526;
+		public static readonly new int PROTOCOL_SIZE = 65535;
+		public static readonly new int PROTOCOL_PRIO = 1;
+		#pragma warning disable 414
+		public int aid;
+		public int mid;
+		public int result;
+		public System.Collections.Generic.Dictionary<int, float> awards;
+		public int rate;
+		public int newrecord;
+		public System.Collections.Generic.List<int> get;
+		public System.Collections.Generic.List<Acc> getacc;
+		public System.Collections.Generic.List<int> left;
+		public System.Collections.Generic.List<Acc> leftacc;
+		#pragma warning restore 414
+
+		//Constructor:
+		public ReturnFinishActivityMatch()
+			: base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+		{
+			aid = 0;
+			mid = 0;
+			result = 0;
+			awards = new System.Collections.Generic.Dictionary<int, float>();
+			rate = 0;
+			newrecord = 0;
+			get = new System.Collections.Generic.List<int>();
+			getacc = new System.Collections.Generic.List<Acc>();
+			left = new System.Collections.Generic.List<int>();
+			leftacc = new System.Collections.Generic.List<Acc>();
+		}
+
+		//Constructor with param:
+		public ReturnFinishActivityMatch(int _aid_, int _mid_, int _result_, System.Collections.Generic.Dictionary<int, float> _awards_, int _rate_, int _newrecord_, System.Collections.Generic.List<int> _get_, System.Collections.Generic.List<Acc> _getacc_, System.Collections.Generic.List<int> _left_, System.Collections.Generic.List<Acc> _leftacc_)
+			: base(PROTOCOL_TYPE, PROTOCOL_SIZE, PROTOCOL_PRIO)
+		{
+			aid = _aid_;
+			mid = _mid_;
+			result = _result_;
+			awards = new System.Collections.Generic.Dictionary<int, float>(_awards_);
+			rate = _rate_;
+			newrecord = _newrecord_;
+			get = new System.Collections.Generic.List<int>(_get_);
+			getacc = new System.Collections.Generic.List<Acc>(_getacc_);
+			left = new System.Collections.Generic.List<int>(_left_);
+			leftacc = new System.Collections.Generic.List<Acc>(_leftacc_);
+		}
+
+		/// <summary>
+		/// Runs once, on first use of the type, so incoming packets of this id can be decoded only
+		/// after the class has been touched.
+		/// </summary>
+		static ReturnFinishActivityMatch()
+		{
+			ReturnFinishActivityMatch Instance = new ReturnFinishActivityMatch();
+			GNET.IO.Protocol.Register(PROTOCOL_TYPE, Instance);
+		}
+
+		/// <summary>
+		/// Hides the waiting and alert UI and stops the exception check before branching, so these
+		/// run for both success and failure.
+		/// </summary>
+		public override void Process(GNET.IO.Manager manager, GNET.IO.Session session)
+		{
+			#region MANUAL_PART_ProtocolProcess
+			UnityEngine.Debug.Log("Retrun Finish....." + result);
+			MainStart.Loading(false, 0);
+			GameMatch.waiting.active = false;
+			GameMatch.game_ui.transform.Find("Tips").active = false;
+			GameMatch.game_ui.transform.Find("AlertTips").active = false;
+			GameMatch.game_ui.GetComponentInChildren<GameMatch>().StopCheckException();
+			// 50000 is the only code treated as success; any other value goes to the failure
+			// branch.
+			if (result == 50000)
+			{ // 50000 表示成功
+
+				int score = 0;
+				if (awards != null)
+				{
+					// Only money and experience are applied here; other award keys are ignored. A
+					// money entry also becomes the score sent to the result screen, truncated to
+					// int (for example 120.9 becomes 120).
+					foreach (var kvp in awards)
+					{
+						switch ((AwardType)kvp.Key)
+						{
+							case AwardType.Award_Money:
+								score = (int)kvp.Value;
+								Singleton<GameUser>.Instance.FlushMoney((int)kvp.Value); 
+								break;
+							case AwardType.Award_Exp:
+								UnityEngine.Debug.LogError("!!!!!!!!!!!");
+								Singleton<GameUser>.Instance.m_currentDisplayVehicle.upExp((int)kvp.Value); 
+								UnityEngine.Debug.LogError("!!!!!!!!!!!");
+								break;
+						}
+					}
+				}
+
+				Singleton<GameUser>.Instance.starNum = rate;
+				// The map keeps its best rating: stored 2 and rate 3 gives 3, stored 3 and rate 1
+				// stays 3. starNum still takes this race's rate.
+				int star = 0;
+				Singleton<GameUser>.Instance.mapStar.TryGetValue(Singleton<GameUser>.Instance.lastMapid, out star);
+				star = rate > star ? rate : star;
+				Singleton<GameUser>.Instance.mapStar[Singleton<GameUser>.Instance.lastMapid] = star;
+
+				// Every drawn card goes into fanpaiCards, whatever its type. Only types 1, 2, 7
+				// and 8 change the player's state; other types are only listed.
+				if (get != null)
+				{
+					foreach (var item in get)
+					{
+						UnityEngine.Debug.Log("get###" + item.ToString());
+						FanpaiCard temp = new FanpaiCard(item, null);
+						Singleton<GameUser>.Instance.fanpaiCards.Add(temp);
+						// The type and value come from FanpaiDB as strings, and int.Parse throws
+						// if an item has no numeric entry, which aborts the rest of Process.
+						switch (int.Parse(FanpaiDB.GetType(item)))
+						{
+							case 1:
+								Singleton<GameUser>.Instance.FlushMoney(int.Parse(FanpaiDB.GetValue(item)));
+								break;
+							case 2:
+                                // A part is installed only while a free slot remains; the card is
+                                // still shown when it is not.
+                                if (Singleton<GameUser>.Instance.GetLeftAccSlot() > 0)
+                                {
+									Singleton<GameUser>.Instance.InstallPart(int.Parse(FanpaiDB.GetValue(item)));
+                                }
+								break;
+							case 7:
+								Singleton<GameUser>.Instance.FlushGem(int.Parse(FanpaiDB.GetValue(item)));
+								break;
+							case 8:
+								int quality = int.Parse(FanpaiDB.GetValue(item));
+
+								Singleton<GameUser>.Instance.FlushChip(quality, 1);
+								break;
+						}
+					}
+				}
+				if (getacc != null)
+				{
+					foreach (var item in getacc)
+					{
+						UnityEngine.Debug.Log("getacc###" + item.ToString());
+						FanpaiCard temp = new FanpaiCard(item.id, item);
+						Singleton<GameUser>.Instance.fanpaiCards.Add(temp);
+                        if (Singleton<GameUser>.Instance.GetLeftAccSlot() > 0)
+                        {
+							Singleton<GameUser>.Instance.InstallPart(item);
+                        }
+					}
+				}
+				// Left cards are added for display only and grant nothing.
+				if (left != null)
+				{
+					foreach (var item in left)
+					{
+						UnityEngine.Debug.Log("leftCard###" + item.ToString());
+						FanpaiCard temp = new FanpaiCard(item, null);
+						Singleton<GameUser>.Instance.fanpaiCards.Add(temp);
+					}
+				}
+				if (leftacc != null)
+				{
+					foreach (var item in leftacc)
+					{
+						UnityEngine.Debug.Log("leftacc######" + item.ToString());
+						FanpaiCard temp = new FanpaiCard(item.id, item);
+						Singleton<GameUser>.Instance.fanpaiCards.Add(temp);
+					}
+				}
+
+				// Set before the event so that a later non-success reply in the same match returns
+				// early instead of showing the failure tip.
+				GameMatch.successedResult = true;
+				Messenger.DispatchEvent(GameMatch.GAME_RESULT, score, newrecord);
+			}
+			else{
+				// Once a success has been processed, a later failure reply does not override the
+				// shown result.
+				if (GameMatch.successedResult)
+				{
+					return;
+				}
+				GameMatch.game_ui.transform.Find("Tips").active = true;
+			}
+			#endregion
+		}
+		
+		public override int getType()
+		{
+			return PROTOCOL_TYPE;
+		}
+		
+		public override object Clone()
+		{
+			return new ReturnFinishActivityMatch(aid,mid,result,awards,rate,newrecord,get,getacc,left,leftacc);
+		}
+		
+		/// <summary>
+		/// Field order and count prefixes must match unmarshal and the server layout exactly;
+		/// reordering breaks decoding.
+		/// </summary>
+		public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream _os_)
+		{
+			_os_.marshal(aid);
+			_os_.marshal(mid);
+			_os_.marshal(result);
+			_os_.marshal(awards.Count);
+			foreach (System.Collections.Generic.KeyValuePair<int, float> _v_ in awards)
+			{
+				_os_.marshal(_v_.Key);
+				_os_.marshal(_v_.Value);
+			}
+			_os_.marshal(rate);
+			_os_.marshal(newrecord);
+			_os_.marshal(get.Count);
+			foreach (int _v_ in get)
+			{
+				_os_.marshal(_v_);
+			}
+			_os_.marshal(getacc.Count);
+			foreach (Acc _v_ in getacc)
+			{
+				_os_.marshal(_v_);
+			}
+			_os_.marshal(left.Count);
+			foreach (int _v_ in left)
+			{
+				_os_.marshal(_v_);
+			}
+			_os_.marshal(leftacc.Count);
+			foreach (Acc _v_ in leftacc)
+			{
+				_os_.marshal(_v_);
+			}
+
+			return _os_;
+		}
+		
+		public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream _os_)
+		{
+			aid = _os_.unmarshal_int();
+			mid = _os_.unmarshal_int();
+			result = _os_.unmarshal_int();
+			// A count of zero or less reads no entries. A duplicate award key makes Dictionary.Add
+			// throw.
+			for (int _size_=_os_.unmarshal_int(); _size_ > 0; --_size_)
+			{
+				int _k_;
+				float _v_;
+				_k_ = _os_.unmarshal_int();
+				_v_ = _os_.unmarshal_float();
+				awards.Add(_k_, _v_);
+			}
+			rate = _os_.unmarshal_int();
+			newrecord = _os_.unmarshal_int();
+			for (int _size_=_os_.unmarshal_int(); _size_ > 0; --_size_)
+			{
+				int _v_;
+				_v_ = _os_.unmarshal_int();
+				get.Add(_v_);
+			}
+			for (int _size_=_os_.unmarshal_int(); _size_ > 0; --_size_)
+			{
+				Acc _v_;
+				_v_ = new Acc();
+				_v_.unmarshal(_os_);
+				getacc.Add(_v_);
+			}
+			for (int _size_=_os_.unmarshal_int(); _size_ > 0; --_size_)
+			{
+				int _v_;
+				_v_ = _os_.unmarshal_int();
+				left.Add(_v_);
+			}
+			for (int _size_=_os_.unmarshal_int(); _size_ > 0; --_size_)
+			{
+				Acc _v_;
+				_v_ = new Acc();
+				_v_.unmarshal(_os_);
+				leftacc.Add(_v_);
+			}
+			return _os_;
+		}
+		
+		/// <summary>
+		/// The collections are compared with their own Equals, which is reference equality for
+		/// Dictionary and List, so two decoded packets with equal contents are not equal.
+		/// </summary>
+		public override bool Equals(object _o1_)
+		{
+			if (_o1_ == this) return true;
+			if (_o1_.GetType().Equals(typeof(ReturnFinishActivityMatch)))
+			{
+				ReturnFinishActivityMatch _o_ = (ReturnFinishActivityMatch)_o1_;
+				if (aid != _o_.aid) return false;
+				if (mid != _o_.mid) return false;
+				if (result != _o_.result) return false;
+				if (!awards.Equals(_o_.awards)) return false;
+				if (rate != _o_.rate) return false;
+				if (newrecord != _o_.newrecord) return false;
+				if (!get.Equals(_o_.get)) return false;
+				if (!getacc.Equals(_o_.getacc)) return false;
+				if (!left.Equals(_o_.left)) return false;
+				if (!leftacc.Equals(_o_.leftacc)) return false;
+				return true;
+			}
+			return false;
+		}
+		
+		public override int GetHashCode()
+		{
+			int _h_ = 0;
+			_h_ += aid;
+			_h_ += mid;
+			_h_ += result;
+			_h_ += awards.GetHashCode();
+			_h_ += rate;
+			_h_ += newrecord;
+			_h_ += get.GetHashCode();
+			_h_ += getacc.GetHashCode();
+			_h_ += left.GetHashCode();
+			_h_ += leftacc.GetHashCode();
+			return _h_;
+		}
+		
+		public override string ToString()
+		{
+			System.Text.StringBuilder _sb_ = new System.Text.StringBuilder();
+			_sb_.Append("(");
+			_sb_.Append(aid).Append(",");
+			_sb_.Append(mid).Append(",");
+			_sb_.Append(result).Append(",");
+			_sb_.Append(awards).Append(",");
+			_sb_.Append(rate).Append(",");
+			_sb_.Append(newrecord).Append(",");
+			_sb_.Append(get).Append(",");
+			_sb_.Append(getacc).Append(",");
+			_sb_.Append(left).Append(",");
+			_sb_.Append(leftacc).Append(",");
+			_sb_.Append(")");
+			return _sb_.ToString();
+		}
+	}
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Text;
+using GNET.Common;
+
+namespace gnet
+{
+	/// <summary>
+	/// 设置出战布阵返回
+	/// </summary>
+	public class ReturnSetRacer : GNET.IO.Protocol
+	{
+		/// <summary>
+		/// 协议类型
+		/// </summary>
+		public static readonly int PROTOCOL_TYPE = 131268;
+
+		/// <summary>
+		/// size最大值
+		/// </summary>
+		public static readonly int PROTOCOL_SIZE = 64;
+
+		/// <summary>
+		/// 协议优先级
+		/// </summary>
+		public static readonly int PROTOCOL_PRIO = 1;
+
+		public int result;
+
+		///
+		/// 默认构造函数
+		///
+		public ReturnSetRacer() : base(ReturnSetRacer.PROTOCOL_TYPE, ReturnSetRacer.PROTOCOL_SIZE, ReturnSetRacer.PROTOCOL_PRIO)
+		{
+			result = 0;
+		}
+		/// <summary>
+		/// 用指定值构造的协议
+		/// </summary>
+		public ReturnSetRacer(int _result_) : base(ReturnSetRacer.PROTOCOL_TYPE, ReturnSetRacer.PROTOCOL_SIZE, ReturnSetRacer.PROTOCOL_PRIO)
+		{
+			this.result = _result_;
+		}
+
+		/// <summary>
+		/// 注册协议
+		/// </summary>
+		static ReturnSetRacer()
+		{
+			ReturnSetRacer _proto_ = new ReturnSetRacer();
+			GNET.IO.Protocol.Register(PROTOCOL_TYPE, _proto_);
+		}
+
+		/// <summary>
+		/// 协议被接收到时候的逻辑
+		/// </summary>
+		public override void Process(GNET.IO.Manager manager, GNET.IO.Session session)
+		{
+		}
+
+		/// <summary>
+		/// 获取协议类型
+		/// </summary>
+		public override int getType()
+		{
+			return PROTOCOL_TYPE;
+		}
+
+		/// <summary>
+		/// 进行自身的深度克隆
+		/// </summary>
+		public override object Clone() 
+		{
+			return new ReturnSetRacer(result);
+		}
+
+		/// <summary>
+		/// 协议参数的系列化
+		/// </summary>
+		public override OctetsStream marshal(OctetsStream _os_)
+		{
+			// A single int field fits easily within the 64-byte size limit above.
+			_os_.marshal(result);
+			return _os_;
+		}
+
+		/// <summary>
+		/// 协议参数的系列反化
+		/// </summary>
+		public override OctetsStream unmarshal(OctetsStream _os_)
+		{
+			result = _os_.unmarshal_int();
+			return _os_;
+		}
+
+		/// <summary>
+		/// 协议是否相等的判断
+		/// </summary>
+		public override bool Equals(object _o1_) 
+		{
+			if (_o1_ == this) return true;
+			if (_o1_.GetType().Equals(typeof(ReturnSetRacer))) 
+			{
+				ReturnSetRacer _o_ = (ReturnSetRacer)_o1_;
+				if (result != _o_.result) return false;
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// 求协议的hashcode
+		/// </summary>
+		public override int GetHashCode() 
+		{
+			int _hash_ = 0;
+			_hash_ += (int)result;
+			return _hash_;
+		}
+
+		/// <summary>
+		/// 把协议按照字符串方式输出
+		/// </summary>
+		public override string ToString() 
+		{
+			StringBuilder _sb_ = new StringBuilder(); 
+			_sb_.Append("(");
+			_sb_.Append(result).Append(",");
+			_sb_.Append(")");
+			return _sb_.ToString();
+		}
+	}
+}
