@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientServiceLibTest;
 using gnet;
 
 public class AddTeamGrid : MonoBehaviour {

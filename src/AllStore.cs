@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientServiceLibTest;
 
 public class AllStore : MonoBehaviour {
 	private void OnEnable ()

@@ -50,7 +50,7 @@ public class ApStoreBuySuccess : MonoBehaviour
                     int num = Singleton<GameUser>.Instance.MaxAid();
                     PlayerPrefs.SetInt(((num).ToString() + Singleton<GameUser>.Instance.m_br.id.ToString()), 1);
                     Singleton<GameUser>.Instance.m_vehicles.accs.Add(num, accsingle);
-                    int[] accslot = Singleton<GameUser>.Instance.m_vehicles.accslot;
+                    System.Collections.Generic.Dictionary<int, short> accslot = Singleton<GameUser>.Instance.m_vehicles.accslot;
                     // Decrements the first accessory slot count and refreshes the part list.
                     accslot[0]--;
                     FuckUtils.UpdateCarPartScroll(0);

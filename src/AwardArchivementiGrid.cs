@@ -118,7 +118,7 @@ public class AwardArchivementiGrid : MonoBehaviour {
             case 8://芯片
                 Chip c = ChipDB.GetChip(aa.awardId);
                 itemGO.Find("jiangli/number").GetComponent<UILabel>().text = c.name + " x" + aa.awardCound;
-                select.atlas = FuckUtils.GetAtlasByCarpartType(CarPartType.COMMON);
+                select.atlas = FuckUtils.GetAtlasByCarpartType((int)CarPartType.CHIP);
                 select.spriteName = c.image;
                 itemGO.Find("jiangli/lvda").GetComponent<UISprite>().spriteName = "";
                 break;

@@ -18,5 +18,14 @@ public enum AwardType
 	Award_Ap_Chip_Egg = 16,
 	Award_Design_Egg = 17,
 	Award_Sp = 19,
-	Award_Spade = 20
+	Award_Spade = 20,
+	Award_None = 0,
+	Award_Pet_Egg = 21,
+	// The activity award numbers, as TeamRankAwardView reads the same kinds: 1, 7, 15, 2, 8, 9.
+	F_Gold = Award_Money,
+	F_GameGold = Award_Gem,
+	F_CMoney = Award_Ap,
+	F_CarPart = Award_Acc,
+	F_Chip = Award_Chip,
+	F_CarPartBP = Award_Design
 }

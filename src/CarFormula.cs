@@ -39,10 +39,10 @@ public class CarFormula : BaseGame
         // Every acceleration is divided by this, so results are scaled by 3.3 / timeScale; at
         // timeScale 1, rate is about 0.303 and an A of 10 becomes 33.
         rate = Time.timeScale / 3.3f;
-        // These ik settings are forced on at start; mainFix is left alone and is toggled later by
+        // These directFixed settings are forced on at start; mainFix is left alone and is toggled later by
         // WaitChang and CurveStability.
-        ik.advFix = true;
-        ik.fixStep = 1;
+        directFixed.advFix = true;
+        directFixed.fixStep = 1;
     }
 
     //driving force
@@ -98,9 +98,9 @@ public class CarFormula : BaseGame
 
     void LinearStability()
     {
-        // WaitChang sets ik.mainFix after a delay only if the car is still on a straight road;
+        // WaitChang sets directFixed.mainFix after a delay only if the car is still on a straight road;
         // CurveStability clears it again.
-        if (!ik.mainFix)
+        if (!directFixed.mainFix)
             StartCoroutine(WaitChang());
         // The drag grows with speed and mass and shrinks with linearStability, weighted by
         // FixResult of the speed-to-top-speed ratio. A linearStability of zero divides by zero.
@@ -122,8 +122,8 @@ public class CarFormula : BaseGame
     {
         // The wait is multiplied by timeScale, so the scaled time waited stays at one real second.
         yield return new WaitForSeconds(1 * Time.timeScale);
-        if (ij.info.ContainsKey(ik.curRoad) && ij.info[ik.curRoad].isLiner)
-            ik.mainFix = true;
+        if (roadInfo.info.ContainsKey(directFixed.curRoad) && roadInfo.info[directFixed.curRoad].isLiner)
+            directFixed.mainFix = true;
     }
 
     /// <summary>
@@ -205,7 +205,7 @@ public class CarFormula : BaseGame
 
     void CurveStability()
     {
-        float radius = ij.info[ik.curRoad].radius;
+        float radius = roadInfo.info[directFixed.curRoad].radius;
         float radiusHeavyValue = 0;
 
         // A radius from 1.5 up to 2 falls through to the else branch and gets 0.6, the same as
@@ -276,11 +276,11 @@ public class CarFormula : BaseGame
 
             // Right-facing curves get a negative sign, so the torque rolls the car to the opposite
             // side.
-            int direction = ik.curRoad.GetComponent<RoadProperty>().curveFace == CurveFace.Right? -1 : 1;
+            int direction = directFixed.curRoad.GetComponent<RoadProperty>().curveFace == CurveFace.Right? -1 : 1;
 
             // Torque is skipped while stopped and on slope pieces, so roads flagged both curve and
             // slope get no tilt.
-            if (raceCar.instantSpeed != 0 && !ij.info[ik.curRoad].isSlope)
+            if (raceCar.instantSpeed != 0 && !roadInfo.info[directFixed.curRoad].isSlope)
             {
                 Vector3 localUp = car.TransformDirection(Vector3.forward);
                 GetComponent<Rigidbody>().AddTorque(localUp *
@@ -292,7 +292,7 @@ public class CarFormula : BaseGame
 
         float result = raceCar.instantSpeed * 50 / (4 * StabilityRate() * raceCar.excelMass) + 0.05f / StabilityRate();
 
-        ik.mainFix = false;
+        directFixed.mainFix = false;
         Vector3 direDown = car.TransformDirection(Vector3.up);
         Vector3 biluVecitor = direDown * result * 0.4f;
         // Only the world-y part of the car's up axis is kept, so the force is purely vertical in
@@ -305,7 +305,7 @@ public class CarFormula : BaseGame
     {
         // Uphill (-1) removes a mass-based part of the boost; downhill (0) drops the mass term
         // completely.
-        int direction = ik.curRoad.GetComponent<RoadProperty>().curveDirection == CurveDirection.Down ? 0 : -1;
+        int direction = directFixed.curRoad.GetComponent<RoadProperty>().curveDirection == CurveDirection.Down ? 0 : -1;
 
         float result = (1.5f * raceCar.excelMass * direction + 3.5f * slopeStability) * 0.013f + 0.01f * slopeStability;
         float result2 = result;
@@ -324,7 +324,7 @@ public class CarFormula : BaseGame
     {
         // Downhill adds and uphill subtracts 1.2 * mass / slopeStability, e.g. mass 100 and
         // slopeStability 60 give ±2.
-        int direction = ik.curRoad.GetComponent<RoadProperty>().curveDirection == CurveDirection.Down ? 1 : -1;
+        int direction = directFixed.curRoad.GetComponent<RoadProperty>().curveDirection == CurveDirection.Down ? 1 : -1;
 
         float result = 2 * raceCar.excelMass / slopeStability * 0.6f * direction;
         float Result = raceCar.a + result;
@@ -411,13 +411,13 @@ public class CarFormula : BaseGame
     {
         Vector3 CarDirection = transform.TransformDirection(Vector3.right);
         Vector3 RoadDirection = Vector3.zero;
-        if (ik.curRoad && ij.info.ContainsKey(ik.curRoad))
+        if (directFixed.curRoad && roadInfo.info.ContainsKey(directFixed.curRoad))
         {
-            // ij.CountABC returns vertex indices in x and y; the road direction runs from vertex x
+            // roadInfo.CountABC returns vertex indices in x and y; the road direction runs from vertex x
             // to vertex y of the current triangle.
-            Mesh Mesh = ik.curRoad.GetComponent<MeshFilter>().mesh;
-            Vector3 A = ij.CountABC(Mesh, ik.curTriangleIndex, ij.info[ik.curRoad].roadDirection);
-            RoadDirection = ik.curRoad.TransformPoint(Mesh.vertices[(int)A.y]) - ik.curRoad.TransformPoint(Mesh.vertices[(int)A.x]);
+            Mesh Mesh = directFixed.curRoad.GetComponent<MeshFilter>().mesh;
+            Vector3 A = roadInfo.CountABC(Mesh, directFixed.curTriangleIndex, roadInfo.info[directFixed.curRoad].roadDirection);
+            RoadDirection = directFixed.curRoad.TransformPoint(Mesh.vertices[(int)A.y]) - directFixed.curRoad.TransformPoint(Mesh.vertices[(int)A.x]);
             return Vector3.Angle(CarDirection, RoadDirection);
         }
         return 0;
@@ -427,8 +427,8 @@ public class CarFormula : BaseGame
     {
         float c = raceCar.excelMass;
         // Both outputs are 0 at their reference points: 900 total stability and a mass of 350.
-        ik.middleFixMu = (curveStability + linearStability - 900) * 0.02f;
-        ik.advFixMu = (c - 350) * 0.02f;
+        directFixed.middleFixMu = (curveStability + linearStability - 900) * 0.02f;
+        directFixed.advFixMu = (c - 350) * 0.02f;
     }
 
     void FixedUpdate()
@@ -438,15 +438,15 @@ public class CarFormula : BaseGame
         if (countTime > 0.02f)
         {
             countTime-=0.02f;
-            Transform nowRoad = ik.curRoad;
+            Transform nowRoad = directFixed.curRoad;
 
             // A kinematic body gets zero acceleration and the road formulas are skipped.
             if (raceCar.GetComponent<Rigidbody>().isKinematic)
                 raceCar.a = 0;
-            if (nowRoad != null && ij.info.ContainsKey(nowRoad)
+            if (nowRoad != null && roadInfo.info.ContainsKey(nowRoad)
                 && !raceCar.GetComponent<Rigidbody>().isKinematic)
             {
-                roadModel = ij.info[nowRoad];
+                roadModel = roadInfo.info[nowRoad];
                 roadProperty = nowRoad.GetComponent<RoadProperty>();
 
                 // ApplyAccelerate sets the base acceleration first; the curve, slope and straight

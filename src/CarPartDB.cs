@@ -24,6 +24,15 @@ public class CarPartDB : BaseDB
     private static Dictionary<int, string> map;
 
     /// <summary>
+    /// Part types that are items rather than fitted parts; OnDisplayInit does not show them.
+    /// </summary>
+    public enum CPPT
+    {
+        CPPT_PROP_CHIP = 12, // 开发芯片 (CarPartType.CHIP)
+        CPPT_PROP_DRAWING = 13 // 图纸
+    }
+
+    /// <summary>
     /// 获取配件实列
     /// </summary>
     /// <param name="id"></param>

@@ -14,5 +14,6 @@ public enum CarPartType
 	BATTERY = 9,
 	CHASSIS = 10,
 	SHEEL = 11,
-	CHIP = 12
+	CHIP = 12,
+	CHIP2 = 13
 }

@@ -79,14 +79,14 @@ public class CheckState : BaseGame
     {
         if (!rigidbody.isKinematic)
         {
-            if (ik.curRoad == null || ik.curRoad.name == "Terrain")
+            if (directFixed.curRoad == null || directFixed.curRoad.name == "Terrain")
             {
                 // After more than 2 seconds off the road the car is reset; subtracting 2 keeps the
                 // leftover so another reset follows 2 seconds later if still off.
                 if (notInRoadTime > 2)
                 {
                     notInRoadTime -= 2;
-                    resetCar.Reset(ik.resetRoad, 0);
+                    resetCar.Reset(directFixed.resetRoad, 0);
                 }
                 else
                 {
@@ -106,17 +106,17 @@ public class CheckState : BaseGame
     /// </summary>
     private void CheckInOtherRoad()
     {
-        if (!rigidbody.isKinematic && ik.curRoad && roadInfo.info.ContainsKey(ik.curRoad) && ik.prevRoad && roadInfo.info.ContainsKey(ik.prevRoad))
+        if (!rigidbody.isKinematic && directFixed.curRoad && roadInfo.info.ContainsKey(directFixed.curRoad) && directFixed.prevRoad && roadInfo.info.ContainsKey(directFixed.prevRoad))
         {
-            int curRoadIndex = roadInfo.GetRoadIndex(ik.curRoad);
-            int preRoadIndex = roadInfo.GetRoadIndex(ik.prevRoad);
+            int curRoadIndex = roadInfo.GetRoadIndex(directFixed.curRoad);
+            int preRoadIndex = roadInfo.GetRoadIndex(directFixed.prevRoad);
             if (curRoadIndex == preRoadIndex)
             {
-                int curTrackIndex = roadInfo.GetTrackIndex(ik.curRoad);
-                int prevTrackIndex = roadInfo.GetTrackIndex(ik.prevRoad);
+                int curTrackIndex = roadInfo.GetTrackIndex(directFixed.curRoad);
+                int prevTrackIndex = roadInfo.GetTrackIndex(directFixed.prevRoad);
                 if (Mathf.Abs(curTrackIndex - prevTrackIndex) >= standard)
                 {
-                    resetCar.Reset(ik.resetRoad, 5);
+                    resetCar.Reset(directFixed.resetRoad, 5);
                 }
             }
             else
@@ -125,15 +125,15 @@ public class CheckState : BaseGame
                 int roadIndex = preRoadIndex + 1 > 4 ? 1 : preRoadIndex + 1;
                 if (curRoadIndex == roadIndex)
                 {
-                    Debug.Log("::" + ik.curRoad.name + ":" + ik.prevRoad.name + ":" + ik.resetRoad.name);
-                    int curTrackIndex = roadInfo.GetTrackIndex(ik.curRoad);
-                    int prevTrackIndex = roadInfo.GetTrackIndex(ik.prevRoad);
+                    Debug.Log("::" + directFixed.curRoad.name + ":" + directFixed.prevRoad.name + ":" + directFixed.resetRoad.name);
+                    int curTrackIndex = roadInfo.GetTrackIndex(directFixed.curRoad);
+                    int prevTrackIndex = roadInfo.GetTrackIndex(directFixed.prevRoad);
                     // Segments covered across the border: the rest of the previous road plus the
                     // index on the new road, e.g. 20 segments, from 18 to 3 gives 20 - 18 + 3 = 5.
                     int dis = RoadInfo.singleTrackCount[preRoadIndex - 1] - prevTrackIndex + curTrackIndex;
                     if (dis >= standard)
                     {
-                        resetCar.Reset(ik.resetRoad, 5);
+                        resetCar.Reset(directFixed.resetRoad, 5);
                     }
                     else
                     {
@@ -144,14 +144,14 @@ public class CheckState : BaseGame
                         }
                         else
                         {
-                            resetCar.Reset(ik.resetRoad, 1);
+                            resetCar.Reset(directFixed.resetRoad, 1);
                         }
                     }
                 }
                 else
                 {
                     // Landing on a road that is neither the same nor the next one resets the car.
-                    resetCar.Reset(ik.resetRoad, 2);
+                    resetCar.Reset(directFixed.resetRoad, 2);
                 }
             }
         }
@@ -165,17 +165,17 @@ public class CheckState : BaseGame
     {
         Vector3 carDirection = transform.TransformDirection(Vector3.forward);
         Vector3 roadDirection = Vector3.zero;
-        if (ik.curRoad && roadInfo.info.ContainsKey(ik.curRoad))
+        if (directFixed.curRoad && roadInfo.info.ContainsKey(directFixed.curRoad))
         {
-            Mesh mesh = ik.curRoad.GetComponent<MeshFilter>().mesh;
-            Vector3 ABC = roadInfo.CountABC(mesh, ik.curTriangleIndex, roadInfo.info[ik.curRoad].roadDirection);
+            Mesh mesh = directFixed.curRoad.GetComponent<MeshFilter>().mesh;
+            Vector3 ABC = roadInfo.CountABC(mesh, directFixed.curTriangleIndex, roadInfo.info[directFixed.curRoad].roadDirection);
             // The road's forward direction runs from vertex A to vertex C of the current triangle.
-            roadDirection = ik.curRoad.TransformPoint(mesh.vertices[(int)ABC.z]) - ik.curRoad.TransformPoint(mesh.vertices[(int)ABC.x]);
+            roadDirection = directFixed.curRoad.TransformPoint(mesh.vertices[(int)ABC.z]) - directFixed.curRoad.TransformPoint(mesh.vertices[(int)ABC.x]);
             float angle = Vector3.Angle(carDirection, roadDirection);
             // Facing 90 degrees or more away from the road counts as driving backwards.
             if (angle >= 90.0f)
             {
-                resetCar.Reset(ik.resetRoad, 3);
+                resetCar.Reset(directFixed.resetRoad, 3);
             }
         }
     }
@@ -200,7 +200,7 @@ public class CheckState : BaseGame
             if (overTurnTime > 2)
             {
                 overTurnTime = 0;
-                resetCar.Reset(ik.resetRoad, 4);
+                resetCar.Reset(directFixed.resetRoad, 4);
             }
         }
         else

@@ -4,5 +4,6 @@
 public enum CheckType
 {
 	Auto,
-	Other
+	Other,
+	Sync
 }

@@ -309,6 +309,25 @@ public partial class DirectFixed : MonoBehaviour {
 		return new Vector3[] {_v3, _v5};
 	}
 
+	/// <summary>
+	/// Where point lies along the triangle's stretch of the road's centre line, with a and c the two
+	/// vertices on one road edge and b the one on the other (CountABC's order). direction gets the
+	/// middle line (GetTriangleMiddleLine) in xyz and in w the rate: point's distance along it over
+	/// its length, 0 at its start and 1 at its end, outside that before or past it. middlePosition
+	/// gets the centre-line point at that rate.
+	/// </summary>
+	public void CountRateInTheRoad(Transform tf, Mesh m, Vector3 point, int a, int b, int c, ref Vector4 direction, ref Vector3 middlePosition) {
+		Vector3[] _line = GetTriangleMiddleLine(tf, m, a, b, c);
+		Vector3 _v = point - _line[0];
+		float _length = _line[1].magnitude;
+
+		// The projection of the start-to-point vector on the middle line, as a share of its length.
+		float _rate = (_v.x * _line[1].x + _v.y * _line[1].y + _v.z * _line[1].z) / (_length * _length);
+
+		direction = new Vector4(_line[1].x, _line[1].y, _line[1].z, _rate);
+		middlePosition = _line[0] + _line[1] * _rate;
+	}
+
 	private void HitPoint() {
 
 		Transform middleRay = car.FindChild("HitRay");

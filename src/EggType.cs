@@ -14,5 +14,6 @@ public enum EggType
 	EGG_VEHICLE_BLADE = 9,
 	EGG_VEHICLE_FLAME = 10,
 	EGG_NEW = 11,
-	EGG_TEN_NEW = 12
+	EGG_TEN_NEW = 12,
+	Su_Jiao = 13
 }

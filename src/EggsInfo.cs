@@ -1,6 +1,5 @@
 using UnityEngine;
 using gnet;
-using SampleClassLibrary;
 using System;
 
 public class eggPrice

@@ -29,7 +29,7 @@ public class FBSign : MonoBehaviour
     if (this.account == string.Empty || this.pwd == string.Empty)
     {
       Debug.Log((object) "error...");
-      MainStart.ShowError(ServerCodeDB.GetCodeInfo(105), (System.Action) null);
+      MainStart.ShowError(ServerCodeDB.GetCodeInfo(105), (Callback) null);
     }
     else
     {

@@ -31,7 +31,7 @@ public class FinishHelper : BaseGame {
 
 		// Every car's instance hears the event, so it acts only when the event refers to its own
 		// transform.
-		if(transform == car && ij != null && count > ij.RoadCount) {
+		if(transform == car && roadInfo != null && count > roadInfo.RoadCount) {
 
 			Debug.Log("Finish -> " + this.transform.name);
 
@@ -85,8 +85,8 @@ public class FinishHelper : BaseGame {
 		if(GameMatch.gameType == GameType.Control && !RightTurn.down && myCar) {
 			Vector3 _v = rigidbody.velocity;
 
-			if(_v.magnitude > 0 && !raceCar.enabled && ik.curRoad != null && ik.curRoad.GetComponent<RoadProperty>() != null) {
-				if(ik.curRoad.GetComponent<RoadProperty>().type == RoadType.Ground || ik.curRoad.GetComponent<RoadProperty>().type == RoadType.Curve) {
+			if(_v.magnitude > 0 && !raceCar.enabled && directFixed.curRoad != null && directFixed.curRoad.GetComponent<RoadProperty>() != null) {
+				if(directFixed.curRoad.GetComponent<RoadProperty>().type == RoadType.Ground || directFixed.curRoad.GetComponent<RoadProperty>().type == RoadType.Curve) {
 					downSpeed = true;
 				} else {
 					downSpeed = false;
@@ -100,8 +100,8 @@ public class FinishHelper : BaseGame {
 
 		if(GameMatch.gameType == GameType.Control && RightTurn.down && myCar && !stop) {
 			raceCar.enabled = true;
-			ik.enabled = true;
-			ik.middleLineFix = true;
+			directFixed.enabled = true;
+			directFixed.middleLineFix = true;
 		}
 
 		// Brakes when finished, when a controlled car has its button released, or when coasting on
@@ -134,7 +134,7 @@ public class FinishHelper : BaseGame {
 				}
 
 				raceCar.enabled = false;
-				ik.middleLineFix = false;
+				directFixed.middleLineFix = false;
 
 				if(stop) {
 					Debug.Log("stop -> " + this.transform.name);

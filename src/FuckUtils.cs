@@ -7,7 +7,7 @@ using gnet;
 /// Static helpers for the garage screens: part lists, part detail panels, stat comparison colours
 /// and the development-value label.
 /// </summary>
-public class FuckUtils
+public static class FuckUtils
 {
 	/// <summary>
 	/// NGUI colour tags. "[rrggbb]" starts a colour and "[-]" ends it, so coloured text is always
@@ -71,7 +71,7 @@ public class FuckUtils
 		t.localScale = scale;
 	}
 
-	public static T FetchControl<T>(GameObject go, string name) where T: MonoBehaviour {
+	public static T FetchControl<T>(this GameObject go, string name) where T: MonoBehaviour {
 		return FetchControl<T>(go.transform, name);
 	}
 
@@ -81,7 +81,7 @@ public class FuckUtils
 	/// the child or component is missing. Many callers read .text straight off the result, so those
 	/// children must exist in the prefab.
 	/// </summary>
-	public static T FetchControl<T>(Transform widget, string name) where T: MonoBehaviour {  
+	public static T FetchControl<T>(this Transform widget, string name) where T: MonoBehaviour {  
 		if (widget != null && (name != null && name != String.Empty)) {  
 			Transform child = widget.Find(name);  
 			if (child != null) {  

@@ -401,7 +401,7 @@ public class GameStart : MonoBehaviour
         instance = this;
         if (!InitPanel())
             return;
-        if (Singleton<GameUser>.Instance.Status == GameStatus.INIT)
+        if (Singleton<GameUser>.Instance.Status == UserStatus.INIT)
         {
             titlePanel.gameObject.SetActive(true);
             curr = ViewIndex.MINVIEW;

@@ -226,7 +226,7 @@ using System.Collections.Generic;
 						
 						item.Find("lvsebiaoqian").GetComponent<UISprite>().spriteName = ae.levelSprite;
 
-						if(ae.m_acc.partType == (int)PartType.Type_XuLiQi)
+						if(ae.m_acc.partType == (int)CarPartType.BATTERY)
 						{	
 							UISlider pb = FuckUtils.FetchControl<UISlider>(item, "pb");
 							if(pb != null)

@@ -27,8 +27,8 @@ public class HeChengPanel : MonoBehaviour {
 	
 	public void ItemClick (AccEntity ae, bool selected) {
 		int temp = (int)ae.m_acc.spendCP;
-		// Parts of type Type_XuLiQi count 1 instead of their spendCP.
-		if(ae.m_acc.partType == (int)PartType.Type_XuLiQi)
+		// Battery parts count 1 instead of their spendCP.
+		if(ae.m_acc.partType == (int)CarPartType.BATTERY)
 		{
 			temp = 1;
 		}

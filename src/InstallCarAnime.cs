@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Flies each car part along its own path of Transform points into place, and can fly them back out

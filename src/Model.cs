@@ -449,6 +449,12 @@ public class Blueprint : Model
 	public int itemId;
 	public int level;
 	public int money;
+	// bpType values, as BuildShowItemsGrid and EggCarSuccess read them.
+	public enum BlueprintType
+	{
+		CAR_PART = 2,
+		VEHICLE = 4,
+	}
 }
 
 public class StoreVehicle : Model

@@ -18,14 +18,14 @@ public class MomentCar : BaseGame
     {
         Vector3 velocity = rigidbody.velocity;
 
-        int index = ik.curTriangleIndex;
-        Transform roadChild = ik.curRoad;
+        int index = directFixed.curTriangleIndex;
+        Transform roadChild = directFixed.curRoad;
         // Returns without moving the car when it is not on a known road piece.
-        if (roadChild == null || !ij.info.ContainsKey(roadChild))
+        if (roadChild == null || !roadInfo.info.ContainsKey(roadChild))
             return;
         Mesh roadMesh = roadChild.GetComponent<MeshFilter>().mesh;
-        RoadModel roadModel = ij.info[roadChild];
-        Vector3 abc = ij.CountABC(roadMesh, index, roadModel.roadDirection);
+        RoadModel roadModel = roadInfo.info[roadChild];
+        Vector3 abc = roadInfo.CountABC(roadMesh, index, roadModel.roadDirection);
         float wholeMeshLength = RoadInfo.meshLengths[roadChild.name];
 
         // Sums half the length of each earlier triangle's edge. Two triangles make one strip quad,
@@ -35,7 +35,7 @@ public class MomentCar : BaseGame
         {
             for (int i = 0; i < index; i++)
             {
-                Vector3 pabc = ij.CountABC(roadMesh, i, roadModel.roadDirection);
+                Vector3 pabc = roadInfo.CountABC(roadMesh, i, roadModel.roadDirection);
                 float alength = (roadChild.TransformPoint(roadMesh.vertices[(int)pabc.z]) - roadChild.TransformPoint(roadMesh.vertices[(int)pabc.x])).magnitude / 2;
                 completedCML += alength;
             }
@@ -46,7 +46,7 @@ public class MomentCar : BaseGame
             // keeps the sum measured in driving order.
             for (int i = roadMesh.triangles.Length / 3 - 1; i > index; i--)
             {
-                Vector3 pabc = ij.CountABC(roadMesh, i, roadModel.roadDirection);
+                Vector3 pabc = roadInfo.CountABC(roadMesh, i, roadModel.roadDirection);
                 float alength = (roadChild.TransformPoint(roadMesh.vertices[(int)pabc.z]) - roadChild.TransformPoint(roadMesh.vertices[(int)pabc.x])).magnitude / 2;
                 completedCML += alength;
             }
@@ -56,7 +56,7 @@ public class MomentCar : BaseGame
         middleHeightVector = new Vector4();
         Vector3 middlePosition;
         middlePosition = new Vector3();
-        ik.CountRateInTheRoad(roadChild, roadMesh, ik.point,
+        directFixed.CountRateInTheRoad(roadChild, roadMesh, directFixed.point,
             (int)abc.x, (int)abc.y, (int)abc.z, ref middleHeightVector, ref middlePosition);
         // The unit direction's length times w gives how far the car is into its current triangle.
         float pieceLength = new Vector3(middleHeightVector.x, middleHeightVector.y, middleHeightVector.z).magnitude * middleHeightVector.w;
@@ -68,8 +68,8 @@ public class MomentCar : BaseGame
 
         float mleft = 0;
         // Distance scales with car size; with momentDis 10 and carSize 0.5 the jump is 5 units.
-        Transform needMoveMeshTf = GetNeedMoveMeshTf(momentDis * ik.carSize, ref mleft);
-        RoadModel tempRoadModel = ij.info[needMoveMeshTf];
+        Transform needMoveMeshTf = GetNeedMoveMeshTf(momentDis * directFixed.carSize, ref mleft);
+        RoadModel tempRoadModel = roadInfo.info[needMoveMeshTf];
         float ml = 0;
         int triangleIndex = 0;
         float preMl = 0;
@@ -80,7 +80,7 @@ public class MomentCar : BaseGame
             for (int i = 0; i < roadMesh.triangles.Length / 3; i++)
             {
                 preMl = ml;
-                Vector3 pabc = ij.CountABC(roadMesh, i, tempRoadModel.roadDirection);
+                Vector3 pabc = roadInfo.CountABC(roadMesh, i, tempRoadModel.roadDirection);
                 float alength = (needMoveMeshTf.TransformPoint(roadMesh.vertices[(int)pabc.z]) - needMoveMeshTf.TransformPoint(roadMesh.vertices[(int)pabc.x])).magnitude / 2;
                 ml += alength;
                 triangleIndex = i;
@@ -99,7 +99,7 @@ public class MomentCar : BaseGame
             for (int i = roadMesh.triangles.Length / 3 - 1; i >= 0; i--)
             {
                 preMl = ml;
-                Vector3 pabc = ij.CountABC(roadMesh, i, tempRoadModel.roadDirection);
+                Vector3 pabc = roadInfo.CountABC(roadMesh, i, tempRoadModel.roadDirection);
                 float alength = (needMoveMeshTf.TransformPoint(roadMesh.vertices[(int)pabc.z]) - needMoveMeshTf.TransformPoint(roadMesh.vertices[(int)pabc.x])).magnitude / 2;
                 ml += alength;
                 triangleIndex = i;
@@ -111,10 +111,10 @@ public class MomentCar : BaseGame
             }
         }
 
-        abc = ij.CountABC(roadMesh, triangleIndex, tempRoadModel.roadDirection);
+        abc = roadInfo.CountABC(roadMesh, triangleIndex, tempRoadModel.roadDirection);
 
         middleHeightVector = new Vector4();
-        Vector3[] resultVs = ik.GetTriangleMiddleLine(needMoveMeshTf,
+        Vector3[] resultVs = directFixed.GetTriangleMiddleLine(needMoveMeshTf,
             roadMesh, (int)abc.x, (int)abc.y, (int)abc.z);
         Vector3 V = resultVs[1];
         // Scales the middle line to the offset; with offset 1 and a line 4 long, V is a quarter of
@@ -126,7 +126,7 @@ public class MomentCar : BaseGame
 
         transform.position = middlePosition;
 
-        Quaternion v = ik.GetTargetTriangleQuaternion(needMoveMeshTf, roadMesh,
+        Quaternion v = directFixed.GetTargetTriangleQuaternion(needMoveMeshTf, roadMesh,
                 (int)abc.x, (int)abc.y, (int)abc.z);
         transform.rotation = v;
 
@@ -147,15 +147,15 @@ public class MomentCar : BaseGame
     {
         Transform rTf = null;
         float left = 0.0f;
-        int temptracki = ik.curTrackIndex;
+        int temptracki = directFixed.curTrackIndex;
         int trackIndex = temptracki;
-        int roadIndex = ik.curRoadIndex;
+        int roadIndex = directFixed.curRoadIndex;
 
         if (leftDistance > dis)
         {
             // The target is still on the current mesh: distance already covered plus the jump.
             mleft = completedCML + dis;
-            rTf = ik.curRoad;
+            rTf = directFixed.curRoad;
         }
         else
         {
@@ -187,12 +187,12 @@ public class MomentCar : BaseGame
                     if (s.IndexOf(name) != -1)
                     {
                         name = s;
-                        rTf = ij.road.Find(s);
+                        rTf = roadInfo.road.Find(s);
                         // Entering a mesh whose name holds "_0" is treated as starting a road, so
                         // completion is checked for it.
                         if (name.IndexOf("_0") != -1)
                         {
-                            ik.CheckCompleted(roadIndex);
+                            directFixed.CheckCompleted(roadIndex);
                         }
                         break;
                     }

@@ -164,13 +164,13 @@ public class Net
             switch (Application.platform)
             {
                 case RuntimePlatform.IPhonePlayer:
-                    r.platform = (int)DeviceType.iphone;
+                    r.platform = (int)MANAGER.DeviceType.iphone;
                     break;
                 case RuntimePlatform.Android:
-                    r.platform = (int)DeviceType.android;
+                    r.platform = (int)MANAGER.DeviceType.android;
                     break;
                 default:
-                    r.platform = (int)DeviceType.unknow;
+                    r.platform = (int)MANAGER.DeviceType.unknow;
                     break;
             }
             // Any login type other than Normal is sent as a Facebook login.
@@ -182,7 +182,7 @@ public class Net
             }
             else
             {
-                r.logintype = (int)LoginType.Facebook;
+                r.logintype = (int)LoginType.FaceBook;
                 r.fbid = Utils.GetFBAccount();
                 r.token = Utils.GetFBToken();
             }

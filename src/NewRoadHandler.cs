@@ -3,22 +3,6 @@ using UnityEngine;
 
 #region Role Sturct
 /// <summary>
-/// Flag values, so directions can be combined.
-/// </summary>
-public enum RoadDirection
-{
-    Road_Center = 1,
-    Road_Left = 2,
-    Road_Right = 4,
-}
-
-public enum TriangleIndexDirection
-{
-    Clockwise = 0,//顺时针
-    Counterclockwise = 1,//逆时针
-}
-
-/// <summary>
 /// 按一个矩形一个矩形为单位移动
 /// 这是一个矩形，线性
 /// 例如

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientServiceLibTest;
 
 public class NoSaleStore : MonoBehaviour {
 	private void OnEnable ()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using gnet;
-using ProtoBuf;
 using System.Collections.Generic;
 
 /// <summary>

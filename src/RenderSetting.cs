@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ClientServiceLibTest;
 /// <summary>
 /// Holds one row of render settings and applies the row for a map id to RenderSettings.
 /// </summary>

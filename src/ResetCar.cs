@@ -63,9 +63,9 @@ public class ResetCar : BaseGame
         {
             checkState.abled = true;
             reseting = false;
-            ik.curRoad = null;
-            int prevRoadIndex = ij.GetRoadIndex(data.target);
-            int prevTrackIndex = ij.GetTrackIndex(data.target);
+            directFixed.curRoad = null;
+            int prevRoadIndex = roadInfo.GetRoadIndex(data.target);
+            int prevTrackIndex = roadInfo.GetTrackIndex(data.target);
             int nextRoadIndex = prevRoadIndex;
             // Lands two pieces past the one given. Overflow carries into the next road, and roads
             // wrap from 4 back to 1.
@@ -88,7 +88,7 @@ public class ResetCar : BaseGame
             {
                 if (name.IndexOf(nextName) != -1)
                 {
-                    tempTf = ij.road.Find(name);
+                    tempTf = roadInfo.road.Find(name);
                     // A piece with a DeviceTarget is skipped by moving one piece on. The loop
                     // keeps scanning the remaining names with the new name.
                     if (tempTf.GetComponent<DeviceTarget>() != null)
@@ -116,20 +116,20 @@ public class ResetCar : BaseGame
                 }
             }
             int triangleIndex = 0;
-            if (ij.info[tempTf].triangleIndexDirection == TriangleIndexDirection.Reverse)
+            if (roadInfo.info[tempTf].triangleIndexDirection == TriangleIndexDirection.Reverse)
             {
                 // Reverse meshes begin at their last triangle, so the car is placed at the start
                 // in driving order.
                 triangleIndex = mesh.triangles.Length / 3 - 1;
             }
-            Vector3 abc = ij.CountABC(mesh, triangleIndex, ij.info[tempTf].roadDirection);
+            Vector3 abc = roadInfo.CountABC(mesh, triangleIndex, roadInfo.info[tempTf].roadDirection);
 
             // Position is the midpoint of the y-z edge, taken in local space and then moved to
             // world space.
             Vector3 pos = mesh.vertices[(int)abc.z] - mesh.vertices[(int)abc.y];
             pos = pos / 2;
             pos = tempTf.TransformPoint(mesh.vertices[(int)abc.y] + pos);
-            Quaternion e = ij.GetTargetTriangleQuaternion(tempTf, (int)abc.x, (int)abc.y, (int)abc.z);
+            Quaternion e = roadInfo.GetTargetTriangleQuaternion(tempTf, (int)abc.x, (int)abc.y, (int)abc.z);
 
             transform.position = pos;
             transform.rotation = e;

@@ -7,5 +7,6 @@ public enum RoadType
 	Curve,
 	Slop,
 	Curve_Slop,
-	Bridge
+	Bridge,
+	Ground
 }

@@ -181,7 +181,7 @@ public class SaoDangSuccess : MonoBehaviour
                  int chipid = int.Parse(FanpaiDB.GetValue(getItem));
                  Chip itemChip = ChipDB.GetChip(chipid);
                 FuckUtils.FetchControl<UILabel>(accsGO[i], "itemnumber").text = "";
-                FuckUtils.FetchControl<UISprite>(accsGO[i], "item").atlas = FuckUtils.GetAtlasByCarpartType((int)CarPartType.CARPART_TYPE_CHIP);
+                FuckUtils.FetchControl<UISprite>(accsGO[i], "item").atlas = FuckUtils.GetAtlasByCarpartType((int)CarPartType.CHIP);
                 FuckUtils.FetchControl<UISprite>(accsGO[i], "item").spriteName = itemChip.image;
                 FuckUtils.FetchControl<UISprite>(accsGO[i], "lvsebiaoqian").spriteName = "";
 				i++;

@@ -60,7 +60,7 @@ public class ScoreCheck : BaseGame
 	void __CompletedOneRoadHandler(int count, Transform car)
 	{
 		// A lap bonus is given for laps 2..RoadCount, and only to the car that finished the lap.
-		if( car == transform && ij != null && count > 1 && count <= ij.RoadCount )
+		if( car == transform && roadInfo != null && count > 1 && count <= roadInfo.RoadCount )
 		{
 			jcd = true;
 			SetScore(1000 * skillHelper.scorePara, "����һȦ");
@@ -123,15 +123,15 @@ public class ScoreCheck : BaseGame
 			}
 		}
 
-		if (ik.curRoad != prevRoad)
+		if (directFixed.curRoad != prevRoad)
 		{
 			// A clean curve means leaving a curve for a straight with a higher track index,
 			// keeping at least 80% of the entry speed, after entering above 15. Each curve pays
 			// out once.
-			if (prevRoad != null && ik.curRoad != null && 
-			    ij.info.ContainsKey(prevRoad) &&ij.info.ContainsKey(ik.curRoad) &&
-			    ij.info[prevRoad].isCurve && !ij.info[ik.curRoad].isCurve && 
-			    ij.GetTrackIndex(prevRoad) < ij.GetTrackIndex(ik.curRoad))
+			if (prevRoad != null && directFixed.curRoad != null && 
+			    roadInfo.info.ContainsKey(prevRoad) &&roadInfo.info.ContainsKey(directFixed.curRoad) &&
+			    roadInfo.info[prevRoad].isCurve && !roadInfo.info[directFixed.curRoad].isCurve && 
+			    roadInfo.GetTrackIndex(prevRoad) < roadInfo.GetTrackIndex(directFixed.curRoad))
 			{
 				if (!perfectRoads.Contains (prevRoad))
 				{
@@ -169,9 +169,9 @@ public class ScoreCheck : BaseGame
 				}
 			}
 
-			prevRoad = ik.curRoad;
-			if (!inCurve && ik.curRoad != null && 
-			    ij.info.ContainsKey(ik.curRoad) && ij.info[ik.curRoad].isCurve)
+			prevRoad = directFixed.curRoad;
+			if (!inCurve && directFixed.curRoad != null && 
+			    roadInfo.info.ContainsKey(directFixed.curRoad) && roadInfo.info[directFixed.curRoad].isCurve)
 			{
 				inSpeed = raceCar.instantSpeed;
 				inCurve = true;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientServiceLibTest;
 using gnet;
 
 public class SelectPeerId : MonoBehaviour {

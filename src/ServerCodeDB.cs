@@ -30,7 +30,7 @@ public class ServerCodeDB : BaseDB
     /// <summary>
     /// Missing codes and format errors are both caught, and the plain id text is returned.
     /// </summary>
-    public static string GetCodeInfo(int id, object[] param)
+    public static string GetCodeInfo(int id, params object[] param)
     {
         string code = id.ToString();
         try

@@ -624,7 +624,7 @@ public class SheJiaoPanel : MonoBehaviour {
 			giftInfo.GetComponent<UILabel>().text = data.count.ToString();
 		}
 		
-		if (data.goodtype == (int)AwardType.Award_SP)
+		if (data.goodtype == (int)AwardType.Award_Sp)
 		{
             Singleton<GameUser>.Instance.ForceFlushSp(data.count);
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EventLibrary;
-using ClientServiceLibTest;
 /// <summary>
 /// Shows a team name on every child transform tagged "TeamName"; the name is kept in teamName so it
 /// can be applied again when the object is re-enabled.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using DeJson;
 
 /// <summary>
 /// Applies skill effects to one car: each skill scales car or formula fields by a fraction, and

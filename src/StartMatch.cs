@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ClientServiceLibTest;
-using EventLibrary;
 
 /// <summary>
 /// Moves from the menu into a race: the game UI scene loads first, then the map bundle, then the

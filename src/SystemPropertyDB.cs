@@ -28,7 +28,7 @@ public class SystemPropertyDB : BaseDB
     /// The stored value is used as a string.Format pattern, so its {0}, {1}... placeholders are
     /// filled from param.
     /// </summary>
-    public static string getValue(int id, object[] param)
+    public static string getValue(int id, params object[] param)
     {
         return string.Format(GetDataById<SystemProperty>(id, data).value, param);
     }

@@ -4,5 +4,8 @@
 public enum TriangleIndexDirection
 {
 	Positive,
-	Reverse
+	Reverse,
+	// Ascending triangle order, as Positive: MomentCar and CountDistance walk these forward.
+	Normal = Positive,
+	Single = Positive
 }

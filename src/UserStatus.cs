@@ -4,5 +4,11 @@
 public enum UserStatus
 {
 	NULL,
-	INITED
+	INITED,
+	GUEST,
+	LOGOUT,
+	// The state before login (Reset and Shutdown set it, InstallFinished leaves it), as its readers name it.
+	ORGIN = NULL,
+	INIT = NULL,
+	OFFLINE = NULL
 }

@@ -3,25 +3,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 
-public enum LoginType
-{
-    Normal = 0, //普通登陆
-    Auto = 1,   //自动登陆
-    FB = 2, //FB登陆
-    Test = 3    //开发模式平台
-}
-
-// i18n外链切换国家语言
-public enum CountryName
-{
-    china = 0,
-    kor = 1,
-    usa = 2,
-    ger = 3,
-    jap = 4,
-    fra = 5,
-}
-
 public class Utils
 {
 	public static int Edition = 1;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using LitJson;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 /// <summary>
@@ -178,6 +177,7 @@ public class XMLManager
         CPLVDB.plus = GetJsonData(dataJson["plus"]);
         RankPhaseDB.data = GetJsonData(dataJson["RankPhase"]);
         NoteDB.data = GetJsonData(dataJson["Note"]);
+        LoadNoteEventListener.LoadNoteEnd = true;
         ChipDB.data = GetJsonData(dataJson["Chip"]);
         RandPrefixDB.data = GetJsonData(dataJson["RandPrefix"]);
         PiecesDB.data = GetJsonData(dataJson["Pieces"]);
@@ -198,6 +198,7 @@ public class XMLManager
         TeamLevelExpDB.data = GetJsonData(dataJson["TeamLevelExp"]);
         AdditionalTeamziyuanPrizeDB.data = GetJsonData(dataJson["AdditionalTeamziyuanPrize"]);
         HuaWeiProduceDB.data = GetJsonData(dataJson["HuaWeiProduce"]);
+        AwardArchivementDB.data = GetJsonData(dataJson["AwardArchivement"]);
         #endregion
         // Always true; a malformed config surfaces as an exception, not as false.
         return true;

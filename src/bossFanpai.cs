@@ -111,30 +111,30 @@ public class bossFanpai : MonoBehaviour
 				}
 			}
 			UISprite usTemp = FuckUtils.FetchControl<UISprite> (this.transform, "baoxian" + currId + "/jiangli/item");
-			switch ((AwardType)roa.award) {
-			case AwardType.Award_Money:
+			switch ((gnet.AwardType)roa.award) {
+			case gnet.AwardType.Award_Money:
 				usTemp.atlas = NGUIatlas;
 				usTemp.spriteName = ServerCodeDB.GetCodeInfo (0);
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "num").gameObject.SetActive (true);
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "num").text = roa.value + "";
 				break;
-			case AwardType.Award_Gem:
+			case gnet.AwardType.Award_Gem:
 				usTemp.atlas = NGUIatlas;
 				usTemp.spriteName = ServerCodeDB.GetCodeInfo (1);
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "num").gameObject.SetActive (true);
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "num").text = roa.value + "";
 				break;
-			case AwardType.Award_Ap_Chip_Egg:	//芯片直接显示
+			case gnet.AwardType.Award_Ap_Chip_Egg:	//芯片直接显示
 				Chip cpTempC = ChipDB.GetChip (roa.value);
 				// 12 is the chip atlas number in the part-type enum.
 				usTemp.atlas = GetAtlasByCarpartType (12);	//新芯片图集的编号
 				usTemp.spriteName = cpTempC.image;
 				break;
-			case AwardType.Award_Vehicle:	//已用代码屏蔽
+			case gnet.AwardType.Award_Vehicle:	//已用代码屏蔽
 				break;
-			case AwardType.Award_Normal_Egg:
-			case AwardType.Award_Advance_Egg:
-			case AwardType.Award_Rare_Egg:
+			case gnet.AwardType.Award_Normal_Egg:
+			case gnet.AwardType.Award_Advance_Egg:
+			case gnet.AwardType.Award_Rare_Egg:
 				string equality = string.Empty;
 				Dictionary<string,float> carparts = new Dictionary<string, float> ();
 				AccEntity.RetriveProperty (roa.acc, out equality, carparts);
@@ -146,7 +146,7 @@ public class bossFanpai : MonoBehaviour
 				string url = AssetDB.GetCarpartUrl (cp.imgAsset, cp.assetType);
 				usTemp.spriteName = url;
 				break;
-			case AwardType.Award_Design_Egg:	//目前盒子的碎片与girl的碎片为同一个格式
+			case gnet.AwardType.Award_Design_Egg:	//目前盒子的碎片与girl的碎片为同一个格式
 				Pieces pcTemp = PiecesDB.GetPieces (roa.value);
 				BlueprintPieces bpTemp = BlueprintPiecesDB.getBPByPiecesId (roa.value);
 				Blueprint bTemp = BlueprintDB.GetBlueprint (bpTemp.BlueprintId);
@@ -156,7 +156,7 @@ public class bossFanpai : MonoBehaviour
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "suipian").gameObject.SetActive (true);
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "suipian").text = pcTemp.name;
 				break;
-			case AwardType.Award_Acc:	//新零件
+			case gnet.AwardType.Award_Acc:	//新零件
 				break;
 			}
 

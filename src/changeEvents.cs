@@ -93,7 +93,7 @@ public class changeEvents : MonoBehaviour
         }
 
         Singleton<GameUser>.Instance.FlushTop();
-        Singleton<GameUser>.Instance.FlushZuChe(false);
+        Singleton<GameUser>.Instance.FlushZuChe(0);
 
         old = null;
         now = null;

@@ -361,7 +361,7 @@ public class itemgrid : MonoBehaviour
 
         if(key == 0)
         {
-            FuckUtils.UpdateCarPartScroll();
+            FuckUtils.UpdateCarPartScroll(0);
             return;
         }
       

@@ -1,7 +1,6 @@
 using UnityEngine;
 using gnet;
 using UnityEngine.SocialPlatforms;
-using SampleClassLibrary;
 
 public class neweggpanel : MonoBehaviour {
 

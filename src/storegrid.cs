@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using System.Collections;
-using GameDataEditor;
 
 /// <summary>
 /// Pages the store grid: lays out store items in pages of nine, keeps only pages near the current

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataEditor;
 
 /// <summary>
 /// Store slot click handler: fills the detail view with the part's stats, image and cost and passes

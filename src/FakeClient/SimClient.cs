@@ -6,12 +6,9 @@ using System;
 using System.Net;
 using Facebook;
 using Facebook.MiniJSON;
-using Datamodel;
-using FluffyUnderware.DevTools.Extensions;
 using System.Collections.Generic;
 using System.Text;
 using Object = UnityEngine.Object;
-using Fmod;
 
 namespace FakeClient
 {
@@ -75,7 +72,7 @@ namespace FakeClient
 				MainStart.Loading(false);
 				if(protocols.Count!=0)
 					protocols.Clear();
-				if(Singleton<GameUser>.Instance.Status == GameStatu.LOGOUT){
+				if(Singleton<GameUser>.Instance.Status == UserStatus.LOGOUT){
 					GameStart.Transmit(ViewIndex.LOGINVIEW, null, true);
 				}
 				

@@ -1,9 +1,3 @@
-using gbean;
-using gideas;
-using gfx;
-using gcore;
-using gobj;
-using gui;
 using UnityEngine;
 using System;
 using GNET.IO;

@@ -1,9 +1,3 @@
-using gbean;
-using gideas;
-using gfx;
-using gcore;
-using gobj;
-using gui;
 using UnityEngine;
 using GNET.IO;
 using GNET.Common;

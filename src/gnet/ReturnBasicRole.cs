@@ -48,7 +48,7 @@ public class ReturnBasicRole : GNET.IO.Protocol
 
 		// An offline status means a new login, so local state is reset and a full role-info
 		// request is sent; otherwise cached outgoing protocols are sent again.
-		if(Singleton<GameUser>.Instance.Status == ROLESTATUS.OFFLINE){
+		if(Singleton<GameUser>.Instance.Status == UserStatus.OFFLINE){
 			Singleton<GameUser>.Instance.Reset();
 			RequestRoleInfo	protocol = new RequestRoleInfo();	//	create protocol instance.
 			// Flag 1 is what this handler always sends; other values are not used here.

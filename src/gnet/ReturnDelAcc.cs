@@ -1,6 +1,5 @@
 namespace gnet {
 using System.Text;
-using GNET.Marshal;
 
 /*
 message.ReturnDelAcc
@@ -66,7 +65,7 @@ public class ReturnDelAcc : GNET.IO.Protocol
 
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType().ReferenceEquals(typeof(ReturnDelAcc))) {
+		else if (_o1_.GetType() == typeof(ReturnDelAcc)) {
 			ReturnDelAcc _o_ = (ReturnDelAcc)_o1_;
 			if (result != _o_.result) return false;
 			return true;

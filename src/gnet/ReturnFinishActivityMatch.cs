@@ -94,13 +94,13 @@ namespace gnet
 					// int (for example 120.9 becomes 120).
 					foreach (var kvp in awards)
 					{
-						switch ((AwardType)kvp.Key)
+						switch ((global::AwardType)kvp.Key)
 						{
-							case AwardType.Award_Money:
+							case global::AwardType.Award_Money:
 								score = (int)kvp.Value;
 								Singleton<GameUser>.Instance.FlushMoney((int)kvp.Value); 
 								break;
-							case AwardType.Award_Exp:
+							case global::AwardType.Award_Exp:
 								UnityEngine.Debug.LogError("!!!!!!!!!!!");
 								Singleton<GameUser>.Instance.m_currentDisplayVehicle.upExp((int)kvp.Value); 
 								UnityEngine.Debug.LogError("!!!!!!!!!!!");

@@ -44,7 +44,7 @@ namespace gnet
             {                
                 // This replaces the stored points rather than adding to them.
                 GameUser.Instance.tp = tp;
-                GameUser.Instance.FlushTp();
+                GameUser.Instance.FlushTp(0);
             }
             else
             {

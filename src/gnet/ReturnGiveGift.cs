@@ -44,7 +44,7 @@ namespace gnet
                 // so that method name must stay in step with this string.
                 GameStart.shejiaoPanel.transform.SendMessage("ReturnGiveGift");                
                 // A successful gift also advances the ST_DAILY_15 daily entry.
-                DailyHYDView.UpdateDaily(ST_type.ST_DAILY_15);  
+                DailyHYDView.UpdateDaily(ST_type.ST_DAILY_15, 1);  
             }
             else
             {

@@ -57,7 +57,7 @@ namespace gnet
 			// stores the reply.
 			if(Utils.flushRankPos == 1){
 				GameStart.Transmit(ViewIndex.TIANTIVIEW, null, true);
-				GameObject gameobject = GameStart.liansaiPanel;
+				GameObject gameobject = GameStart.liansaiPanel.gameObject;
 				LianSaiView lsview = gameobject.GetComponent<LianSaiView>();
 				lsview.SendMessage("SetData", this);
 				

@@ -3,7 +3,6 @@ using GNET.Common;
 using GNET.IO;
 using System.Text;
 using System.Collections.Generic;
-using gprotocol;
 using UnityEngine;
 
 namespace gnet

@@ -3,7 +3,6 @@ using GNET.Common;
 using GNET.IO;
 using System.Text;
 using UnityEngine;
-using gprotocol;
 using System.Collections.Generic;
 
 namespace gnet
@@ -105,33 +104,33 @@ namespace gnet
 								}
 							}
 							Debug.Log("key:"+key+"|value"+value);
-							switch((AwardType)key)
+							switch((global::AwardType)key)
 							{
-							case AwardType.Award_Ap_Chip_Egg:
+							case global::AwardType.Award_Ap_Chip_Egg:
 								break;
-							case AwardType.Award_Design_Egg:
+							case global::AwardType.Award_Design_Egg:
 								break;
-							case AwardType.Award_Pet_Egg:
+							case global::AwardType.Award_Pet_Egg:
 								break;
-							case AwardType.Award_Money:
+							case global::AwardType.Award_Money:
 								Singleton<GameUser>.Instance .FlushMoney(value);
 								break;
-							case AwardType.Award_Gem:
+							case global::AwardType.Award_Gem:
 								Singleton<GameUser>.Instance .FlushGem(value);
 								break;
-							case AwardType.Award_Ap:
+							case global::AwardType.Award_Ap:
 								Singleton<GameUser>.Instance.FlushAp(value);
 								break;
-							case AwardType.Award_Chip:
+							case global::AwardType.Award_Chip:
 								Singleton<GameUser>.Instance .FlushChip(value,1);
 								break;
-							case AwardType.Award_Spade:
+							case global::AwardType.Award_Spade:
 								Singleton<GameUser>.Instance .FlushTp(value);
 								break;
-							case AwardType.Award_Design:
+							case global::AwardType.Award_Design:
 								Singleton<GameUser>.Instance .FlushDesigns(value,1);
 								break;
-							case AwardType.Award_Acc:
+							case global::AwardType.Award_Acc:
 								// With no free accessory slot the claim stops here and shows the
 								// matching server message.
 								if(Singleton<GameUser>.Instance .GetLeftAccSlot() <=0)
@@ -145,7 +144,7 @@ namespace gnet
 									acc.property=proDict;
 								}
 								break;
-							case AwardType.Award_Vehicle:
+							case global::AwardType.Award_Vehicle:
 								if(Singleton<GameUser>.Instance.GetLeftCarSlot() <=0)
 								{
 									MainStart.ShowError(ServerCodeDB.GetCodeInfo(13008),null);
@@ -166,7 +165,7 @@ namespace gnet
 									MainStart.ShowError(ex.Message,null);
 								}
 								break;
-							case AwardType.Award_Sp:
+							case global::AwardType.Award_Sp:
 								Singleton<GameUser>.Instance.ForceFlushSp(value);
 								break;
 							}
@@ -191,15 +190,15 @@ namespace gnet
 								if(!int.TryParse(item[1],out value)){
 									continue;
 								}
-								switch((AwardType)key)
+								switch((global::AwardType)key)
 								{
-								case AwardType.Award_Money:
+								case global::AwardType.Award_Money:
 									Singleton<GameUser>.Instance .FlushMoney(value);
 									break;
-								case AwardType.Award_Gem:
+								case global::AwardType.Award_Gem:
 									Singleton<GameUser>.Instance .FlushGem(value);
 									break;
-								case AwardType.Award_Ap:
+								case global::AwardType.Award_Ap:
 									Singleton<GameUser>.Instance.FlushAp(value);
 									break;
 								}
@@ -243,21 +242,21 @@ namespace gnet
 								}
 							}
 							Debug.Log("key:"+key+"|value"+value);
-							switch((AwardType)key)
+							switch((global::AwardType)key)
 							{
-							case AwardType.Award_Money:
+							case global::AwardType.Award_Money:
 								Singleton<GameUser>.Instance .FlushMoney(value);
 								break;
-							case AwardType.Award_Gem:
+							case global::AwardType.Award_Gem:
 								Singleton<GameUser>.Instance .FlushGem(value);
 								break;
-							case AwardType.Award_Ap:
+							case global::AwardType.Award_Ap:
 								Singleton<GameUser>.Instance.FlushAp(value);
 								break;
-							case AwardType.Award_Chip:
+							case global::AwardType.Award_Chip:
 								Singleton<GameUser>.Instance .FlushChip(value,1);
 								break;
-							case AwardType.Award_Acc:
+							case global::AwardType.Award_Acc:
 								if(Singleton<GameUser>.Instance .GetLeftAccSlot() <=0)
 								{
 									MainStart.ShowError(ServerCodeDB.GetCodeInfo(13009),null);
@@ -269,7 +268,7 @@ namespace gnet
 									acc.property=proDict;
 								}
 								break;
-							case AwardType.Award_Vehicle:
+							case global::AwardType.Award_Vehicle:
 								if(Singleton<GameUser>.Instance.GetLeftCarSlot() <=0)
 								{
 									MainStart.ShowError(ServerCodeDB.GetCodeInfo(13008),null);
@@ -288,7 +287,7 @@ namespace gnet
 									MainStart.ShowError(ex.Message,null);
 								}
 								break;
-							case AwardType.Award_Design:
+							case global::AwardType.Award_Design:
 								Singleton<GameUser>.Instance .FlushDesigns(value,1);
 								break;
 							}

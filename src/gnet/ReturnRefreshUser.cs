@@ -2,8 +2,6 @@ using System;
 using GNET.Common;
 using GNET.IO;
 using System.Text;
-using gprotocol;
-using SampleClassLibrary;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using GNET.Common;
 using GNET.IO;
 using System.Text;
-using gprotocol;
 using UnityEngine;
 
 namespace gnet

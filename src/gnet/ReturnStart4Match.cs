@@ -10,7 +10,7 @@ namespace gnet {
 	/// some cases, coins.
 	/// </summary>
 	public class ReturnStart4Match : Protocol {
-		public static Random r;
+		public static System.Random r;
 		public static readonly int PROTOCOL_TYPE = 131204;
 		public static readonly int PROTOCOL_SIZE = 256000;
 		public static readonly int PROTOCOL_PRIO = 1;
@@ -49,7 +49,7 @@ namespace gnet {
 		static ReturnStart4Match () {
 			// The static constructor registers one prototype instance under PROTOCOL_TYPE, so
 			// incoming messages of this type can be dispatched to this class.
-			r = new Random(Environment.TickCount);
+			r = new System.Random(Environment.TickCount);
 			ReturnStart4Match inst = new ReturnStart4Match();
 			Protocol.Register(PROTOCOL_TYPE, inst);
 		}

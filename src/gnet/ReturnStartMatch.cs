@@ -10,7 +10,7 @@ namespace gnet {
 	/// its own protocol type and a 65535 size limit.
 	/// </summary>
 	public class ReturnStartMatch : Protocol {
-		public static Random r;
+		public static System.Random r;
 		public static readonly int PROTOCOL_TYPE = 131121;
 		public static readonly int PROTOCOL_SIZE = 65535;
 		public static readonly int PROTOCOL_PRIO = 1;
@@ -45,7 +45,7 @@ namespace gnet {
 		}
 
 		static ReturnStartMatch () {
-			r = new Random(Environment.TickCount);
+			r = new System.Random(Environment.TickCount);
 			ReturnStartMatch inst = new ReturnStartMatch();
 			Protocol.Register(PROTOCOL_TYPE, inst);
 		}

@@ -79,7 +79,7 @@ namespace GNET.IO
         /// <summary>
         /// Clone Method
         /// </summary>
-        public override Object Clone()
+        public override object Clone()
         {
             try
             {

@@ -197,8 +197,8 @@ namespace GNET.IO
         /// </summary>
         private static HashSet<Socket> channelset = new HashSet<Socket>();
         private static readonly Runnable task = new Task();
-        private static Object regist_locker = new Object();
-        private static Object poll_locker = new Object();
+        private static object regist_locker = new object();
+        private static object poll_locker = new object();
         internal virtual void PollIn()
         {
         }

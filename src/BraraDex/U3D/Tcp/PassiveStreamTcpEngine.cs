@@ -54,9 +54,10 @@ namespace BraraDex.U3D.Tcp
                     System.Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
                     NetworkHelper.ReceiveData(networkStream, data, bytes.Length, messageBodyLength);
                 }
-                networkStream.BeginRead(bytes, 0, bytes.Length, new AsyncCallback(Receive), networkStream);
-
+                // Queued before the next read starts, whose callback may run at once on another
+                // thread: messages keep their order, which the stream cipher needs.
                 AsynHandleMessage(data);
+                networkStream.BeginRead(bytes, 0, bytes.Length, new AsyncCallback(Receive), networkStream);
 
             }
             catch (System.Exception e)

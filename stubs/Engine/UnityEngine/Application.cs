@@ -1,0 +1,239 @@
+// Stand-in for UnityEngine.Application, AsyncOperation, RuntimePlatform, PlayerPrefs (a JSON file under
+// persistentDataPath), Resources and AssetBundle (no assets exist here: Load answers null, bundles are empty).
+// Levels have no content: loading one destroys the roots not kept by DontDestroyOnLoad (unless additive).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13
+	}
+
+	public static class Application
+	{
+		static List<AsyncOperation> s_Loads = new List<AsyncOperation>();
+		static string s_LoadedLevelName = "";
+
+		public static string dataPath { get { return Folder("Data"); } }
+		public static string persistentDataPath { get { return Folder("Persistent"); } }
+		public static string temporaryCachePath { get { return Folder("Cache"); } }
+		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+
+		static string Folder(string name)
+		{
+			string path = Path.Combine(Engine.dataRoot, name);
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		public static RuntimePlatform platform { get { return Engine.platform; } }
+		public static bool isPlaying { get { return true; } }
+		public static int targetFrameRate { get; set; } = -1;
+		public static string loadedLevelName { get { return s_LoadedLevelName; } }
+
+		public static void OpenURL(string url)
+		{
+			Debug.Log("Application.OpenURL: " + url);
+		}
+
+		public static void Quit()
+		{
+			Debug.Log("Application.Quit");
+			PlayerPrefs.Save();
+		}
+
+		public static void LoadLevel(string name)
+		{
+			Queue(name, false, 0);
+		}
+
+		public static void LoadLevelAdditive(string name)
+		{
+			Queue(name, true, 0);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string levelName)
+		{
+			return Queue(levelName, false, 3);
+		}
+
+		public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
+		{
+			return Queue(levelName, true, 3);
+		}
+
+		static AsyncOperation Queue(string name, bool additive, int frames)
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.m_Level = name;
+			op.m_Additive = additive;
+			op.m_FramesLeft = frames;
+			s_Loads.Add(op);
+			return op;
+		}
+
+		// At the end of each frame: a load's progress grows and, when its frames ran out, the empty level loads.
+		internal static void RunLevelLoads()
+		{
+			foreach (AsyncOperation op in s_Loads.ToArray())
+			{
+				if (op.m_FramesLeft > 0)
+				{
+					op.m_FramesLeft--;
+					op.m_Progress = Math.Min(0.9f, op.m_Progress + 0.3f);
+					continue;
+				}
+				s_Loads.Remove(op);
+				if (!op.m_Additive)
+				{
+					foreach (GameObject go in Engine.Roots())
+					{
+						if (!go.m_DontDestroyOnLoad)
+						{
+							Engine.DestroyNow(go);
+						}
+					}
+					s_LoadedLevelName = op.m_Level;
+				}
+				op.m_Progress = 1f;
+				op.m_IsDone = true;
+			}
+		}
+
+		internal static void ResetLevels()
+		{
+			s_Loads.Clear();
+			s_LoadedLevelName = "";
+		}
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		internal string m_Level;
+		internal bool m_Additive;
+		internal int m_FramesLeft;
+		internal float m_Progress;
+		internal bool m_IsDone;
+
+		public bool isDone { get { return m_IsDone; } }
+		public float progress { get { return m_Progress; } }
+	}
+
+	public static class PlayerPrefs
+	{
+		class Store
+		{
+			public Dictionary<string, int> ints = new Dictionary<string, int>();
+			public Dictionary<string, float> floats = new Dictionary<string, float>();
+			public Dictionary<string, string> strings = new Dictionary<string, string>();
+		}
+
+		static Store s_Store;
+		static string s_StorePath;
+		static bool s_Dirty;
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+		// Read from the file on first use, and again when the host moved Engine.dataRoot.
+		static Store Data
+		{
+			get
+			{
+				string path = FilePath;
+				if (s_Store == null || s_StorePath != path)
+				{
+					s_Store = File.Exists(path) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(path)) : null;
+					s_Store = s_Store ?? new Store();
+					s_StorePath = path;
+					s_Dirty = false;
+				}
+				return s_Store;
+			}
+		}
+
+		static void Remove(string key)
+		{
+			Data.ints.Remove(key);
+			Data.floats.Remove(key);
+			Data.strings.Remove(key);
+			s_Dirty = true;
+		}
+
+		public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; }
+		public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; }
+		public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value; }
+
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue) { int v; return Data.ints.TryGetValue(key, out v) ? v : defaultValue; }
+		public static float GetFloat(string key) { return GetFloat(key, 0f); }
+		public static float GetFloat(string key, float defaultValue) { float v; return Data.floats.TryGetValue(key, out v) ? v : defaultValue; }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { string v; return Data.strings.TryGetValue(key, out v) ? v : defaultValue; }
+
+		public static bool HasKey(string key)
+		{
+			return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			Remove(key);
+		}
+
+		public static void DeleteAll()
+		{
+			Data.ints.Clear();
+			Data.floats.Clear();
+			Data.strings.Clear();
+			Save();
+		}
+
+		public static void Save()
+		{
+			File.WriteAllText(FilePath, JsonConvert.SerializeObject(Data));
+			s_Dirty = false;
+		}
+
+		internal static void SaveIfDirty()
+		{
+			if (s_Dirty)
+			{
+				Save();
+			}
+		}
+	}
+
+	public static class Resources
+	{
+		// No asset exists in this stand-in: every load misses, as Unity's does for a missing path.
+		public static Object Load(string path) { return null; }
+		public static Object Load(string path, Type systemTypeInstance) { return null; }
+		public static T Load<T>(string path) where T : Object { return null; }
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.m_Progress = 1f;
+			op.m_IsDone = true;
+			return op;
+		}
+	}
+
+	public sealed class AssetBundle : Object
+	{
+		public Object mainAsset { get { return null; } }
+		public Object Load(string name) { return null; }
+		public Object Load(string name, Type type) { return null; }
+		public Object[] LoadAll() { return new Object[0]; }
+		public Object[] LoadAll(Type type) { return new Object[0]; }
+		public void Unload(bool unloadAllLoadedObjects) { Engine.DestroyNow(this); }
+	}
+}
