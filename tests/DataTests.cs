@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -11,49 +10,29 @@ using Xunit;
 /// </summary>
 public class DataTests
 {
-	/// <summary>
-	/// A data/ file, found by walking up to the repo root from the test's base directory, or from
-	/// this source file's folder when the build output lies outside the repo (--artifacts-path).
-	/// </summary>
-	public static string DataFile(string name, [CallerFilePath] string source = "")
+	static string DataFile(string name)
 	{
-		foreach (string start in new string[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
-		{
-			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-			{
-				string path = Path.Combine(dir.FullName, "data", name);
-				if (File.Exists(path))
-				{
-					return File.ReadAllText(path);
-				}
-			}
-		}
-		throw new FileNotFoundException(name);
+		return File.ReadAllText(Path.Combine(TestGame.DataFolder(), name));
 	}
 
-	static readonly bool parsed;
-	static readonly bool bossParsed;
-
 	/// <summary>
-	/// DataParser runs once per process: AssetDB registers each asset type once.
+	/// The start loads the shipped files through XMLManager (DataParser, BossDataParse,
+	/// ServerInfoParser); DataParser runs once per process, since AssetDB registers each asset type
+	/// once.
 	/// </summary>
-	static DataTests()
+	public DataTests()
 	{
-		parsed = XMLManager.DataParser(DataFile("Data_Config_MILARIA_APK182.json"));
-		bossParsed = XMLManager.BossDataParse(DataFile("Boss_Config.json").Trim());
-		XMLManager.ServerInfoParser(DataFile("servers.info_AWS_APK_182"));
+		TestGame.Start();
 	}
 
 	[Fact]
 	public void ShippedFilesFillTheTablesTheStartReads()
 	{
-		Assert.True(parsed);
-		Assert.True(bossParsed);
 		// The server list the start shows, pointing at this machine.
 		ServerInfo server = ServerInfoDB.GetServerInfo(1);
 		Assert.Equal("Local", server.name);
 		Assert.Equal("127.0.0.1", server.host);
-		Assert.Equal(29000, server.port);
+		Assert.Equal(TestGame.Server.Port, server.port);
 		Assert.Single(ServerInfoDB.data.ToArray());
 		// Mandatory sections and what DataParser does with them.
 		Assert.Equal("公告", GonggaoDB.GetGonggaobiaoti());

@@ -1,5 +1,5 @@
-// Stand-in for the game's config server: serves the files of one folder by name over HTTP on
-// 127.0.0.1 (404 for any other path).
+// Stand-in for the game's config server: serves the files of one folder (and its subfolders) by
+// path over HTTP on 127.0.0.1 (404 for any other path).
 using System;
 using System.IO;
 using System.Net;
@@ -41,8 +41,8 @@ namespace GameServerStandIn
 				try { c = await listener.GetContextAsync(); }
 				catch (Exception) { return; }
 				string name = Uri.UnescapeDataString(c.Request.Url.AbsolutePath.TrimStart('/'));
-				string path = Path.Combine(folder, name);
-				if (name.Length == 0 || name.Contains('/') || name.Contains('\\') || !File.Exists(path))
+				string path = Path.GetFullPath(Path.Combine(folder, name));
+				if (!path.StartsWith(folder + Path.DirectorySeparatorChar) || !File.Exists(path))
 				{
 					c.Response.StatusCode = 404;
 				}

@@ -16,6 +16,7 @@ using GNET.Common;
 using GNET.Common.Security;
 using GNET.IO;
 using gnet;
+using Newtonsoft.Json.Linq;
 
 namespace GameServerStandIn
 {
@@ -27,12 +28,15 @@ namespace GameServerStandIn
 		public const int UnknownAccount = 50001;
 		public const int WrongPassword = 50003;
 		public const int AccountExists = 50005;
+		/// <summary>The game's code for a player in no team.</summary>
+		public const int NoTeam = 70004;
 
 		public class Account
 		{
 			public string Password;
 			public BasicRole Role = new BasicRole();
 			public bool Named;
+			public Vehicles Garage = new Vehicles();
 		}
 
 		readonly TcpListener listener;
@@ -40,9 +44,14 @@ namespace GameServerStandIn
 		int lastId;
 		public int Port { get; private set; }
 
+		readonly JObject config;
+
 		/// <param name="port">0 picks a free port.</param>
-		public GameServer(int port)
+		/// <param name="configFile">The game's config (Data_Config): a new player's first car is
+		/// its first car, with that car's default parts.</param>
+		public GameServer(int port, string configFile)
 		{
+			config = JObject.Parse(File.ReadAllText(configFile));
 			// Every protocol registers itself in its static constructor; the game triggers them
 			// through FakeClient's static constructor, and so does the server.
 			RuntimeHelpers.RunClassConstructor(typeof(FakeClient.FakeClient).TypeHandle);
@@ -63,6 +72,15 @@ namespace GameServerStandIn
 		{
 			Account a = new Account { Password = password };
 			a.Role.id = Interlocked.Increment(ref lastId);
+			JObject car = (JObject)config["car"][0];
+			Vehicle v = new Vehicle { id = (int)car["id"], level = 1 };
+			foreach (string part in ((string)car["defParts"]).Split('|'))
+				v.accs.Add(++a.Garage.maxid, new Acc { id = int.Parse(part) });
+			a.Garage.cars.Add(++a.Garage.maxid, v);
+			a.Garage.defaultcar = a.Garage.maxid;
+			a.Garage.carslot = 3;
+			a.Garage.accslot.Add(0, 20);
+			a.Garage.accslot.Add(1, 0);
 			return a;
 		}
 
@@ -222,7 +240,13 @@ namespace GameServerStandIn
 					if (((RequestRoleInfo)p).flag == 0)
 						Send(new ReturnBasicRole { role = account.Role });
 					else
-						Send(new ReturnVehicleInfo());
+						Send(new ReturnVehicleInfo { info = account.Garage });
+				}
+				else if (p is RequestGetTeamInfo)
+				{
+					ReturnGetTeamInfo r = (ReturnGetTeamInfo)Reply(p);
+					r.result = NoTeam;
+					Send(r);
 				}
 				else if (p is RequestReconnection)
 				{

@@ -28,7 +28,7 @@ namespace GameServerStandIn
 			}
 			data = data ?? FindDataFolder();
 			ConfigServer config = new ConfigServer(data, httpPort);
-			GameServer game = new GameServer(tcpPort);
+			GameServer game = new GameServer(tcpPort, Path.Combine(data, "Data_Config_MILARIA_APK182.json"));
 			foreach (string[] a in accounts)
 				game.AddAccount(a[0], a[1], a.Length > 2 ? a[2] : a[0]);
 			config.Start();

@@ -103,6 +103,11 @@ namespace UnityEngine
 					}
 					s_LoadedLevelName = op.m_Level;
 				}
+				Action content;
+				if (Engine.levels.TryGetValue(op.m_Level, out content))
+				{
+					content();
+				}
 				op.m_Progress = 1f;
 				op.m_IsDone = true;
 			}
@@ -213,10 +218,26 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// No asset exists in this stand-in: every load misses, as Unity's does for a missing path.
-		public static Object Load(string path) { return null; }
-		public static Object Load(string path, Type systemTypeInstance) { return null; }
-		public static T Load<T>(string path) where T : Object { return null; }
+		// No art ships with the game here: every load gives a blank placeholder of the type asked
+		// for, an asset outside the scene (a prefab is a GameObject with no content).
+		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			Type t = systemTypeInstance;
+			if (t == typeof(GameObject) || t == typeof(Object))
+			{
+				return new GameObject(path, true);
+			}
+			if (typeof(Component).IsAssignableFrom(t))
+			{
+				return new GameObject(path, true).AddComponent(t);
+			}
+			Object o = t == typeof(Material) ? new Material(null) : (Object)Activator.CreateInstance(t, true);
+			o.name = path;
+			return o;
+		}
 
 		public static AsyncOperation UnloadUnusedAssets()
 		{

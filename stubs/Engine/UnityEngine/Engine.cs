@@ -1,4 +1,5 @@
-// Stand-in for the Unity player loop. Not a Unity type: the one static frame loop a host calls.
+// Stand-in for the Unity player loop. Not a Unity type: the one static frame loop a host calls, and
+// the content the host gives a level (Engine.levels).
 // Engine.Step() runs one frame (Time, Awake/Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate,
 // end-of-frame coroutines, destroys, level loads); Engine.Reset() empties the scene between tests.
 // Everything runs on the thread that calls Step.
@@ -23,6 +24,10 @@ namespace UnityEngine
 		// What Application.platform answers: the player of the machine this runs on.
 		public static RuntimePlatform platform = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
 			: OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+
+		// What a level holds: the host adds a level's objects here, by level name, as Unity would
+		// load them from the scene file (scenes are not written; a level without one loads empty).
+		public static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 
 		// ---- scene state ----
 

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.WWW: fetches http(s):// with HttpClient and file:// from disk on a
-// background task; jar: urls (inside an Android package) fail as a missing file. Textures and clips are blank,
-// assetBundle is null (no art exists here).
+// background task; jar: urls (inside an Android package) fail as a missing file. Textures, clips and
+// asset bundles are blank placeholders (no art exists here).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -94,7 +94,8 @@ namespace UnityEngine
 		public AudioClip audioClip { get { return GetAudioClip(true); } }
 		public AudioClip GetAudioClip(bool threeD) { return new AudioClip(); }
 		public AudioClip GetAudioClip(bool threeD, bool stream) { return new AudioClip(); }
-		public AssetBundle assetBundle { get { return null; } }
+		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle()) : null; } }
+		AssetBundle bundle;
 
 		public void Dispose()
 		{

@@ -1,0 +1,60 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start (J1), logging in (J2) and signing up (J3), through the game's own network stack
+/// against the game server stand-in: the handshake, RC4 both ways, the batch after login.
+/// </summary>
+public class StartTests
+{
+	[Fact]
+	public void StartShowsTheServerListAndLogsTheReturningPlayerIn()
+	{
+		TestGame.Start();
+		Assert.Equal(new[] { "Local" }, TestGame.ServerRows);
+		Assert.Equal("Racer", TestGame.StartedAs);
+		// The picked server is remembered for the next start.
+		Assert.Equal(1, Utils.GetRecentServer());
+	}
+
+	[Fact]
+	public void LogInWithTheRightPassword()
+	{
+		GameUser user = TestGame.LogIn("j2", "secret", "Driver");
+		Assert.Equal("Driver", user.m_br.nickname);
+		Assert.True(Net.Instance.CanReconnect);
+		// The car the server gave came through ReturnVehicleInfo, after a dozen RC4 replies.
+		Assert.Single(user.m_vehicles.cars);
+		Assert.Equal("j2", Utils.GetAccount());
+	}
+
+	[Fact]
+	public void WrongPasswordShowsTheServersError()
+	{
+		TestGame.LogIn("j2wrong", "secret");
+		LoginHelper.Instance.InputUserInfo("j2wrong", "guess", LoginOperateType.Login);
+		MainStart.manager.Login();
+		Assert.True(TestGame.Pump(() => TestGame.Tip != null));
+		Assert.Equal(ServerCodeDB.GetCodeInfo(GameServerStandIn.GameServer.WrongPassword), TestGame.Tip);
+		Assert.False(Net.Instance.IsConnected);
+	}
+
+	[Fact]
+	public void SignUpThenNameTheRole()
+	{
+		TestGame.Start();
+		GameObject signup = GameStart.signupPanel.gameObject;
+		TestGame.Child(signup, "input/idinput/account/Label").AddComponent<UILabel>().text = "newbie";
+		TestGame.Child(signup, "input/pwdinput/pwd").AddComponent<UIInput>().value = "pw2";
+		TestGame.Child(signup, "input/pwdinput2/pwd").AddComponent<UIInput>().value = "pw2";
+		TestGame.Child(GameStart.namePanel.gameObject, "input/idinput/account/Label").AddComponent<UILabel>().text = "Rookie";
+		GameStart.Transmit(ViewIndex.SIGNUPVIEW);
+		TestGame.Child(signup, "ok").AddComponent<signupEvents>().SendMessage("OnClick");
+		// A new account has no role yet: the login answers 50039 and the name screen shows.
+		Assert.True(TestGame.Pump(() => GameStart.curr == ViewIndex.NAMEVIEW), "tip: " + TestGame.Tip);
+		GameStart.namePanel.gameObject.AddComponent<confirmEvents>().SendMessage("OnClick");
+		GameUser user = Singleton<GameUser>.Instance;
+		Assert.True(TestGame.Pump(() => user.m_br.nickname == "Rookie" && user.Status == UserStatus.INITED), "tip: " + TestGame.Tip);
+		Assert.Equal("newbie", Utils.GetAccount());
+	}
+}
