@@ -157,4 +157,24 @@ public class GnetTests
 		md5.Update(new Octets(data.Skip(5).ToArray()));
 		Assert.Equal(MD5.HashData(data), md5.Final(new Octets()).getBytes());
 	}
+
+	/// <summary>
+	/// Every protocol class is registered once FakeClient's static constructor has run (MainStart's
+	/// static field triggers it), and each marshals and unmarshals back to the same bytes.
+	/// </summary>
+	[Fact]
+	public void EveryProtocolRegistersThroughFakeClientAndRoundTrips()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FakeClient.FakeClient).TypeHandle);
+		Type[] types = typeof(ReturnLogin).Assembly.GetTypes()
+			.Where(t => t.Namespace == "gnet" && typeof(Protocol).IsAssignableFrom(t) && !t.IsAbstract).ToArray();
+		Assert.True(types.Length > 290);
+		foreach (Type t in types)
+		{
+			int type = (int)t.GetField("PROTOCOL_TYPE").GetValue(null);
+			Protocol stub = Protocol.GetStub(type);
+			Assert.True(stub != null && stub.GetType() == t, t.Name + " is not registered");
+			RoundTrip(stub);
+		}
+	}
 }
