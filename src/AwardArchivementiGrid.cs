@@ -94,7 +94,7 @@ public class AwardArchivementiGrid : MonoBehaviour {
                 itemGO.Find("jiangli/number").GetComponent<UILabel>().text = item.name;
                 break;
             case 9://碎片
-                Pieces p = PiecesDB.GetPieces(aa.id);
+                Pieces p = PiecesDB.GetPieces(aa.awardId);
                 Blueprint bp = BlueprintDB.GetBlueprint(BlueprintPiecesDB.getBPByPiecesId(p.id).BlueprintId);
                 // Only vehicle (4) and part (2) blueprints set an icon. The vehicle atlas is taken
                 // from BlueprintPanel, so that panel must exist here.

@@ -61,7 +61,7 @@ public class BluePrintControl : MonoBehaviour
         }
     }
     /// <summary>
-    /// Only tests that each piece is owned at least once; it does not compare against piece.count.
+    /// True when every piece is held at least piece.count times, as makeBlueprint takes them.
     /// </summary>
     public bool PiecesGou()
     {
@@ -71,7 +71,7 @@ public class BluePrintControl : MonoBehaviour
         {
             int piecesCount = 0;
             Singleton<GameUser>.Instance.m_item.designs.TryGetValue(piece.PiecesId, out piecesCount);
-            if (piecesCount <= 0)
+            if (piecesCount < piece.count)
             {
                 isEnoughPieces = false;
             }

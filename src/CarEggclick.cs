@@ -12,6 +12,11 @@ public class CarEggclick : MonoBehaviour {
             return;
         }
         
+        // The result handler gives the car only with a price; this draw's is zero, as the free
+        // part draw hands over.
+        eggPrice free = new eggPrice();
+        free.price = "0";
+        GameStart.shangchengPanel.transform.Find("niudanpanel/cheNiuDan").GetComponent<EggCarSuccess>().ep = free;
         gnet.RequestVehicleEgg req = new gnet.RequestVehicleEgg();
         req.egg_type = egg_type;        
         MainStart.manager.SendProtocol(req);  

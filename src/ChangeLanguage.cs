@@ -24,7 +24,7 @@ public class ChangeLanguage : MonoBehaviour {
 		// Toggles between the two stored values; anything else in PlayerPrefs counts as not
 		// Chinese.
 		if ("中文" == language) {
-			language = "Engish";
+			language = "English";
 			PlayerPrefs.SetString ("language" ,language);
 		} else {
 			language = "中文";

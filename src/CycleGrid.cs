@@ -31,6 +31,10 @@ public class CycleGrid : MonoBehaviour {
     /// 排行版项存储列表。
     /// </summary>
     protected List<RankItem> items = new List<RankItem>();
+    /// <summary>
+    /// The list waiting for the ranks it asked for; ReturnRanks hands the reply to it.
+    /// </summary>
+    public static CycleGrid request;
 
 	public CycleGrid() {
 
@@ -97,6 +101,7 @@ public class CycleGrid : MonoBehaviour {
             gnet.RequestRanks paihang = new gnet.RequestRanks();
             paihang.mapid = mapid;
             Debug.Log("request mapid:" + mapid);
+            request = this;
             MainStart.manager.SendProtocol(paihang);
         }
         m_scrollView.onDragFinished = OnDragFinished;

@@ -49,12 +49,11 @@ public class DailyHyd : MonoBehaviour
 			if(transform==null)
 				return;
 			Transform icon = transform.Find("tips");
-			// HYDState ends as 0 on both paths.
 			topbarpanel.HYDState = 0;
 			icon.active = false;
 			if(DailyHYDView.GetState())
 			{
-				topbarpanel.HYDState = 0;
+				topbarpanel.HYDState = 1;
 				icon.active = true;
 			}
 			GameStart.topbar.SendMessage("FlushMark");

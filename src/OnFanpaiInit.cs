@@ -244,9 +244,7 @@ public class OnFanpaiInit : MonoBehaviour
         for (; i < starNumIn - cardNum; i++)
         {
             starNum--;
-            // Next's upper bound is exclusive, so the last card in the list is never picked. With
-            // one card left the bound is 0 and it always picks index 0.
-            int index = r.Next(0, cards.Count - 1);
+            int index = r.Next(0, cards.Count);
             UISprite cs = cards[index];
             cards.Remove(cs);
             this.getData(cs);

@@ -5,9 +5,10 @@ public enum UserStatus
 {
 	NULL,
 	INITED,
-	GUEST,
 	LOGOUT,
-	// The state before login (Reset and Shutdown set it, InstallFinished leaves it), as its readers name it.
+	// The state before login (Reset and Shutdown set it, InstallFinished leaves it), as its readers
+	// name it: TimeCount polls the server's notices only for a player logged in, not a guest.
+	GUEST = NULL,
 	ORGIN = NULL,
 	INIT = NULL,
 	OFFLINE = NULL

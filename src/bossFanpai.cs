@@ -156,8 +156,6 @@ public class bossFanpai : MonoBehaviour
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "suipian").gameObject.SetActive (true);
 				FuckUtils.FetchControl<UILabel> (usTemp.transform.parent, "suipian").text = pcTemp.name;
 				break;
-			case gnet.AwardType.Award_Acc:	//新零件
-				break;
 			}
 
 

@@ -27,13 +27,13 @@ public class cheduigonggao : MonoBehaviour {
 			return ;
         }
 
-            // Notices are capped at 51 characters after trimming. When too long, the chat input,
-            // not the notice field, is cleared.
+            // Notices are capped at 51 characters after trimming. When too long, the notice field
+            // is cleared.
             if (info.Length > 51)
             {
                 MainStart.ShowError("输入内容超过指定长度,请重新输入!", null);
-                FuckUtils.FetchControl<UIInput>(GameStart.liaotianPanel.transform, "kuangti/input/info").value = string.Empty;
-                FuckUtils.FetchControl<UILabel>(GameStart.liaotianPanel.transform, "kuangti/input/info/Label").text = string.Empty;
+                FuckUtils.FetchControl<UIInput>(GameStart.liaotianPanel.transform, "kuangti/gonggao/namepanel/input/idinput/account").value = string.Empty;
+                FuckUtils.FetchControl<UILabel>(GameStart.liaotianPanel.transform, "kuangti/gonggao/namepanel/input/idinput/account/Label").text = string.Empty;
                 return ;
             }
 			if(info.Length<=0){

@@ -115,12 +115,14 @@ public static class TestGame
 
 	/// <summary>
 	/// A player with an account on the server logged in as the login button does (LoginHelper,
-	/// SimClient.Login), played until the cars are installed (GameUser INITED).
+	/// SimClient.Login), after the one before logged out (MainStart.Shutdown, as switching account
+	/// does), played until the cars are installed (GameUser INITED).
 	/// </summary>
 	public static GameUser LogIn(string account, string password = "pw", string nickname = null)
 	{
 		Start();
 		Server.AddAccount(account, password, nickname ?? account);
+		MainStart.Shutdown(false, false);
 		MainStart.tipPanel.gameObject.SetActive(false);
 		GameUser user = Singleton<GameUser>.Instance;
 		LoginHelper.Instance.InputUserInfo(account, password, LoginOperateType.Login);

@@ -54,6 +54,7 @@ public class ReturnBasicRole : GNET.IO.Protocol
 			// Flag 1 is what this handler always sends; other values are not used here.
 			protocol.flag	= 1;	//	pass parameters
 			MainStart.manager.SendProtocol(protocol);
+			MainStart.manager.SendProtocol(new RequestUserAchievementInfo());
 		}else{
 			MainStart.manager.SendAllCacheProtocol();
 		}

@@ -17,7 +17,6 @@ namespace gnet
 		Award_Advance_Egg = 22,
 		Award_Rare_Egg = 23,
 		Award_Design_Egg = 24,
-		Award_Acc = 25,
 	}
 	/// <summary>
 	/// Reply to opening a reward; on success it adds the reward to the player's data and plays the

@@ -8,7 +8,7 @@ using UnityEngine;
 namespace gnet
 {
 	/// <summary>
-	/// Reply carrying a ranking list for one map; the same message feeds three different panels,
+	/// Reply carrying a ranking list for one map; the same message feeds four different lists,
 	/// chosen by which request flag is set.
 	/// </summary>
 	public class ReturnRanks : Protocol
@@ -49,7 +49,7 @@ namespace gnet
 			MainStart.Loading (false, 0);
 			Debug.Log ("ReturnRanks...");
 			// Flags are checked in order and cleared before use, so only one panel takes each
-			// reply; with neither flag set the reply always goes to the risai panel.
+			// reply; with none set the reply always goes to the risai panel.
 			if (paihangpanel.phb_request) 
 			{
 				paihangpanel.phb_request = false;
@@ -59,6 +59,14 @@ namespace gnet
 			{
 				EventPanel.event_request=false;
 				GameStart.eventPanel.GetComponent<EventPanel> ().FlushRank (this.mapid, this.ranks, 0);
+			}
+			else if (CycleGrid.request != null)
+			{
+				CycleGrid grid = CycleGrid.request;
+				CycleGrid.request = null;
+				for (int i = 0; i < this.ranks.Count; i++)
+					grid.AddItem(new RankItem(this.ranks[i].uid, this.ranks[i].name, this.ranks[i].time, i + 1));
+				grid.BuildItem();
 			}
 			else {
 				GameStart.risaiPanel.GetComponent<OnRisaiInit> ().FlushRank (this.mapid, this.ranks, 0);

@@ -75,10 +75,10 @@ namespace gnet
 				MainStart.Shutdown(false);
 				return;
 			}
-            // Account and password come from the sign-up panel's inputs, trimmed, so that panel
-            // must still hold what the user entered.
-            string acc = FuckUtils.FetchControl<UILabel>(GameStart.signupPanel.transform, "input/idinput/account/Label").text.Trim();
-			string pass = FuckUtils.FetchControl<UIInput>(GameStart.signupPanel.transform, "input/pwdinput/pwd").value.Trim();
+            // Account and password are the ones the sign-up was sent with, whichever sign-up
+            // panel (Chinese, English, Thai) they were typed into.
+            string acc = LoginHelper.Instance.UserName;
+			string pass = LoginHelper.Instance.Password;
 			// The credentials are saved locally before the login response is sent with them.
 			Utils.SaveLocalAccountInfo(acc, pass);
 			FakeClient.SimClient.SendResponse(acc, pass);

@@ -43,8 +43,9 @@ namespace gnet {
 		public override void Process(Manager manager, Session session) {
 			MainStart.Loading(false,0);
 			if(result == 50000) {
-				// Only the reply is assigned here; no rebuild is called, unlike ReturnTeamRank.
+				// The reply is assigned before buildGrid runs, as ReturnTeamRank does for its grid.
 				FuckUtils.FetchControl<TeamMemberRankGrid>(GameStart.CDMPanel.transform,"paiweitab").mReturnTeamMemberRank = this;
+				FuckUtils.FetchControl<TeamMemberRankGrid>(GameStart.CDMPanel.transform,"paiweitab").buildGrid();
 			}else {
 				MainStart.ShowError(ServerCodeDB.GetCodeInfo(result), null);
 			}

@@ -37,8 +37,8 @@ namespace gnet
 		public override void Process(GNET.IO.Manager manager, GNET.IO.Session session)
         {
             // The panel is filled before the loading overlay is hidden, so the overlay covers the
-            // update.
-            GameStart.risaiPanel.SendMessage("setDailyUI",this);
+            // update. The panel reads the daily form: the week's CP cap is its CP condition.
+            GameStart.risaiPanel.SendMessage("setDailyUI",new ReturnDailyRankInfo(mapid, (int)RisaitiaojianType.DAILY_RANK_CP, maxcp, records, ranks));
             MainStart.Loading(false);
             UnityEngine.Debug.Log("_______________________maxcp:" + maxcp + "__mapid" + mapid);
         }

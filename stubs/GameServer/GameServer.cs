@@ -20,7 +20,7 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServerStandIn
 {
-	public class GameServer
+	public partial class GameServer
 	{
 		public const int Success = 50000;
 		public const int NoRole = 50039;
@@ -31,18 +31,53 @@ namespace GameServerStandIn
 		/// <summary>The game's code for a player in no team.</summary>
 		public const int NoTeam = 70004;
 
-		public class Account
+		public partial class Account
 		{
 			public string Password;
 			public BasicRole Role = new BasicRole();
 			public bool Named;
 			public Vehicles Garage = new Vehicles();
+			/// <summary>The chips and blueprint pieces held, and the racers' grades: sent with the garage.</summary>
+			public RoleItems Items = new RoleItems();
+			public GiftBean Gifts = new GiftBean();
+			/// <summary>The mailbox: RequestMails lists the mails above the id asked for, RequestReadMail takes one out.</summary>
+			public System.Collections.Generic.List<MH> Mails = new System.Collections.Generic.List<MH>();
+			/// <summary>This month's sign-in as RequestGetSignInInfo reports it; RequestSignIn signs the next day.</summary>
+			public ReturnGetSignInInfo SignIn = new ReturnGetSignInInfo();
+			/// <summary>The quests, pushed (Q_ReturnQuests) after the basic role when set; finished tasks and claimed awards are kept.</summary>
+			public QuestsBean Quests;
+			/// <summary>Each achievement's progress by id; the config's achievements not listed are at 0.</summary>
+			public System.Collections.Generic.Dictionary<string, int> Achievements = new System.Collections.Generic.Dictionary<string, int>();
+			/// <summary>The guide step, the stars per map and the sweeps left, as the login reports them.</summary>
+			public int TaskId;
+			public System.Collections.Generic.Dictionary<int, int> MapStars = new System.Collections.Generic.Dictionary<int, int>();
+			public int SweepTimes;
+			/// <summary>What a finished race earns (awards, stars, record, cards), as a test sets it; null gets the plain reply.</summary>
+			public ReturnFinishMatch RaceAward;
+			/// <summary>Every protocol the player's client sent after logging in, in order.</summary>
+			public ConcurrentQueue<Protocol> Sent = new ConcurrentQueue<Protocol>();
+			/// <summary>Days logged on in a row: when set, the login is followed by NotifyLogonAwards.</summary>
+			public int LogonDays;
+			/// <summary>The player's invitation code, how many used it, and whether the player used another's.</summary>
+			public string InviteCode;
+			public int Invited;
+			public bool UsedInvite;
 		}
 
 		readonly TcpListener listener;
 		readonly ConcurrentDictionary<string, Account> accounts = new ConcurrentDictionary<string, Account>();
 		int lastId;
 		public int Port { get; private set; }
+		/// <summary>Codes of this stand-in for a gift code or invitation code it does not hold; data/ holds their text.</summary>
+		public const int BadCDKey = 50061;
+		public const int BadInvitationCode = 50062;
+		/// <summary>How many players one invitation code serves.</summary>
+		public const int MaxInvites = 10;
+		/// <summary>The gift codes (CDK) and their awards; each is taken once.</summary>
+		public readonly ConcurrentDictionary<string, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>> CDKeys = new ConcurrentDictionary<string, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>>();
+		/// <summary>The marquee message RequestSystemMessage gets (NotifySystemMessage), when set.</summary>
+		public string SystemMessage;
+		readonly ConcurrentDictionary<TcpClient, bool> links = new ConcurrentDictionary<TcpClient, bool>();
 
 		readonly JObject config;
 
@@ -81,6 +116,7 @@ namespace GameServerStandIn
 			a.Garage.carslot = 3;
 			a.Garage.accslot.Add(0, 20);
 			a.Garage.accslot.Add(1, 0);
+			a.InviteCode = a.Role.id.ToString("x6");
 			return a;
 		}
 
@@ -96,6 +132,13 @@ namespace GameServerStandIn
 			listener.Stop();
 		}
 
+		/// <summary>Drops every client's link, as a lost network does.</summary>
+		public void DropLinks()
+		{
+			foreach (TcpClient c in links.Keys)
+				c.Close();
+		}
+
 		void Accept()
 		{
 			while (true)
@@ -103,6 +146,7 @@ namespace GameServerStandIn
 				TcpClient c;
 				try { c = listener.AcceptTcpClient(); }
 				catch (Exception) { return; }
+				links[c] = true;
 				Connection conn = new Connection(this, c);
 				new Thread(conn.Run) { IsBackground = true, Name = "GameServer connection" }.Start();
 			}
@@ -132,6 +176,9 @@ namespace GameServerStandIn
 					{
 						byte[] head = Decrypt(Read(6));
 						int size = head[2] | head[3] << 8 | head[4] << 16 | head[5] << 24;
+						// No frame is this size: the stream is garbled, and the link ends as a closed one does.
+						if (size < 0 || size > 1 << 24)
+							throw new IOException("bad frame size " + size);
 						byte[] frame = new byte[6 + size];
 						Buffer.BlockCopy(head, 0, frame, 0, 6);
 						Buffer.BlockCopy(Decrypt(Read(size)), 0, frame, 6, size);
@@ -142,7 +189,16 @@ namespace GameServerStandIn
 				}
 				catch (IOException) { }
 				catch (ObjectDisposedException) { }
-				finally { client.Close(); }
+				catch (Exception e)
+				{
+					// A request this stand-in can't read or answer ends its link, not the server.
+					Console.WriteLine("game server: link dropped: " + e);
+				}
+				finally
+				{
+					client.Close();
+					server.links.TryRemove(client, out _);
+				}
 			}
 
 			byte[] Read(int count)
@@ -187,6 +243,8 @@ namespace GameServerStandIn
 			void Handle(Protocol p)
 			{
 				Console.WriteLine("game server: " + p.GetType().Name);
+				if (account != null)
+					account.Sent.Enqueue(p);
 				if (p is Response)
 				{
 					Response r = (Response)p;
@@ -219,6 +277,10 @@ namespace GameServerStandIn
 				else if (p is RequestLogin)
 				{
 					Send(new ReturnLogin(account.Named ? Success : NoRole, Now(), account.Role.uuid));
+					if (account.Named && account.LogonDays > 0)
+						Send(new NotifyLogonAwards { result = Success, logdays = account.LogonDays });
+					if (account.Named && account.WeekAward != null)
+						Send(account.WeekAward);
 				}
 				else if (p is SignUp)
 				{
@@ -238,15 +300,18 @@ namespace GameServerStandIn
 				else if (p is RequestRoleInfo)
 				{
 					if (((RequestRoleInfo)p).flag == 0)
+					{
 						Send(new ReturnBasicRole { role = account.Role });
+						if (account.Quests != null)
+							Send(new Q_ReturnQuests(account.Quests));
+					}
 					else
-						Send(new ReturnVehicleInfo { info = account.Garage });
+						Send(new ReturnVehicleInfo { info = account.Garage, item = account.Items, gift = account.Gifts });
 				}
-				else if (p is RequestGetTeamInfo)
+				else if (server.Social(account, p) is Protocol social)
 				{
-					ReturnGetTeamInfo r = (ReturnGetTeamInfo)Reply(p);
-					r.result = NoTeam;
-					Send(r);
+					// The teams, chat and friends (Social.cs): from the state kept for them.
+					Send(social);
 				}
 				else if (p is RequestReconnection)
 				{
@@ -261,6 +326,188 @@ namespace GameServerStandIn
 					Octets key = new Octets(RandomNumberGenerator.GetBytes(16));
 					Send(new ReturnReconnection { result = Success, nonce = key });
 					isec = RC4(key);
+				}
+				else if (p is ModifyVehicle)
+				{
+					// No reply: the parts in adds go from the garage onto the car, then each in dels
+					// leaves the car for the garage or, when in the garage, is thrown away.
+					ModifyVehicle m = (ModifyVehicle)p;
+					Vehicle car;
+					if (account.Garage.cars.TryGetValue(m.vid, out car))
+					{
+						foreach (int aid in m.adds)
+						{
+							if (account.Garage.accs.ContainsKey(aid))
+								car.accs[aid] = account.Garage.accs[aid];
+							account.Garage.accs.Remove(aid);
+						}
+						foreach (int aid in m.dels)
+						{
+							if (car.accs.ContainsKey(aid))
+								account.Garage.accs[aid] = car.accs[aid];
+							else
+								account.Garage.accs.Remove(aid);
+							car.accs.Remove(aid);
+						}
+					}
+				}
+				else if (p is RequestRecycleItems)
+				{
+					// The recycled parts leave the garage; this stand-in pays 100 gold a part.
+					RequestRecycleItems r = (RequestRecycleItems)p;
+					foreach (int aid in r.items)
+						account.Garage.accs.Remove(aid);
+					account.Role.money += 100 * r.items.Count;
+					Send(new ReturnRecycleItems { retcode = Success, money = 100 * r.items.Count });
+				}
+				else if (p is RequestDesign)
+				{
+					// The blueprint's item (config "Blueprint": bpType 2 a part, 4 a car) is made.
+					ReturnDesign r = (ReturnDesign)Reply(p);
+					foreach (JObject bp in server.config["Blueprint"])
+					{
+						if ((int)bp["id"] == r.id)
+						{
+							r.item_type = (int)bp["bpType"];
+							r.item_id = (int)bp["itemId"];
+							r.acc.id = r.item_id;
+						}
+					}
+					Send(r);
+				}
+				else if (p is RequestMails)
+				{
+					ReturnMailNotify r = new ReturnMailNotify { result = Success };
+					r.mails.AddRange(account.Mails.FindAll(m => m.id > ((RequestMails)p).mailid));
+					Send(r);
+				}
+				else if (p is RequestReadMail)
+				{
+					account.Mails.RemoveAll(m => m.id == ((RequestReadMail)p).mailid);
+					Send(Reply(p));
+				}
+				else if (p is RequestGetSignInInfo)
+				{
+					ReturnGetSignInInfo r = (ReturnGetSignInInfo)account.SignIn.Clone();
+					r.result = Success;
+					Send(r);
+				}
+				else if (p is RequestSignIn)
+				{
+					// Today's day, or else a make-up day, is signed: the next day's award is given.
+					ReturnGetSignInInfo s = account.SignIn;
+					if (s.signinday >= s.signinawards.Count)
+					{
+						Send(Reply(p));
+						return;
+					}
+					if (s.signinflag == 0)
+						s.signinflag = 1;
+					else
+					{
+						s.supplementday--;
+						s.supplementedday++;
+					}
+					SignInAwards award = s.signinawards[s.signinday++];
+					Send(new ReturnSignIn { result = Success, flag = award.flag, id = award.id, acc = new Acc { id = award.id } });
+				}
+				else if (p is Q_FinishQuest)
+				{
+					foreach (int tid in ((Q_FinishQuest)p).tids)
+					{
+						if (account.Quests != null && account.Quests.daily.status.ContainsKey(tid))
+							account.Quests.daily.status[tid].value = -1f;
+						Send(new Q_ReturnFinishQuest { tid = tid, result = Success, rewards = "" });
+					}
+				}
+				else if (p is RequestAwards)
+				{
+					if (account.Quests != null)
+						account.Quests.daily.awards[((RequestAwards)p).index] = 1;
+					Send(Reply(p));
+				}
+				else if (p is RequestThaiGetUserId)
+				{
+					ReturnThaiGetUserId r = (ReturnThaiGetUserId)Reply(p);
+					r.userid = account.Role.id;
+					Send(r);
+				}
+				else if (p is RequestUserAchievementInfo)
+				{
+					ReturnUserAchievementInfo r = new ReturnUserAchievementInfo { result = Success };
+					foreach (JObject a in server.config["AwardArchivement"])
+					{
+						int done;
+						account.Achievements.TryGetValue((string)a["id"], out done);
+						r.availablestatistics[(string)a["id"]] = done;
+					}
+					Send(r);
+				}
+				else if (p is RequestSystemMessage)
+				{
+					if (server.SystemMessage != null)
+						Send(new NotifySystemMessage(server.SystemMessage));
+				}
+				else if (p is RequestCDKey)
+				{
+					System.Collections.Generic.List<TelsavanHuaiDeLWYAward> awards;
+					ReturnCDKey r = new ReturnCDKey { result = BadCDKey };
+					if (server.CDKeys.TryRemove(((RequestCDKey)p).cdkey, out awards))
+					{
+						r.result = Success;
+						r.awards.AddRange(awards);
+					}
+					Send(r);
+				}
+				else if (p is RequestInvitationCode)
+				{
+					Send(new ReturnInvitationCode(Success, account.InviteCode, MaxInvites, account.Invited, account.UsedInvite ? 1 : 0));
+				}
+				else if (p is RequestUseInvitationCode)
+				{
+					string code = ((RequestUseInvitationCode)p).use_code;
+					Account host = null;
+					foreach (Account a in server.accounts.Values)
+						if (a != account && string.Equals(a.InviteCode, code, StringComparison.OrdinalIgnoreCase))
+							host = a;
+					int result = host == null || account.UsedInvite || host.Invited >= MaxInvites ? BadInvitationCode : Success;
+					if (result == Success)
+					{
+						host.Invited++;
+						account.UsedInvite = true;
+					}
+					Send(new ReturnUseInvitationCode { result = result });
+				}
+				else if (p is RequestGetTaskInfo)
+				{
+					Send(new ReturnGetTaskInfo { result = Success, taskid = account.TaskId });
+				}
+				else if (p is RequestUpdateTaskInfo)
+				{
+					// The client moved on one guide step.
+					account.TaskId++;
+					Send(Reply(p));
+				}
+				else if (p is RequestUserMatchRate)
+				{
+					Send(new ReturnUserMatchRate(account.MapStars, account.SweepTimes));
+				}
+				else if (p is RequestFinishMatch && ((RequestFinishMatch)p).result != 0 && account.RaceAward != null)
+				{
+					ReturnFinishMatch r = (ReturnFinishMatch)account.RaceAward.Clone();
+					r.mid = ((RequestFinishMatch)p).mid;
+					r.result = Success;
+					Send(r);
+				}
+				else if (server.Shop(account, p, Now()) is Protocol bought)
+				{
+					// The shop's requests (Shop.cs): what a purchase costs and what it gives.
+					Send(bought);
+				}
+				else if (server.Ranking(account, p) is Protocol ranked)
+				{
+					// The rankings, the boss and the event races (Ranking.cs).
+					Send(ranked);
 				}
 				else
 				{

@@ -39,9 +39,13 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
 
+		/// <summary>The addresses the game asked the system browser to open, in order (no browser here).</summary>
+		public static readonly List<string> OpenedURLs = new List<string>();
+
 		public static void OpenURL(string url)
 		{
 			Debug.Log("Application.OpenURL: " + url);
+			OpenedURLs.Add(url);
 		}
 
 		public static void Quit()

@@ -1,0 +1,377 @@
+// Stand-in for the game server's teams, chat and friends: the teams (their members, the leader
+// first, the players asking to join, the notice), each chat channel's messages (0 the world, else a
+// team's id) and each player's friends, the players asking to be friends and the gifts. Only what
+// the replies must show of what the requests changed is kept; no game rules beyond that.
+using System;
+using System.Collections.Generic;
+using GNET.IO;
+using gnet;
+using Newtonsoft.Json.Linq;
+
+namespace GameServerStandIn
+{
+	public partial class GameServer
+	{
+		/// <summary>This stand-in's gifts a player may give a day, a team's size and a new team's level.</summary>
+		public const int GiftsADay = 5;
+		public const int TeamSize = 20;
+		public const int TeamLevel = 1;
+
+		readonly List<Team> teams = new List<Team>();
+		readonly Dictionary<int, List<ChatInfos>> chats = new Dictionary<int, List<ChatInfos>>();
+		int lastTeamId;
+
+		public partial class Account
+		{
+			/// <summary>The player's team, friends, the players asking to be friends, the gifts left
+			/// to give today and the gifts waiting from each friend.</summary>
+			public Team Team;
+			public List<Account> Friends = new List<Account>();
+			public List<Account> FriendRequests = new List<Account>();
+			public int GiftsToGive = GiftsADay;
+			public Dictionary<Account, int> GiftsFrom = new Dictionary<Account, int>();
+		}
+
+		/// <summary>A team: its members (the first leads), the players asking to join, its notice.</summary>
+		public class Team
+		{
+			public int Id;
+			public string Name;
+			public string Image;
+			public string Notice = "";
+			public List<Account> Members = new List<Account>();
+			public List<Account> Applicants = new List<Account>();
+		}
+
+		/// <summary>
+		/// Teams, chat and friends: what a reply must show of what the requests changed, kept on
+		/// the accounts and teams. Null for any other request.
+		/// </summary>
+		Protocol Social(Account account, Protocol p)
+		{
+			if (account == null)
+				return null;
+			lock (teams)
+			{
+				Team team = account.Team;
+				if (p is RequestGetTeamInfo)
+				{
+					ReturnGetTeamInfo r = (ReturnGetTeamInfo)Reply(p);
+					if (team == null)
+						r.result = NoTeam;
+					else
+					{
+						TeamInfo t = Info(team);
+						r.teamid = t.teamid;
+						r.teamname = t.teamname;
+						r.teamimage = t.teamimage;
+						r.teamlevel = t.teamlevel;
+						r.teammember = t.teammember;
+						r.teammax = t.teammax;
+						r.list = Members(team, team.Members);
+						r.team_notice = team.Notice;
+					}
+					return r;
+				}
+				else if (p is RequestCarTeamList)
+				{
+					// 1 lists every team, 2 those whose name holds the text, 3 those the player asked to join.
+					ReturnCarTeamList r = (ReturnCarTeamList)Reply(p);
+					foreach (Team t in teams)
+					{
+						if (r.gettype == 1 || r.gettype == 2 && t.Name.Contains(((RequestCarTeamList)p).teamname) || r.gettype == 3 && t.Applicants.Contains(account))
+							r.teamlist.Add(Info(t));
+					}
+					return r;
+				}
+				else if (p is RequestCreateCarTeam)
+				{
+					RequestCreateCarTeam c = (RequestCreateCarTeam)p;
+					Team t = new Team { Id = ++lastTeamId, Name = c.teamname, Image = c.teamimage };
+					teams.Add(t);
+					Join(t, account);
+					return Reply(p);
+				}
+				else if (p is RequestAddCarTeam)
+				{
+					Team t = TeamOf(((RequestAddCarTeam)p).teamid);
+					if (t != null && !t.Applicants.Contains(account))
+						t.Applicants.Add(account);
+					return Reply(p);
+				}
+				else if (p is RequestCancelAddCarTeam)
+				{
+					Team t = TeamOf(((RequestCancelAddCarTeam)p).teamid);
+					if (t != null)
+						t.Applicants.Remove(account);
+					return Reply(p);
+				}
+				else if (p is RequestGetAddTeamList)
+				{
+					ReturnGetAddTeamList r = (ReturnGetAddTeamList)Reply(p);
+					Team t = TeamOf(((RequestGetAddTeamList)p).teamid);
+					if (t != null)
+						r.list = Members(t, t.Applicants);
+					return r;
+				}
+				else if (p is RequestAcceptTeamMem)
+				{
+					// 1 takes the applicant in, 0 turns it away.
+					RequestAcceptTeamMem q = (RequestAcceptTeamMem)p;
+					Team t = TeamOf(q.teamid);
+					Account a = ByUid(q.uid);
+					if (t != null && t.Applicants.Remove(a) && q.accepttype == 1 && a.Team == null)
+						Join(t, a);
+					return Reply(p);
+				}
+				else if (p is RequestExitTeam)
+				{
+					// A member leaves or is put out; the last one out ends the team.
+					RequestExitTeam q = (RequestExitTeam)p;
+					Team t = TeamOf(q.teamid);
+					Account a = ByUid(q.uid);
+					if (t != null && t.Members.Remove(a))
+					{
+						a.Team = null;
+						if (t.Members.Count == 0)
+							teams.Remove(t);
+					}
+					return Reply(p);
+				}
+				else if (p is RequestGetTeamMemList)
+				{
+					ReturnGetTeamMemList r = (ReturnGetTeamMemList)Reply(p);
+					Team t = TeamOf(((RequestGetTeamMemList)p).teamid);
+					if (t != null)
+						r.list = Members(t, t.Members);
+					return r;
+				}
+				else if (p is RequestReplaceLead)
+				{
+					Team t = TeamOf(((RequestReplaceLead)p).teamid);
+					Account a = ByUid(((RequestReplaceLead)p).uid);
+					if (t != null && t.Members.Remove(a))
+						t.Members.Insert(0, a);
+					return Reply(p);
+				}
+				else if (p is RequestUpDateTeamNotice)
+				{
+					Team t = TeamOf(((RequestUpDateTeamNotice)p).team_id);
+					if (t != null)
+						t.Notice = ((RequestUpDateTeamNotice)p).team_notice;
+					return Reply(p);
+				}
+				else if (p is RequestGetTeamLv)
+				{
+					ReturnGetTeamLv r = (ReturnGetTeamLv)Reply(p);
+					r.teamlv = TeamLevel;
+					return r;
+				}
+				else if (p is RequestTeamRank)
+				{
+					// The teams in the order they were made, none scored yet.
+					ReturnTeamRank r = (ReturnTeamRank)Reply(p);
+					foreach (Team t in teams)
+					{
+						TeamInfo i = Info(t);
+						r.ranks.Add(new gnet.TeamRank { uid = t.Id, name = t.Name, teamname = t.Name, teamimage = t.Image, teammember = i.teammember, teammax = i.teammax });
+					}
+					r.rank = teams.IndexOf(team) + 1;
+					return r;
+				}
+				else if (p is RequestTeamMemberRank)
+				{
+					ReturnTeamMemberRank r = (ReturnTeamMemberRank)Reply(p);
+					Team t = TeamOf(((RequestTeamMemberRank)p).teamid);
+					if (t != null)
+					{
+						foreach (Account a in t.Members)
+							r.ranks.Add(new gnet.TeamRank { uid = a.Role.id, name = a.Role.nickname });
+					}
+					return r;
+				}
+				else if (p is RequestGetMatchType || p is RequestRefreshUser)
+				{
+					// The resource match races a player of another team (type 6, picked from at
+					// most three, the newest teams' first); this stand-in has no boss to race (type 5).
+					List<MatchUser> peers = new List<MatchUser>();
+					for (int i = teams.Count - 1; i >= 0; i--)
+					{
+						foreach (Account a in teams[i].Members)
+						{
+							if (teams[i] != team && peers.Count < 3)
+								peers.Add(new MatchUser { uid = a.Role.id, nickname = a.Role.nickname, teamname = teams[i].Name });
+						}
+					}
+					if (p is RequestRefreshUser)
+						return new ReturnRefreshUser(Success, peers);
+					else
+						return new ReturnGetMatchType { result = Success, matchtype = 6, matchlist = peers };
+				}
+				else if (p is RequestGetLockCommodity)
+				{
+					// The team store's goods with no unlock condition are open.
+					ReturnGetLockCommodity r = (ReturnGetLockCommodity)Reply(p);
+					foreach (JObject g in config["TeamStoreAll"])
+					{
+						if ((int)g["unlockType"] == 0)
+							r.commoditylist.Add((int)g["id"]);
+					}
+					return r;
+				}
+				else if (p is RequestBuyCommodity)
+				{
+					// A part bought comes with the reply.
+					ReturnBuyCommodity r = (ReturnBuyCommodity)Reply(p);
+					foreach (JObject g in config["TeamStoreAll"])
+					{
+						if ((int)g["id"] == r.commodityid && (int)g["itemType"] == 2)
+							r.acc.id = (int)g["itemId"];
+					}
+					return r;
+				}
+				else if (p is RequestAddChat)
+				{
+					RequestAddChat q = (RequestAddChat)p;
+					Channel(q.chat_id).Add(new ChatInfos { nick = account.Role.nickname, text = q.chat_text });
+					return Reply(p);
+				}
+				else if (p is RequestGetChat)
+				{
+					// The messages after the index the client last got; the reply's index is the last one's.
+					ReturnGetChat r = (ReturnGetChat)Reply(p);
+					List<ChatInfos> all = Channel(r.chat_id);
+					for (int i = Math.Max(r.index + 1, 0); i < all.Count; i++)
+						r.chats.Add(all[i]);
+					r.index = all.Count - 1;
+					return r;
+				}
+				else if (p is RequestGetFriendList)
+				{
+					ReturnGetFriendList r = (ReturnGetFriendList)Reply(p);
+					r.givegifttime = account.GiftsToGive;
+					foreach (Account f in account.Friends)
+					{
+						int gifts;
+						account.GiftsFrom.TryGetValue(f, out gifts);
+						r.friendlist.Add(new FriendInfo { frienduid = f.Role.id, nickname = f.Role.nickname, receivetime = gifts });
+					}
+					return r;
+				}
+				else if (p is RequestAddFriend)
+				{
+					// The named player is asked; no such player gets the unknown-account code.
+					Account a = ByNick(((RequestAddFriend)p).nickname);
+					ReturnAddFriend r = (ReturnAddFriend)Reply(p);
+					if (a == null)
+						r.result = UnknownAccount;
+					else if (a != account && !a.Friends.Contains(account) && !a.FriendRequests.Contains(account))
+						a.FriendRequests.Add(account);
+					return r;
+				}
+				else if (p is RequestGetAddFriendList)
+				{
+					ReturnGetAddFriendList r = (ReturnGetAddFriendList)Reply(p);
+					foreach (Account a in account.FriendRequests)
+						r.friendlist.Add(a.Role.nickname);
+					return r;
+				}
+				else if (p is RequestAcceptFriend)
+				{
+					// flag 1 accepts the player asking, 0 declines.
+					RequestAcceptFriend q = (RequestAcceptFriend)p;
+					Account a = account.FriendRequests.Find(f => f.Role.nickname == q.nickname);
+					if (a != null && account.FriendRequests.Remove(a) && q.flag == 1)
+					{
+						account.Friends.Add(a);
+						a.Friends.Add(account);
+					}
+					return Reply(p);
+				}
+				else if (p is RequestDelFriend)
+				{
+					Account a = account.Friends.Find(f => f.Role.nickname == ((RequestDelFriend)p).nickname);
+					if (a != null)
+					{
+						account.Friends.Remove(a);
+						a.Friends.Remove(account);
+					}
+					return Reply(p);
+				}
+				else if (p is RequestGiveGift)
+				{
+					Account a = ByUid(((RequestGiveGift)p).frienduid);
+					int gifts;
+					if (a != null)
+					{
+						account.GiftsToGive--;
+						a.GiftsFrom.TryGetValue(account, out gifts);
+						a.GiftsFrom[account] = gifts + 1;
+					}
+					return Reply(p);
+				}
+				else if (p is RequestAcceptGift)
+				{
+					Account a = ByUid(((RequestAcceptGift)p).frienduid);
+					int gifts;
+					if (a != null && account.GiftsFrom.TryGetValue(a, out gifts) && gifts > 0)
+						account.GiftsFrom[a] = gifts - 1;
+					return Reply(p);
+				}
+			}
+			return null;
+		}
+
+		Team TeamOf(int id)
+		{
+			return teams.Find(t => t.Id == id);
+		}
+
+		List<ChatInfos> Channel(int id)
+		{
+			List<ChatInfos> c;
+			if (!chats.TryGetValue(id, out c))
+				chats[id] = c = new List<ChatInfos>();
+			return c;
+		}
+
+		static TeamInfo Info(Team t)
+		{
+			return new TeamInfo(t.Id, t.Name, t.Image, TeamLevel, t.Members.Count, TeamSize);
+		}
+
+		/// <summary>The players as team members: office 1 is the leader's.</summary>
+		static List<TeamMem> Members(Team t, List<Account> players)
+		{
+			return players.ConvertAll(a => new TeamMem { uid = a.Role.id, nickname = a.Role.nickname, office = t.Members.IndexOf(a) == 0 ? 1 : 2 });
+		}
+
+		void Join(Team t, Account a)
+		{
+			a.Team = t;
+			t.Members.Add(a);
+			foreach (Team other in teams)
+				other.Applicants.Remove(a);
+		}
+
+		Account ByUid(int uid)
+		{
+			foreach (Account a in accounts.Values)
+			{
+				if (a.Role.id == uid)
+					return a;
+			}
+			return null;
+		}
+
+		Account ByNick(string nickname)
+		{
+			foreach (Account a in accounts.Values)
+			{
+				if (a.Role.nickname == nickname)
+					return a;
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,368 @@
+using System;
+using System.Collections.Generic;
+using GameServerStandIn;
+using gnet;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rewards around the hub (J48 to J54): mail and its awards, the monthly sign-in, daily tasks
+/// and activity points, meals for energy, achievements, the new player's guide, and the web pay,
+/// links and share. Each runs from the handler the UI kit calls, through the game's network stack
+/// to the game server stand-in and back to what the game stores and shows.
+/// </summary>
+public class RewardsTests : IDisposable
+{
+	/// <summary>What this test added to the scene: taken out after it, so the next test finds the screens as they were.</summary>
+	readonly List<UnityEngine.Object> made = new List<UnityEngine.Object>();
+
+	public void Dispose()
+	{
+		for (int i = made.Count - 1; i >= 0; i--)
+			UnityEngine.Object.DestroyImmediate(made[i]);
+	}
+
+	[Fact]
+	public void MailIsListedAndReadingItTakesItsAward()
+	{
+		TestGame.Start();
+		GameObject row = Template("mailitem", "fajianren", "zhuti", "time");
+		Widget<UISprite>(row, "lvsebiaoqian");
+		Widget<UISprite>(row, "itemimg");
+		row.AddComponent<mailItemClickEvent>();
+		GameObject grid = Widget<UIGrid>(GameStart.mailPanel.gameObject, "mailbox/mailsv/mailgrid").gameObject;
+		Widget<mailgridview>(grid, null).prefeb = row;
+		UILabel badge = Widget<UILabel>(GameStart.menuPanel.gameObject, "Sprite/youjian/tips/Label");
+		MenuButton();
+		GameServer.Account account = null;
+		GameUser user = LogIn("j48mail", a =>
+		{
+			account = a;
+			a.Role.money = 100;
+		});
+		// A mail comes after the login; the menu's mail button asks for the list.
+		account.Mails.Add(new MH { id = 7, sendername = "GM", title = "Welcome", mailtype = 0, content = "1:500", time = 86400 });
+		Widget<menuInit>(GameStart.menuPanel.gameObject, null).OnClickMail();
+		Assert.True(TestGame.Pump(() => grid.transform.childCount == 1 && badge.text == "1"), "no mail listed");
+		Assert.Equal("Welcome", grid.transform.GetChild(0).Find("zhuti").GetComponent<UILabel>().text);
+		Assert.Equal(1, topbarpanel.mailState);
+
+		grid.transform.GetChild(0).GetComponent<mailItemClickEvent>().OnClick();
+		Assert.True(TestGame.Pump(() => user.m_br.money == 600), "the mail's gold was not given; tip: " + TestGame.Tip);
+		Assert.Equal(0, grid.transform.childCount);
+		Assert.False(badge.transform.parent.gameObject.activeSelf);
+		Assert.Equal(0, topbarpanel.mailState);
+		GameStart.Transmit(ViewIndex.MAINVIEW);
+	}
+
+	[Fact]
+	public void SigningInGivesTheDaysAward()
+	{
+		TestGame.Start();
+		QianDaoPanel panel = SignInPanel();
+		GameUser user = LogIn("j49sign", a =>
+		{
+			a.SignIn.month = 5;
+			a.SignIn.signinday = 2;
+			for (int day = 1; day <= 3; day++)
+				a.SignIn.signinawards.Add(new SignInAwards { day = day, flag = 1, id = 100 * day });
+		});
+
+		Root("qiandao").AddComponent<QDClick>().SendMessage("OnClick");
+		Transform list = panel.grid.transform.Find("list");
+		Transform today = list.Find("3day");
+		Assert.True(TestGame.Pump(() => GameStart.qiandaoPanel.gameObject.activeSelf && today.GetComponent<Collider>().enabled), "the sign-in is not shown");
+		Assert.True(list.Find("2day/Checkmark").gameObject.activeSelf);
+		Assert.False(list.Find("4day").gameObject.activeSelf);
+		Assert.Equal("X300", today.Find("item/itemshuliang").GetComponent<UILabel>().text);
+
+		today.SendMessage("OnClick");
+		Assert.True(TestGame.Pump(() => user.m_br.money == 300), "the day's gold was not given; tip: " + TestGame.Tip);
+		Assert.True(today.Find("Checkmark").gameObject.activeSelf);
+		Assert.False(today.GetComponent<Collider>().enabled);
+		GameStart.qiandaoPanel.gameObject.SetActive(false);
+	}
+
+	[Fact]
+	public void AFinishedDailyTaskMarksTheMenuUntilItsAwardIsClaimed()
+	{
+		TestGame.Start();
+		DailyHyd before = DailyHyd.gi;
+		GameObject hyd = Widget<DailyHyd>(GameStart.menuPanel.gameObject, "Sprite/huoyuedu").gameObject;
+		GameObject tips = TestGame.Child(hyd, "tips");
+		DailyHYDView view = DailyPanel();
+		GameUser user = LogIn("j50daily", a =>
+		{
+			a.Role.money = 1000;
+			a.Quests = new QuestsBean();
+			a.Quests.daily.status[(int)ST_type.ST_DAILY_9] = new DailyInfo("", "Spend 100 gold", 0, 100, 10);
+		});
+		Assert.True(TestGame.Pump(() => user.GetDaily().status.Count == 1 && DailyHyd.gi != null), "no daily tasks");
+		hyd.SendMessage("OnClick");
+		Assert.Equal("0/100", view.transform.Find("renwulist/sv/Grid").GetChild(0).Find("jindu").GetComponent<UILabel>().text);
+
+		// Any purchase spends gold through FlushMoney: the task finishes and the server confirms it.
+		user.FlushMoney(-100);
+		Assert.True(TestGame.Pump(() => view.hydLab.text == "10"), "the task did not finish");
+		Assert.Equal(1, topbarpanel.HYDState);
+		Assert.True(tips.activeSelf);
+		Assert.True(view.btns[0].GetComponent<UIButton>().isEnabled);
+
+		view.btns[0].SendMessage("OnClick");
+		Assert.True(TestGame.Pump(() => topbarpanel.HYDState == 0), "the award was not claimed");
+		Assert.False(tips.activeSelf);
+		Assert.True(view.btns[0].transform.Find("yilingqu").gameObject.activeSelf);
+		GameStart.dailyHYDPanel.gameObject.SetActive(false);
+		DailyHyd.gi = before;
+	}
+
+	[Fact]
+	public void AMealGivesEnergy()
+	{
+		TestGame.Start();
+		YongCan meals = MealPanel();
+		MenuButton();
+		GameUser user = LogIn("j51meal", a => a.Role.sp = 10);
+
+		Widget<menuInit>(GameStart.menuPanel.gameObject, null).OnClickHuodong();
+		Assert.Equal("+30", meals.foodGO[0].transform.Find("sp").GetComponent<UILabel>().text);
+		Assert.Equal(EatDB.canEat() ? SystemPropertyDB.getValue(4) : SystemPropertyDB.getValue(5), meals.npcsay.text);
+
+		meals.foodGO[0].GetComponent<RequestEat>().OnClick();
+		Assert.True(TestGame.Pump(() => user.m_br.sp == 40), "no energy; tip: " + TestGame.Tip);
+		Assert.Equal(ServerCodeDB.GetCodeInfo(117), TestGame.Tip);
+		MainStart.tipPanel.gameObject.SetActive(false);
+		GameStart.huoDongPanel.gameObject.SetActive(false);
+	}
+
+	[Fact]
+	public void AchievementsShowProgressAndTheirAwards()
+	{
+		TestGame.Start();
+		GameObject row = Template("aaitem", "Label", "chenghao/info", "chenghao/p/tishi", "chenghao/p/num",
+			"jiangli/suipian", "jiangli/name", "jiangli/number");
+		Widget<UISprite>(row, "chenghao/bg");
+		Widget<UISprite>(row, "jiangli/itemimg");
+		Widget<UISprite>(row, "jiangli/lvda");
+		AwardArchivementiGrid grid = Widget<AwardArchivementiGrid>(GameStart.chengjiuPanel.gameObject, "center/aagrid");
+		grid.AAItemPrefab = row;
+		MenuButton();
+		LogIn("j52trophy", a => a.Achievements["1"] = 1);
+		Assert.True(TestGame.Pump(() => AwardArchivementDB.GetAaDataMap().ContainsKey(1) && AwardArchivementDB.GetAaDataMap()[1] == 1), "no achievement progress");
+
+		Widget<menuInit>(GameStart.menuPanel.gameObject, null).OnClickArchive();
+		// Unfinished first, by id: 2, 3, then the finished 1.
+		Assert.Equal(3, grid.transform.childCount);
+		Assert.Equal("0/10", Row(grid, "0", "chenghao/p/num"));
+		Assert.Equal("1/1", Row(grid, "2", "chenghao/p/num"));
+		// Achievement 3 gives two of piece 302, of the part blueprint 402.
+		Assert.Equal("齿轮碎片", Row(grid, "1", "jiangli/suipian"));
+		Assert.Equal("齿轮图纸 x2", Row(grid, "1", "jiangli/number"));
+		GameStart.chengjiuPanel.gameObject.SetActive(false);
+	}
+
+	[Fact]
+	public void TheNewPlayersGuideStepsThroughItsBubbles()
+	{
+		TestGame.Start();
+		GameObject guide = GameStart.xinshouyindao.gameObject;
+		foreach (string ep in new[] { "EP1", "EP3", "EP4" })
+		{
+			Widget<UIPanel>(guide, ep).gameObject.SetActive(false);
+			Widget<UILabel>(guide, ep + "/txt");
+			Widget<UISprite>(guide, ep + "/juesetu");
+		}
+		xinshouyindaoPanelEvents events = Widget<xinshouyindaoPanelEvents>(guide, null);
+		// A new player (task 0): the login's end shows the guide.
+		LogIn("j53guide");
+		GameObject ep1 = guide.transform.Find("EP1").gameObject;
+		Assert.True(TestGame.Pump(() => guide.activeSelf && ep1.activeSelf), "the guide is not shown");
+		Assert.Equal(NewBeeDB.GetDialog(0).value, ep1.transform.Find("txt").GetComponent<UILabel>().text);
+
+		events.OnClickEP1();
+		Assert.False(ep1.activeSelf);
+		Assert.True(guide.transform.Find("EP3").gameObject.activeSelf);
+		guide.SendMessage("transmit");
+		Assert.False(guide.transform.Find("EP3").gameObject.activeSelf);
+		Assert.True(guide.transform.Find("EP4").gameObject.activeSelf);
+		Assert.Equal(NewBeeDB.GetDialog(9).value, guide.transform.Find("EP4/txt").GetComponent<UILabel>().text);
+		guide.SetActive(false);
+	}
+
+	[Fact]
+	public void WebPayLinksAndShare()
+	{
+		TestGame.Start();
+		UIButton share = Widget<UIButton>(GameStart.huoDongPanel.gameObject, "yijianfenxiang/shareButton");
+		Widget<SFaceBook>(share.gameObject, null);
+		GameUser user = LogIn("j54web");
+
+		// Web pay: the player's id and the server's code come from the server, then the pay page
+		// opens in the web view.
+		AndroidJavaObject.StaticCalls.Clear();
+		Root("pay").AddComponent<TaiPlay>().OnClick();
+		Assert.True(TestGame.Pump(() => AndroidJavaObject.StaticCalls.Count > 0), "the pay page did not open");
+		Assert.Equal(user.m_br.id, TaiPlay.uid);
+		Assert.StartsWith("com.veltenex.openweb.UnityOpenWebActivity.StartWebView(https://pay.example/MobileRefill/DirectLogin?UserId=" + user.m_br.id + "&ServerCode=&SecurityCode=", AndroidJavaObject.StaticCalls[0]);
+
+		// A link button names a system property: its address opens in the browser.
+		OpenURL link = Root("link").AddComponent<OpenURL>();
+		link.type = OpenURL.Type.useSystemPreperty;
+		link.url = "38";
+		link.SendMessage("OnClick");
+		Assert.Equal(SystemPropertyDB.getValue(38), Application.OpenedURLs[Application.OpenedURLs.Count - 1]);
+
+		// Shared (the share's own start is not in the code): the server grants it, the button
+		// turns off.
+		MainStart.manager.SendProtocol(new RequestUserShare());
+		Assert.True(TestGame.Pump(() => !share.isEnabled), "the share award was not granted");
+	}
+
+	// ---- the player, as the server holds it ----
+
+	/// <summary>
+	/// A player logged in as TestGame.LogIn does, after the player before logs out (the option
+	/// panel's button), with what setup gives the account on the server before the login.
+	/// </summary>
+	static GameUser LogIn(string name, Action<GameServer.Account> setup = null)
+	{
+		TestGame.Start();
+		GameServer.Account account = TestGame.Server.AddAccount(name, "pw", name);
+		if (setup != null)
+			setup(account);
+		GameObject logout = new GameObject("logout");
+		logout.SetActive(false);
+		logout.AddComponent<ButtonEvents>().OnClick();
+		UnityEngine.Object.Destroy(logout);
+		MainStart.tipPanel.gameObject.SetActive(false);
+		GameUser user = Singleton<GameUser>.Instance;
+		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
+		MainStart.manager.Login();
+		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
+		return user;
+	}
+
+	// ---- the screens' widgets the handlers read ----
+
+	/// <summary>The component on the object at the path (the object itself when null), made when missing.</summary>
+	T Widget<T>(GameObject parent, string path) where T : Component
+	{
+		GameObject go = path == null ? parent : TestGame.Child(parent, path);
+		T c = go.GetComponent<T>();
+		if (c == null)
+		{
+			c = go.AddComponent<T>();
+			made.Add(c);
+		}
+		return c;
+	}
+
+	/// <summary>An object of the test's own, outside the scene's screens.</summary>
+	GameObject Root(string name)
+	{
+		GameObject go = new GameObject(name);
+		made.Add(go);
+		return go;
+	}
+
+	/// <summary>A row prefab, outside the scene's screens, with labels at the given paths.</summary>
+	GameObject Template(string name, params string[] labels)
+	{
+		GameObject go = Root(name);
+		go.SetActive(false);
+		foreach (string path in labels)
+			Widget<UILabel>(go, path);
+		return go;
+	}
+
+	static string Row(Component grid, string row, string label)
+	{
+		return grid.transform.Find(row + "/" + label).GetComponent<UILabel>().text;
+	}
+
+	/// <summary>The top bar's menu button, which the menu's handlers turn back on.</summary>
+	void MenuButton()
+	{
+		Widget<UIButton>(GameStart.topbar.gameObject, "bottom/menubutton");
+	}
+
+	/// <summary>The month's sign-in: 31 day cells.</summary>
+	QianDaoPanel SignInPanel()
+	{
+		GameObject go = GameStart.qiandaoPanel.gameObject;
+		Widget<UIPlayTween>(go, null);
+		Widget<UIPanel>(go, "sv");
+		QianDaoPanel panel = Widget<QianDaoPanel>(go, null);
+		panel.grid = Widget<UIGrid>(go, "sv/grid");
+		panel.title = Widget<UILabel>(go, "title");
+		panel.lqCount = Widget<UILabel>(go, "lqCount");
+		for (int i = 1; i <= 31; i++)
+		{
+			GameObject day = TestGame.Child(panel.grid.gameObject, "list/" + i + "day");
+			Widget<BoxCollider>(day, null);
+			Widget<UISprite>(day, "item");
+			Widget<UILabel>(day, "item/VIP/Label");
+			Widget<UILabel>(day, "item/buqian/buqianshuliang");
+			Widget<UISprite>(day, "item/itemicon");
+			Widget<UISprite>(day, "item/lvsebiaoqian");
+			Widget<UILabel>(day, "item/itemshuliang");
+			foreach (string path in new[] { "Checkmark", "item/gem", "item/gold", "item/mark" })
+				TestGame.Child(day, path);
+			Widget<QDItem>(day, null);
+		}
+		return panel;
+	}
+
+	/// <summary>The daily tasks: a row prefab, five award buttons (10 to 100 points) and their icons.</summary>
+	DailyHYDView DailyPanel()
+	{
+		GameObject go = GameStart.dailyHYDPanel.gameObject;
+		Widget<UIPanel>(go, "renwulist/sv");
+		Widget<UIScrollView>(go, "renwulist/sv").movement = UIScrollView.Movement.Vertical;
+		Widget<UIGrid>(go, "renwulist/sv/Grid");
+		Widget<UIBetterGrid>(go, "renwulist/sv/Grid");
+		DailyHYDView view = Widget<DailyHYDView>(go, null);
+		view.prefab = Template("renwu", "mubiao", "jiahuoyuedu", "jindu");
+		Widget<UISprite>(view.prefab, "bg_color");
+		view.progress = Widget<UISlider>(go, "progress");
+		view.hydLab = Widget<UILabel>(go, "hyd");
+		view.btns = new List<HYD_Btn>();
+		view.rewards = new List<Transform>();
+		for (int lv = 1; lv <= 5; lv++)
+		{
+			HYD_Btn btn = Widget<HYD_Btn>(go, "btns/" + lv);
+			Widget<UIButton>(btn.gameObject, null);
+			foreach (string state in new[] { "huoyuedu", "lingqu", "yilingqu" })
+				TestGame.Child(btn.gameObject, state);
+			btn.view = view;
+			btn.lv = lv;
+			view.btns.Add(btn);
+			view.rewards.Add(Widget<UISprite>(go, "rewards/" + lv).transform);
+		}
+		return view;
+	}
+
+	/// <summary>The meals on the events screen: four dishes.</summary>
+	YongCan MealPanel()
+	{
+		GameObject go = GameStart.huoDongPanel.gameObject;
+		Widget<HuoDongControl>(go, null).yongCanTips = TestGame.Child(go, "yongcantips");
+		YongCan meals = Widget<YongCan>(go, "yongcan");
+		meals.npcsay = Widget<UILabel>(meals.gameObject, "npcsay");
+		meals.foodGO = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject food = TestGame.Child(meals.gameObject, "food" + i);
+			Widget<BoxCollider>(food, null);
+			Widget<UIButton>(food, null);
+			Widget<RequestEat>(food, null);
+			TestGame.Child(food, "mark");
+			TestGame.Child(food, "gem/Sprite");
+			Widget<UILabel>(food, "gem");
+			Widget<UILabel>(food, "gem/Label");
+			Widget<UILabel>(food, "sp");
+			meals.foodGO[i] = food;
+		}
+		return meals;
+	}
+}
