@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using GameServerStandIn;
 using gnet;
@@ -39,8 +38,8 @@ public class AccountTests
 	[Fact]
 	public void FacebookLoginNotSignedInSendsNothing()
 	{
-		GameServer.Account account;
-		LogIn("j4facebook", out account);
+		GameServer.Account account = null;
+		TestGame.LogIn("j4facebook", a => account = a);
 		GameStart.Transmit(ViewIndex.LOGINVIEW);
 		try
 		{
@@ -65,7 +64,7 @@ public class AccountTests
 	[Fact]
 	public void EnglishLoginNotSignedInStaysOnTheLoginScreen()
 	{
-		LogIn("j5english", out _);
+		TestGame.LogIn("j5english");
 		LogOut();
 		// An English account is typed on the login screen; the English button hands it to GoPlay.
 		GameObject login = GameStart.loginPanel.gameObject;
@@ -85,8 +84,8 @@ public class AccountTests
 	[Fact]
 	public void DroppedLinkReconnectsAndSendsTheQueuedRequest()
 	{
-		GameServer.Account account;
-		GameUser user = LogIn("j6reconnect", out account);
+		GameServer.Account account = null;
+		GameUser user = TestGame.LogIn("j6reconnect", a => account = a);
 		TestGame.Server.DropLinks();
 		Assert.True(TestGame.Pump(() => !Net.Instance.IsConnected), "the link did not drop");
 		account.Role.money = 4321;
@@ -104,7 +103,7 @@ public class AccountTests
 	[Fact]
 	public void LogOutThenLogInAsAnotherPlayer()
 	{
-		LogIn("j7first", out _);
+		TestGame.LogIn("j7first");
 		TestGame.Server.AddAccount("j7second", "pw7", "Second");
 		GameStart.TransmitDlg(GameStart.optionPanel);
 		TestGame.Child(GameStart.optionPanel.gameObject, "center/zhuxiao").AddComponent<ButtonEvents>().SendMessage("OnClick");
@@ -133,7 +132,7 @@ public class AccountTests
 	[Fact]
 	public void MusicAndEffectsSwitchOffAndStayOffAndLabelsAreLocalized()
 	{
-		LogIn("j8options", out _);
+		TestGame.LogIn("j8options");
 		GameObject option = GameStart.optionPanel.gameObject;
 		music musicOn = Button(option, "center/musicon", true, "music");
 		music musicOff = Button(option, "center/musicoff", false, "music");
@@ -194,7 +193,7 @@ public class AccountTests
 	[Fact]
 	public void EnglishChosenIsTheLanguageLocalizationLoads()
 	{
-		LogIn("j8language", out _);
+		TestGame.LogIn("j8language");
 		GameObject option = GameStart.optionPanel.gameObject;
 		GameObject button = TestGame.Child(option, "center/yuyan");
 		UILabel label = TestGame.Child(button, "Label").AddComponent<UILabel>();
@@ -250,7 +249,7 @@ public class AccountTests
 		try
 		{
 			// A player past the guide, on a third day in a row, short of stamina.
-			GameUser user = LogIn("j9notices", out _, a => { a.TaskId = 3; a.LogonDays = 3; a.Role.sp = 40; });
+			GameUser user = TestGame.LogIn("j9notices", a => { a.TaskId = 3; a.LogonDays = 3; a.Role.sp = 40; });
 			UILabel title = TestGame.Child(GameStart.gonggaoPanel.gameObject, "windows/huodongbiaoti").GetComponent<UILabel>();
 			Assert.True(TestGame.Pump(() => GameStart.gonggaoPanel.gameObject.activeSelf && title.text == GonggaoDB.GetGonggaobiaoti()), "no notice");
 			Assert.Equal(GonggaoDB.GetGonggaoneirong(), TestGame.Child(GameStart.gonggaoPanel.gameObject, "windows/sv/Grid/huodongneirong").GetComponent<UILabel>().text);
@@ -299,7 +298,7 @@ public class AccountTests
 			new TelsavanHuaiDeLWYAward { award_type = 1, num = 500 },
 			new TelsavanHuaiDeLWYAward { award_type = 7, num = 20 },
 		};
-		GameUser user = LogIn("j10cdk", out _);
+		GameUser user = TestGame.LogIn("j10cdk");
 		int money = user.m_br.money;
 		int gem = user.m_br.gem;
 		GameObject row = new GameObject("j10row");
@@ -367,8 +366,8 @@ public class AccountTests
 		invitation.yaoqingGO = TestGame.Child(option, "yaoqingduihuaninput");
 		try
 		{
-			GameServer.Account guest;
-			GameUser user = LogIn("j11guest", out guest);
+			GameServer.Account guest = null;
+			GameUser user = TestGame.LogIn("j11guest", a => guest = a);
 			// The login asked for the player's own code and how many have used it.
 			Assert.True(TestGame.Pump(() => invitation.inviCount.text == "0/10"), "tip: " + TestGame.Tip);
 			Assert.Equal(guest.InviteCode.ToUpper(), invitation.inviCode.text);
@@ -400,7 +399,7 @@ public class AccountTests
 	{
 		TestGame.Start();
 		NoticeLabels();
-		LogIn("j12hub", out _, a => a.TaskId = 3);
+		TestGame.LogIn("j12hub", a => a.TaskId = 3);
 		GameStart.gonggaoPanel.gameObject.SetActive(false);
 		GameObject mainPanel = GameStart.mainPanel.gameObject;
 		TestGame.Child(mainPanel, "left/racer/headicon").AddComponent<UISprite>();
@@ -469,26 +468,7 @@ public class AccountTests
 		}
 	}
 
-	// ---- the player, as the server holds it ----
-
-	/// <summary>
-	/// A player logged in as TestGame.LogIn does, after the player before logs out, with what setup
-	/// gives the account on the server before the login.
-	/// </summary>
-	static GameUser LogIn(string name, out GameServer.Account account, Action<GameServer.Account> setup = null)
-	{
-		TestGame.Start();
-		account = TestGame.Server.AddAccount(name, "pw", name);
-		if (setup != null)
-			setup(account);
-		LogOut();
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
-		return user;
-	}
+	// ---- helpers ----
 
 	/// <summary>The option panel's log-out button, pressed; played until the link is closed.</summary>
 	static void LogOut()

@@ -5,6 +5,7 @@ using GameServerStandIn;
 using gnet;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The garage (J23-J31): viewing, switching and deleting cars, fitting and discarding parts,
@@ -14,18 +15,14 @@ using Xunit;
 /// </summary>
 public class GarageTests : IDisposable
 {
-	/// <summary>What a test added to the scene's screens; taken away after it, so no later test's
-	/// screens run handlers or fill grids this file added.</summary>
-	readonly List<UnityEngine.Object> added = new List<UnityEngine.Object>();
-
+	/// <summary>Puts back what the screens set, then takes away what the test added.</summary>
 	public void Dispose()
 	{
-		foreach (UnityEngine.Object o in added)
-			UnityEngine.Object.DestroyImmediate(o);
 		QiangHuaDetail.currentAccEntity = null;
 		QiangHuaDetail.currentAccChip = null;
 		QiangHuaDetail.currentKaifa = QiangHuaDetail.currentMaxKaifa = 0;
 		GameStart.mo = GameStart.last_mo = null;
+		CleanUp();
 	}
 
 	[Fact]
@@ -54,8 +51,7 @@ public class GarageTests : IDisposable
 		Assert.Equal(Mathf.RoundToInt((1.5f + 0.8f) * Utils.ACC_RATIO * (1 + user.m_props.acc / 100)).ToString(), Label(zuche, "left/shuxing/jiasu"));
 
 		// Its display screen: the parts, the count and both arrows, the radar of its stats.
-		GameObject display = GameStart.displayPanel.gameObject;
-		DisplayWidgets(display);
+		GameObject display = DisplayScreen();
 		// It shows the weekly rank (asked for as it opens, or earlier on the main screen).
 		GameStart.Transmit(ViewIndex.DISPLAYVIEW);
 		Assert.True(TestGame.Pump(() => ReturnRankResult.rr != null));
@@ -365,8 +361,7 @@ public class GarageTests : IDisposable
 		Assert.False(pieces.transform.Find("2").gameObject.activeSelf);
 
 		// The first-charge rewards (system properties 34 to 36): gold, gems and a part.
-		GameObject shouchong = new GameObject("shouchong");
-		added.Add(shouchong);
+		GameObject shouchong = Root("shouchong");
 		shouchong.SetActive(false);
 		ShouChongView rewards = shouchong.AddComponent<ShouChongView>();
 		rewards.award1 = Award(shouchong, "awards/1");
@@ -446,26 +441,6 @@ public class GarageTests : IDisposable
 
 	// ---- the player, as the server holds it ----
 
-	/// <summary>
-	/// A player logged in as TestGame.LogIn does, the player before being offline, with what setup
-	/// gives the account on the server before the login (more cars, spare parts, chips, pieces,
-	/// money).
-	/// </summary>
-	GameUser LogIn(string name, Action<GameServer.Account> setup)
-	{
-		TestGame.Start();
-		setup(TestGame.Server.AddAccount(name, "pw", name));
-		// The player before is offline, as logging out leaves the game, so the login's basic role
-		// reloads the role and this garage (ReturnBasicRole).
-		Singleton<GameUser>.Instance.Status = UserStatus.OFFLINE;
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
-		return user;
-	}
-
 	/// <summary>A car of the config with the given parts; its key.</summary>
 	static int AddCar(GameServer.Account a, int carId, params int[] parts)
 	{
@@ -486,50 +461,13 @@ public class GarageTests : IDisposable
 
 	// ---- the screens' widgets ----
 
-	static string Label(GameObject root, string path)
-	{
-		return root.transform.Find(path).GetComponent<UILabel>().text;
-	}
-
-	/// <summary>The component on the object at path ("" the root itself), added if missing.</summary>
-	T Add<T>(GameObject root, string path) where T : Component
-	{
-		GameObject go = path == "" ? root : TestGame.Child(root, path);
-		T c = go.GetComponent<T>();
-		if (c == null)
-			added.Add(c = go.AddComponent<T>());
-		return c;
-	}
-
-	void Add<T>(GameObject root, params string[] paths) where T : Component
-	{
-		foreach (string p in paths)
-			Add<T>(root, p);
-	}
-
-	/// <summary>A handler's component on an object of its own that is not shown (no OnEnable).</summary>
-	T Inactive<T>() where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		added.Add(go);
-		go.SetActive(false);
-		return go.AddComponent<T>();
-	}
-
-	/// <summary>The player presses OK on the tip panel's question.</summary>
-	static void Confirm()
-	{
-		MainStart.tipPanel.transform.Find("confirm").GetComponent<tipConfirmEvents>().OnClick();
-	}
-
 	/// <summary>
 	/// A page of a grid of parts as its prefab holds it: twelve cells with what the grids fill in,
 	/// each with the cell's click handler.
 	/// </summary>
 	GameObject Page<T>() where T : Component
 	{
-		GameObject page = new GameObject("page");
-		added.Add(page);
+		GameObject page = Root("page");
 		page.SetActive(false);
 		for (int i = 0; i < 12; i++)
 		{
@@ -688,8 +626,7 @@ public class GarageTests : IDisposable
 		GameObject panel = GameStart.BlueprintPanel.gameObject;
 		Add<BluePrintControl>(panel, "");
 		// An entry of the lists, as its prefab holds it.
-		GameObject entry = new GameObject("entry");
-		added.Add(entry);
+		GameObject entry = Root("entry");
 		entry.AddComponent<UIToggle>();
 		entry.AddComponent<BlueprintItemOnClick>();
 		Add<UILabel>(entry, "name");
@@ -724,8 +661,7 @@ public class GarageTests : IDisposable
 	DuihuanModule DuihuanWidgets()
 	{
 		Add<UISprite>(GameStart.BlueprintPanel.gameObject, "showItem/pic");
-		GameObject root = new GameObject("duihuan");
-		added.Add(root);
+		GameObject root = Root("duihuan");
 		root.SetActive(false);
 		DuihuanModule module = root.AddComponent<DuihuanModule>();
 		GameObject shown = TestGame.Child(root, "pieces");
@@ -763,8 +699,7 @@ public class GarageTests : IDisposable
 	/// <summary>An entry of the exchange menu, as the menu's prefab holds it.</summary>
 	DuihuanMenuItem DuihuanMenuItemWidgets()
 	{
-		GameObject go = new GameObject("duihuanitem");
-		added.Add(go);
+		GameObject go = Root("duihuanitem");
 		DuihuanMenuItem item = go.AddComponent<DuihuanMenuItem>();
 		item.labName = Add<UILabel>(go, "name");
 		item.labNum = Add<UILabel>(go, "num");
@@ -798,26 +733,5 @@ public class GarageTests : IDisposable
 		for (int i = 1; i <= 5; i++)
 			Add<UISprite>(detail, "a/boss/haoganPB/hgd/h" + i);
 		return detail;
-	}
-
-	void DisplayWidgets(GameObject display)
-	{
-		Add<OnDisplayInit>(display, "");
-		if (GameObject.FindGameObjectWithTag("radar2") == null)
-		{
-			GameObject radar = new GameObject("radar2");
-			radar.tag = "radar2";
-			radar.AddComponent<RadarGraph>();
-		}
-		TestGame.Child(display, "jiahaoyou");
-		Add<UIButton>(display, "shareMain/share");
-		Add<UILabel>(display, "right/risai/weishangbang", "right/risai/rank", "right/zhousai/phase", "right/zhousai/rank",
-			"right/Label", "right/racer/Label", "zb/cp/pb/cplabel", "zb/cheshu", "zb/exp/Label", "zb/exp/pb/explabel");
-		Add<UISprite>(display, "right/zhousai/zhousailv", "right/racer/headicon");
-		Add<UISlider>(display, "zb/cp/pb", "zb/exp/pb");
-		TestGame.Child(display, "zb/youqie");
-		TestGame.Child(display, "zb/zuoqie");
-		for (int i = 0; i < 9; i++)
-			Add<UISprite>(display, "zb/" + i + "/lvsebiaoqian", "zb/" + i + "/item");
 	}
 }

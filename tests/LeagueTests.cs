@@ -6,6 +6,7 @@ using GameServerStandIn;
 using gnet;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// Racing against the others (J18-J22): the daily race, its rank and the weekly award, the map
@@ -17,8 +18,6 @@ using Xunit;
 /// </summary>
 public class LeagueTests : IDisposable
 {
-	/// <summary>What a test added to the scene; taken away after it, with the flags the screens set.</summary>
-	readonly List<UnityEngine.Object> added = new List<UnityEngine.Object>();
 	/// <summary>The rows' prefabs: copies are made of them, they are never shown.</summary>
 	readonly GameObject prefabs;
 	/// <summary>The race's game UI before a test's stands in for it.</summary>
@@ -29,15 +28,13 @@ public class LeagueTests : IDisposable
 	public LeagueTests()
 	{
 		TestGame.Start();
-		prefabs = new GameObject("league prefabs");
+		prefabs = Root("league prefabs");
 		prefabs.SetActive(false);
-		added.Add(prefabs);
 	}
 
+	/// <summary>Puts back the flags the screens set, then takes away what the test added.</summary>
 	public void Dispose()
 	{
-		foreach (UnityEngine.Object o in added)
-			UnityEngine.Object.DestroyImmediate(o);
 		Utils.dailyFlag = false;
 		Utils.bossFlag = false;
 		Utils.showBoss = false;
@@ -52,6 +49,7 @@ public class LeagueTests : IDisposable
 		GameMatch.successedResult = false;
 		bossFanpai.t = null;
 		MainStart.tipPanel.gameObject.SetActive(false);
+		CleanUp();
 	}
 
 	[Fact]
@@ -187,8 +185,7 @@ public class LeagueTests : IDisposable
 	{
 		TestGame.Server.AddAccount("j19cyclerival", "pw", "j19cyclerival").Times[902] = 30;
 		LogIn("j19cycle", a => a.Times[902] = 31);
-		GameObject view = new GameObject("paihang sv");
-		added.Add(view);
+		GameObject view = Root("paihang sv");
 		view.AddComponent<UIPanel>();
 		view.AddComponent<UIScrollView>();
 		GameObject list = TestGame.Child(view, "grid");
@@ -246,8 +243,7 @@ public class LeagueTests : IDisposable
 		Assert.True(TestGame.Pump(() => Label(GameStart.mainPanel.gameObject, "right/moshiqiehuan/tanchu/fenshu") == "150"), "tip: " + TestGame.Tip);
 
 		// The mode switch: unchecked is mode 1, checked mode 3.
-		GameObject mode = new GameObject("moshiqiehuan");
-		added.Add(mode);
+		GameObject mode = Root("moshiqiehuan");
 		mode.SetActive(false);
 		UIToggle toggle = mode.AddComponent<UIToggle>();
 		mode.AddComponent<UIPlayTween>();
@@ -424,22 +420,10 @@ public class LeagueTests : IDisposable
 
 	// ---- the player ----
 
-	/// <summary>
-	/// A player logged in as the login button does, with what setup gives the account on the
-	/// server first (its records, times, money).
-	/// </summary>
+	/// <summary>A player logged in (TestGame.LogIn), with the replies of the login's batch in.</summary>
 	static GameUser LogIn(string name, Action<GameServer.Account> setup)
 	{
-		setup(TestGame.Server.AddAccount(name, "pw", name));
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		// The player before logs out, so this one's role and cars load in full.
-		MainStart.Shutdown();
-		TestGame.Frames(5);
-		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
-		// The replies of the login's batch are in.
+		GameUser user = TestGame.LogIn(name, setup);
 		TestGame.Frames(20);
 		return user;
 	}
@@ -534,8 +518,7 @@ public class LeagueTests : IDisposable
 	/// <summary>The boss race's reward boxes (its game UI's bossfanpaipanel), shown.</summary>
 	bossFanpai RewardBoxes()
 	{
-		GameObject panel = new GameObject("bossfanpaipanel");
-		added.Add(panel);
+		GameObject panel = Root("bossfanpaipanel");
 		panel.SetActive(false);
 		bossFanpai boxes = panel.AddComponent<bossFanpai>();
 		TestGame.Child(panel, "gem").AddComponent<UILabel>();
@@ -560,8 +543,7 @@ public class LeagueTests : IDisposable
 	/// <summary>The race's game UI as its end finds it (the race's panel, its waiting and tips), shown.</summary>
 	void RaceEnd()
 	{
-		GameObject ui = new GameObject("Game_UI");
-		added.Add(ui);
+		GameObject ui = Root("Game_UI");
 		foreach (string name in new[] { "Main_Camera", "Waiting", "Tips", "AlertTips" })
 			TestGame.Child(ui, name);
 		TestGame.Child(ui, "GamePanel").AddComponent<GameMatch>();
@@ -583,84 +565,5 @@ public class LeagueTests : IDisposable
 		panel.transform.Find("jiangli").gameObject.SetActive(false);
 		Add<EventPanel>(panel, "").prefab = RankRow("event row", null, "mingci", null, typeof(infoclick));
 		return panel;
-	}
-
-	/// <summary>The display screen's widgets another player's car fills.</summary>
-	GameObject DisplayScreen()
-	{
-		GameObject display = GameStart.displayPanel.gameObject;
-		Add<OnDisplayInit>(display, "");
-		if (GameObject.FindGameObjectWithTag("radar2") == null)
-		{
-			GameObject radar = new GameObject("radar2");
-			added.Add(radar);
-			radar.tag = "radar2";
-			radar.AddComponent<RadarGraph>();
-		}
-		TestGame.Child(display, "jiahaoyou");
-		Add<UISprite>(display, "Sprite", "right/zhousai/zhousailv", "right/racer/headicon");
-		Add<UIAnchor>(GameStart.topbar.gameObject, "bottom/a");
-		Add<UIButton>(display, "shareMain/share");
-		Add<UILabel>(display, "right/risai/weishangbang", "right/risai/rank", "right/zhousai/phase", "right/zhousai/rank",
-			"right/Label", "right/racer/Label", "zb/cp/pb/cplabel", "zb/cheshu");
-		Add<UISlider>(display, "zb/cp/pb");
-		TestGame.Child(display, "zb/youqie");
-		TestGame.Child(display, "zb/zuoqie");
-		for (int i = 0; i < 9; i++)
-			Add<UISprite>(display, "zb/" + i + "/lvsebiaoqian", "zb/" + i + "/item");
-		return display;
-	}
-
-	static string Label(GameObject root, string path)
-	{
-		return root.transform.Find(path).GetComponent<UILabel>().text;
-	}
-
-	/// <summary>The label at path in each row of the grid at grid, in order.</summary>
-	static string[] Rows(GameObject root, string grid, string path)
-	{
-		List<string> rows = new List<string>();
-		foreach (Transform row in root.transform.Find(grid))
-			rows.Add(row.Find(path).GetComponent<UILabel>().text);
-		return rows.ToArray();
-	}
-
-	/// <summary>The component on the object at path ("" the root itself), added if missing.</summary>
-	T Add<T>(GameObject root, string path) where T : Component
-	{
-		GameObject go = path == "" ? root : TestGame.Child(root, path);
-		T c = go.GetComponent<T>();
-		if (c == null)
-			added.Add(c = go.AddComponent<T>());
-		return c;
-	}
-
-	void Add<T>(GameObject root, params string[] paths) where T : Component
-	{
-		foreach (string p in paths)
-			Add<T>(root, p);
-	}
-
-	/// <summary>A button's handler on an object of its own, shown (so it gets messages).</summary>
-	T Active<T>() where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		added.Add(go);
-		return go.AddComponent<T>();
-	}
-
-	/// <summary>A handler's component on an object of its own that is not shown (no OnEnable).</summary>
-	T Inactive<T>() where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		added.Add(go);
-		go.SetActive(false);
-		return go.AddComponent<T>();
-	}
-
-	/// <summary>The player presses OK on the tip panel's question.</summary>
-	static void Confirm()
-	{
-		MainStart.tipPanel.transform.Find("confirm").GetComponent<tipConfirmEvents>().OnClick();
 	}
 }

@@ -226,7 +226,7 @@ public class RaceTests
 			// No sweep left: one is offered for gems, bought, and spent at once.
 			sweep.requestSD();
 			Assert.Equal(ServerCodeDB.GetCodeInfo(1009, RequestSaoDang.sweepGem), TestGame.Tip);
-			MainStart.tipPanel.transform.Find("confirm").SendMessage("OnClick");
+			TestGame.Confirm();
 			Assert.True(TestGame.Pump(() => results.activeSelf), "no sweep result; tip: " + TestGame.Tip);
 
 			Assert.Equal(new[] { "RequestBuySweepTime", "RequestSweepMatch" }, host.Account.Sent.Select(p => p.GetType().Name).Where(n => n.Contains("Sweep")).ToArray());
@@ -286,28 +286,20 @@ public class RaceHost : IDisposable
 
 	public RaceHost(string account, Action<GameServer.Account> setup = null)
 	{
-		TestGame.Start();
-		Account = TestGame.Server.AddAccount(account, "pw", account);
-		Account.Role.sp = 50;
-		Account.Role.sex = 1;
-		Account.TaskId = 5;
-		// The car's battery is charged and its parts whole.
-		Acc part = Account.Garage.cars.Values.First().accs.Values.First();
-		part.property[(int)AccEnum.PT_DIANLIANG] = 100;
-		part.property[(int)AccEnum.PT_SUNHAO] = 100;
-		if (setup != null)
-			setup(Account);
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		// The player before logs out (the role's cars load in full only after), keeping the link
-		// until the game's clock has sent the notice poll that logging out restarts (if it polls
-		// for a logged-out player), so the poll does not meet the next login's key exchange.
-		MainStart.Shutdown(false, false);
-		Assert.True(TestGame.Pump(() => GameStart.gundongflag || user.Status == UserStatus.GUEST), "the clock does not tick");
-		TestGame.Frames(2);
-		LoginHelper.Instance.InputUserInfo(account, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == account && user.Status == UserStatus.INITED && user.taskid == Account.TaskId), "not logged in; tip: " + TestGame.Tip);
+		GameUser user = TestGame.LogIn(account, a =>
+		{
+			Account = a;
+			a.Role.sp = 50;
+			a.Role.sex = 1;
+			a.TaskId = 5;
+			// The car's battery is charged and its parts whole.
+			Acc part = a.Garage.cars.Values.First().accs.Values.First();
+			part.property[(int)AccEnum.PT_DIANLIANG] = 100;
+			part.property[(int)AccEnum.PT_SUNHAO] = 100;
+			if (setup != null)
+				setup(a);
+		});
+		Assert.True(TestGame.Pump(() => user.taskid == Account.TaskId), "the guide's step did not come; tip: " + TestGame.Tip);
 		// A plain race, not a team's resource race (a refused start of one leaves its flag set).
 		user.teamResourcesMatchType = 0;
 

@@ -4,6 +4,7 @@ using GameServerStandIn;
 using gnet;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The rewards around the hub (J48 to J54): mail and its awards, the monthly sign-in, daily tasks
@@ -13,13 +14,9 @@ using Xunit;
 /// </summary>
 public class RewardsTests : IDisposable
 {
-	/// <summary>What this test added to the scene: taken out after it, so the next test finds the screens as they were.</summary>
-	readonly List<UnityEngine.Object> made = new List<UnityEngine.Object>();
-
 	public void Dispose()
 	{
-		for (int i = made.Count - 1; i >= 0; i--)
-			UnityEngine.Object.DestroyImmediate(made[i]);
+		CleanUp();
 	}
 
 	[Fact]
@@ -27,12 +24,11 @@ public class RewardsTests : IDisposable
 	{
 		TestGame.Start();
 		GameObject row = Template("mailitem", "fajianren", "zhuti", "time");
-		Widget<UISprite>(row, "lvsebiaoqian");
-		Widget<UISprite>(row, "itemimg");
+		Add<UISprite>(row, "lvsebiaoqian", "itemimg");
 		row.AddComponent<mailItemClickEvent>();
-		GameObject grid = Widget<UIGrid>(GameStart.mailPanel.gameObject, "mailbox/mailsv/mailgrid").gameObject;
-		Widget<mailgridview>(grid, null).prefeb = row;
-		UILabel badge = Widget<UILabel>(GameStart.menuPanel.gameObject, "Sprite/youjian/tips/Label");
+		GameObject grid = Add<UIGrid>(GameStart.mailPanel.gameObject, "mailbox/mailsv/mailgrid").gameObject;
+		Add<mailgridview>(grid, "").prefeb = row;
+		UILabel badge = Add<UILabel>(GameStart.menuPanel.gameObject, "Sprite/youjian/tips/Label");
 		MenuButton();
 		GameServer.Account account = null;
 		GameUser user = LogIn("j48mail", a =>
@@ -42,7 +38,7 @@ public class RewardsTests : IDisposable
 		});
 		// A mail comes after the login; the menu's mail button asks for the list.
 		account.Mails.Add(new MH { id = 7, sendername = "GM", title = "Welcome", mailtype = 0, content = "1:500", time = 86400 });
-		Widget<menuInit>(GameStart.menuPanel.gameObject, null).OnClickMail();
+		Add<menuInit>(GameStart.menuPanel.gameObject, "").OnClickMail();
 		Assert.True(TestGame.Pump(() => grid.transform.childCount == 1 && badge.text == "1"), "no mail listed");
 		Assert.Equal("Welcome", grid.transform.GetChild(0).Find("zhuti").GetComponent<UILabel>().text);
 		Assert.Equal(1, topbarpanel.mailState);
@@ -88,7 +84,7 @@ public class RewardsTests : IDisposable
 	{
 		TestGame.Start();
 		DailyHyd before = DailyHyd.gi;
-		GameObject hyd = Widget<DailyHyd>(GameStart.menuPanel.gameObject, "Sprite/huoyuedu").gameObject;
+		GameObject hyd = Add<DailyHyd>(GameStart.menuPanel.gameObject, "Sprite/huoyuedu").gameObject;
 		GameObject tips = TestGame.Child(hyd, "tips");
 		DailyHYDView view = DailyPanel();
 		GameUser user = LogIn("j50daily", a =>
@@ -124,7 +120,7 @@ public class RewardsTests : IDisposable
 		MenuButton();
 		GameUser user = LogIn("j51meal", a => a.Role.sp = 10);
 
-		Widget<menuInit>(GameStart.menuPanel.gameObject, null).OnClickHuodong();
+		Add<menuInit>(GameStart.menuPanel.gameObject, "").OnClickHuodong();
 		Assert.Equal("+30", meals.foodGO[0].transform.Find("sp").GetComponent<UILabel>().text);
 		Assert.Equal(EatDB.canEat() ? SystemPropertyDB.getValue(4) : SystemPropertyDB.getValue(5), meals.npcsay.text);
 
@@ -141,16 +137,14 @@ public class RewardsTests : IDisposable
 		TestGame.Start();
 		GameObject row = Template("aaitem", "Label", "chenghao/info", "chenghao/p/tishi", "chenghao/p/num",
 			"jiangli/suipian", "jiangli/name", "jiangli/number");
-		Widget<UISprite>(row, "chenghao/bg");
-		Widget<UISprite>(row, "jiangli/itemimg");
-		Widget<UISprite>(row, "jiangli/lvda");
-		AwardArchivementiGrid grid = Widget<AwardArchivementiGrid>(GameStart.chengjiuPanel.gameObject, "center/aagrid");
+		Add<UISprite>(row, "chenghao/bg", "jiangli/itemimg", "jiangli/lvda");
+		AwardArchivementiGrid grid = Add<AwardArchivementiGrid>(GameStart.chengjiuPanel.gameObject, "center/aagrid");
 		grid.AAItemPrefab = row;
 		MenuButton();
 		LogIn("j52trophy", a => a.Achievements["1"] = 1);
 		Assert.True(TestGame.Pump(() => AwardArchivementDB.GetAaDataMap().ContainsKey(1) && AwardArchivementDB.GetAaDataMap()[1] == 1), "no achievement progress");
 
-		Widget<menuInit>(GameStart.menuPanel.gameObject, null).OnClickArchive();
+		Add<menuInit>(GameStart.menuPanel.gameObject, "").OnClickArchive();
 		// Unfinished first, by id: 2, 3, then the finished 1.
 		Assert.Equal(3, grid.transform.childCount);
 		Assert.Equal("0/10", Row(grid, "0", "chenghao/p/num"));
@@ -168,11 +162,11 @@ public class RewardsTests : IDisposable
 		GameObject guide = GameStart.xinshouyindao.gameObject;
 		foreach (string ep in new[] { "EP1", "EP3", "EP4" })
 		{
-			Widget<UIPanel>(guide, ep).gameObject.SetActive(false);
-			Widget<UILabel>(guide, ep + "/txt");
-			Widget<UISprite>(guide, ep + "/juesetu");
+			Add<UIPanel>(guide, ep).gameObject.SetActive(false);
+			Add<UILabel>(guide, ep + "/txt");
+			Add<UISprite>(guide, ep + "/juesetu");
 		}
-		xinshouyindaoPanelEvents events = Widget<xinshouyindaoPanelEvents>(guide, null);
+		xinshouyindaoPanelEvents events = Add<xinshouyindaoPanelEvents>(guide, "");
 		// A new player (task 0): the login's end shows the guide.
 		LogIn("j53guide");
 		GameObject ep1 = guide.transform.Find("EP1").gameObject;
@@ -193,8 +187,8 @@ public class RewardsTests : IDisposable
 	public void WebPayLinksAndShare()
 	{
 		TestGame.Start();
-		UIButton share = Widget<UIButton>(GameStart.huoDongPanel.gameObject, "yijianfenxiang/shareButton");
-		Widget<SFaceBook>(share.gameObject, null);
+		UIButton share = Add<UIButton>(GameStart.huoDongPanel.gameObject, "yijianfenxiang/shareButton");
+		Add<SFaceBook>(share.gameObject, "");
 		GameUser user = LogIn("j54web");
 
 		// Web pay: the player's id and the server's code come from the server, then the pay page
@@ -218,60 +212,14 @@ public class RewardsTests : IDisposable
 		Assert.True(TestGame.Pump(() => !share.isEnabled), "the share award was not granted");
 	}
 
-	// ---- the player, as the server holds it ----
-
-	/// <summary>
-	/// A player logged in as TestGame.LogIn does, after the player before logs out (the option
-	/// panel's button), with what setup gives the account on the server before the login.
-	/// </summary>
-	static GameUser LogIn(string name, Action<GameServer.Account> setup = null)
-	{
-		TestGame.Start();
-		GameServer.Account account = TestGame.Server.AddAccount(name, "pw", name);
-		if (setup != null)
-			setup(account);
-		GameObject logout = new GameObject("logout");
-		logout.SetActive(false);
-		logout.AddComponent<ButtonEvents>().OnClick();
-		UnityEngine.Object.Destroy(logout);
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
-		return user;
-	}
-
 	// ---- the screens' widgets the handlers read ----
-
-	/// <summary>The component on the object at the path (the object itself when null), made when missing.</summary>
-	T Widget<T>(GameObject parent, string path) where T : Component
-	{
-		GameObject go = path == null ? parent : TestGame.Child(parent, path);
-		T c = go.GetComponent<T>();
-		if (c == null)
-		{
-			c = go.AddComponent<T>();
-			made.Add(c);
-		}
-		return c;
-	}
-
-	/// <summary>An object of the test's own, outside the scene's screens.</summary>
-	GameObject Root(string name)
-	{
-		GameObject go = new GameObject(name);
-		made.Add(go);
-		return go;
-	}
 
 	/// <summary>A row prefab, outside the scene's screens, with labels at the given paths.</summary>
 	GameObject Template(string name, params string[] labels)
 	{
 		GameObject go = Root(name);
 		go.SetActive(false);
-		foreach (string path in labels)
-			Widget<UILabel>(go, path);
+		Add<UILabel>(go, labels);
 		return go;
 	}
 
@@ -283,32 +231,32 @@ public class RewardsTests : IDisposable
 	/// <summary>The top bar's menu button, which the menu's handlers turn back on.</summary>
 	void MenuButton()
 	{
-		Widget<UIButton>(GameStart.topbar.gameObject, "bottom/menubutton");
+		Add<UIButton>(GameStart.topbar.gameObject, "bottom/menubutton");
 	}
 
 	/// <summary>The month's sign-in: 31 day cells.</summary>
 	QianDaoPanel SignInPanel()
 	{
 		GameObject go = GameStart.qiandaoPanel.gameObject;
-		Widget<UIPlayTween>(go, null);
-		Widget<UIPanel>(go, "sv");
-		QianDaoPanel panel = Widget<QianDaoPanel>(go, null);
-		panel.grid = Widget<UIGrid>(go, "sv/grid");
-		panel.title = Widget<UILabel>(go, "title");
-		panel.lqCount = Widget<UILabel>(go, "lqCount");
+		Add<UIPlayTween>(go, "");
+		Add<UIPanel>(go, "sv");
+		QianDaoPanel panel = Add<QianDaoPanel>(go, "");
+		panel.grid = Add<UIGrid>(go, "sv/grid");
+		panel.title = Add<UILabel>(go, "title");
+		panel.lqCount = Add<UILabel>(go, "lqCount");
 		for (int i = 1; i <= 31; i++)
 		{
 			GameObject day = TestGame.Child(panel.grid.gameObject, "list/" + i + "day");
-			Widget<BoxCollider>(day, null);
-			Widget<UISprite>(day, "item");
-			Widget<UILabel>(day, "item/VIP/Label");
-			Widget<UILabel>(day, "item/buqian/buqianshuliang");
-			Widget<UISprite>(day, "item/itemicon");
-			Widget<UISprite>(day, "item/lvsebiaoqian");
-			Widget<UILabel>(day, "item/itemshuliang");
+			Add<BoxCollider>(day, "");
+			Add<UISprite>(day, "item");
+			Add<UILabel>(day, "item/VIP/Label");
+			Add<UILabel>(day, "item/buqian/buqianshuliang");
+			Add<UISprite>(day, "item/itemicon");
+			Add<UISprite>(day, "item/lvsebiaoqian");
+			Add<UILabel>(day, "item/itemshuliang");
 			foreach (string path in new[] { "Checkmark", "item/gem", "item/gold", "item/mark" })
 				TestGame.Child(day, path);
-			Widget<QDItem>(day, null);
+			Add<QDItem>(day, "");
 		}
 		return panel;
 	}
@@ -317,27 +265,27 @@ public class RewardsTests : IDisposable
 	DailyHYDView DailyPanel()
 	{
 		GameObject go = GameStart.dailyHYDPanel.gameObject;
-		Widget<UIPanel>(go, "renwulist/sv");
-		Widget<UIScrollView>(go, "renwulist/sv").movement = UIScrollView.Movement.Vertical;
-		Widget<UIGrid>(go, "renwulist/sv/Grid");
-		Widget<UIBetterGrid>(go, "renwulist/sv/Grid");
-		DailyHYDView view = Widget<DailyHYDView>(go, null);
+		Add<UIPanel>(go, "renwulist/sv");
+		Add<UIScrollView>(go, "renwulist/sv").movement = UIScrollView.Movement.Vertical;
+		Add<UIGrid>(go, "renwulist/sv/Grid");
+		Add<UIBetterGrid>(go, "renwulist/sv/Grid");
+		DailyHYDView view = Add<DailyHYDView>(go, "");
 		view.prefab = Template("renwu", "mubiao", "jiahuoyuedu", "jindu");
-		Widget<UISprite>(view.prefab, "bg_color");
-		view.progress = Widget<UISlider>(go, "progress");
-		view.hydLab = Widget<UILabel>(go, "hyd");
+		Add<UISprite>(view.prefab, "bg_color");
+		view.progress = Add<UISlider>(go, "progress");
+		view.hydLab = Add<UILabel>(go, "hyd");
 		view.btns = new List<HYD_Btn>();
 		view.rewards = new List<Transform>();
 		for (int lv = 1; lv <= 5; lv++)
 		{
-			HYD_Btn btn = Widget<HYD_Btn>(go, "btns/" + lv);
-			Widget<UIButton>(btn.gameObject, null);
+			HYD_Btn btn = Add<HYD_Btn>(go, "btns/" + lv);
+			Add<UIButton>(btn.gameObject, "");
 			foreach (string state in new[] { "huoyuedu", "lingqu", "yilingqu" })
 				TestGame.Child(btn.gameObject, state);
 			btn.view = view;
 			btn.lv = lv;
 			view.btns.Add(btn);
-			view.rewards.Add(Widget<UISprite>(go, "rewards/" + lv).transform);
+			view.rewards.Add(Add<UISprite>(go, "rewards/" + lv).transform);
 		}
 		return view;
 	}
@@ -346,21 +294,21 @@ public class RewardsTests : IDisposable
 	YongCan MealPanel()
 	{
 		GameObject go = GameStart.huoDongPanel.gameObject;
-		Widget<HuoDongControl>(go, null).yongCanTips = TestGame.Child(go, "yongcantips");
-		YongCan meals = Widget<YongCan>(go, "yongcan");
-		meals.npcsay = Widget<UILabel>(meals.gameObject, "npcsay");
+		Add<HuoDongControl>(go, "").yongCanTips = TestGame.Child(go, "yongcantips");
+		YongCan meals = Add<YongCan>(go, "yongcan");
+		meals.npcsay = Add<UILabel>(meals.gameObject, "npcsay");
 		meals.foodGO = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject food = TestGame.Child(meals.gameObject, "food" + i);
-			Widget<BoxCollider>(food, null);
-			Widget<UIButton>(food, null);
-			Widget<RequestEat>(food, null);
+			Add<BoxCollider>(food, "");
+			Add<UIButton>(food, "");
+			Add<RequestEat>(food, "");
 			TestGame.Child(food, "mark");
 			TestGame.Child(food, "gem/Sprite");
-			Widget<UILabel>(food, "gem");
-			Widget<UILabel>(food, "gem/Label");
-			Widget<UILabel>(food, "sp");
+			Add<UILabel>(food, "gem");
+			Add<UILabel>(food, "gem/Label");
+			Add<UILabel>(food, "sp");
 			meals.foodGO[i] = food;
 		}
 		return meals;

@@ -5,6 +5,7 @@ using GameServerStandIn;
 using gnet;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// Spending in the garage and the shop (J32-J40): repair, CP, bag slots, stamina and battery, the
@@ -12,8 +13,13 @@ using Xunit;
 /// machine), VIP. Each purchase goes through the game's button to the game server stand-in, which
 /// charges the role and answers; the test checks what the player then has and is shown.
 /// </summary>
-public class ShopTests
+public class ShopTests : IDisposable
 {
+	public void Dispose()
+	{
+		CleanUp();
+	}
+
 	[Fact]
 	public void RepairChargesTheLostDurability()
 	{
@@ -21,28 +27,20 @@ public class ShopTests
 		// A new car's parts hold no durability yet: 100 lost, at grade ratio 1.
 		Assert.Equal(0f, user.Dura);
 		Assert.Equal(100f, user.MaxDura);
-		GameObject button = new GameObject("xiuli");
-		try
-		{
-			button.AddComponent<repair>().OnClick();
-			Assert.Equal(ServerCodeDB.GetCodeInfo(1001, 100f), TestGame.Tip);
-			Confirm();
-			Assert.True(TestGame.Pump(() => user.Money == 400), "not charged; tip: " + TestGame.Tip);
-			Assert.Equal(user.MaxDura, user.Dura);
-			Assert.Equal("400", Label(GameStart.topbar, "bg/b/goldpanel/goldno"));
-		}
-		finally
-		{
-			Remove(button);
-		}
+		Root("xiuli").AddComponent<repair>().OnClick();
+		Assert.Equal(ServerCodeDB.GetCodeInfo(1001, 100f), TestGame.Tip);
+		Confirm();
+		Assert.True(TestGame.Pump(() => user.Money == 400), "not charged; tip: " + TestGame.Tip);
+		Assert.Equal(user.MaxDura, user.Dura);
+		Assert.Equal("400", Label(GameStart.topbar, "bg/b/goldpanel/goldno"));
 	}
 
 	[Fact]
 	public void BuyBatteryCapacitySlotAndStamina()
 	{
 		GameUser user = LogIn("j33buy", a => { a.Role.money = 1000; a.Role.gem = 50; });
-		GameObject charge = new GameObject("chongdian");
-		GameObject stamina = new GameObject("jinglizhibg");
+		GameObject charge = Root("chongdian");
+		GameObject stamina = Root("jinglizhibg");
 		GameObject cp = GameStart.cpPanel.gameObject;
 		GameObject bag = GameStart.beibaoPanel.gameObject;
 		try
@@ -55,10 +53,10 @@ public class ShopTests
 			Assert.Equal(user.MaxPower, user.Power);
 
 			// A CP point for the car: the screen prices it, the reply names the chassis' new capacity.
-			W<UISlider>(cp, "cpchengzhang");
-			Labels(cp, "cpchengzhang/cplabel", "sx/jiage");
-			cpbuy buyCp = W<cpbuy>(cp, "sx/goumai");
-			cp.AddComponent<cppanel>();
+			Add<UISlider>(cp, "cpchengzhang");
+			Add<UILabel>(cp, "cpchengzhang/cplabel", "sx/jiage");
+			cpbuy buyCp = Add<cpbuy>(cp, "sx/goumai");
+			Add<cppanel>(cp, "");
 			cp.SetActive(true);
 			Assert.Equal("20", Label(cp, "sx/jiage"));
 			float maxCp = user.DisplayVehicle.maxcp;
@@ -69,11 +67,11 @@ public class ShopTests
 			Assert.Equal("40", Label(cp, "sx/jiage"));
 
 			// A bag slot: 100 gold for the first.
-			W<UISlider>(bag, "beibaochengzhang");
-			Labels(bag, "beibaochengzhang/beibaolabel", "sx/jiage");
-			W<UISprite>(bag, "sx/coin");
-			beibaobuy buySlot = W<beibaobuy>(bag, "sx/goumai");
-			bag.AddComponent<BeibaoPanel>();
+			Add<UISlider>(bag, "beibaochengzhang");
+			Add<UILabel>(bag, "beibaochengzhang/beibaolabel", "sx/jiage");
+			Add<UISprite>(bag, "sx/coin");
+			beibaobuy buySlot = Add<beibaobuy>(bag, "sx/goumai");
+			Add<BeibaoPanel>(bag, "");
 			bag.SetActive(true);
 			int left = user.GetLeftAccSlot();
 			buySlot.SendMessage("OnClick");
@@ -93,10 +91,8 @@ public class ShopTests
 		{
 			cp.SetActive(false);
 			bag.SetActive(false);
-			Remove(charge, stamina, cp.transform.Find("cpchengzhang")?.gameObject, cp.transform.Find("sx")?.gameObject,
+			Remove(cp.transform.Find("cpchengzhang")?.gameObject, cp.transform.Find("sx")?.gameObject,
 				bag.transform.Find("beibaochengzhang")?.gameObject, bag.transform.Find("sx")?.gameObject);
-			UnityEngine.Object.Destroy(cp.GetComponent<cppanel>());
-			UnityEngine.Object.Destroy(bag.GetComponent<BeibaoPanel>());
 		}
 	}
 
@@ -110,7 +106,7 @@ public class ShopTests
 		try
 		{
 			// A gem pack's button: gold at the shop's rate, 100 a gem.
-			goldgem pack = W<goldgem>(gold, "bao1");
+			goldgem pack = Add<goldgem>(gold, "bao1");
 			pack.gem = 10;
 			pack.SendMessage("OnClick");
 			Assert.Equal(ServerCodeDB.GetCodeInfo(1011), TestGame.Tip);
@@ -120,12 +116,12 @@ public class ShopTests
 
 			// The gold button: its price came with the login (RequestNeedGem); the gift popup
 			// shows the gold.
-			W<UILabel>(gift, "jiangli/gemandgold");
-			W<UISprite>(gift, "jiangli/lvsebiaoqian");
+			Add<UILabel>(gift, "jiangli/gemandgold");
+			Add<UISprite>(gift, "jiangli/lvsebiaoqian");
 			TestGame.Child(gift, "jiangli/gemandgold/gold");
 			TestGame.Child(gift, "jiangli/gemandgold/gem");
-			W<UILabel>(gold, "goumai/Label");
-			BuyGold buy = W<BuyGold>(gold, "goumai");
+			Add<UILabel>(gold, "goumai/Label");
+			BuyGold buy = Add<BuyGold>(gold, "goumai");
 			Assert.Equal("10", Label(gold, "goumai/Label"));
 			buy.OnClick();
 			Assert.True(TestGame.Pump(() => user.Gem == 10), "not bought; tip: " + TestGame.Tip);
@@ -150,8 +146,8 @@ public class ShopTests
 		GameObject main = GameStart.mainPanel.gameObject;
 		Transform left = main.transform.Find("left");
 		GameObject pageWidgets = TestGame.Child(GameStart.VIPPanel.gameObject, "j40");
-		W<UILabel>(main, "left/vip/VIP");
-		W<UILabel>(GameStart.chongzhiPanel.gameObject, "title/VIP");
+		Add<UILabel>(main, "left/vip/VIP");
+		Add<UILabel>(GameStart.chongzhiPanel.gameObject, "title/VIP");
 		GameObject titleView = TestGame.Child(GameStart.chongzhiPanel.gameObject, "title");
 		VIPView title = Vip(titleView, titleView);
 		GameStart.VIPPanel.gameObject.SetActive(false);
@@ -159,7 +155,7 @@ public class ShopTests
 		try
 		{
 			// The main screen's VIP button asks for the level when it starts.
-			ToVIPPanel button = W<ToVIPPanel>(main, "left/vip");
+			ToVIPPanel button = Add<ToVIPPanel>(main, "left/vip");
 			Assert.True(TestGame.Pump(() => Label(main, "left/vip/VIP") == "1"), "no VIP level; tip: " + TestGame.Tip);
 			Assert.Equal(150, user.vipExp);
 			// VIP 1's stamina cap, and the gems still wanting for VIP 2 (500).
@@ -174,7 +170,6 @@ public class ShopTests
 		finally
 		{
 			GameStart.VIPPanel.gameObject.SetActive(false);
-			UnityEngine.Object.Destroy(page);
 			Remove(left == null ? main.transform.Find("left").gameObject : left.Find("vip").gameObject, titleView, pageWidgets);
 			GameUser.SPLIMIT = spLimit;
 			BeibaoPanel.bagMaxCount = bagMax;
@@ -189,26 +184,26 @@ public class ShopTests
 		GameObject shop = GameStart.shangchengPanel.gameObject;
 		GameObject detail = GameStart.scdetailPanel.gameObject;
 		// The grid's page prefab: nine places.
-		GameObject page = new GameObject("page");
+		GameObject page = Root("page");
 		for (int i = 0; i < 9; i++)
 		{
 			GameObject place = TestGame.Child(page, i.ToString());
 			place.AddComponent<storeitemclick>();
-			W<UISprite>(place, "bg");
-			W<UISprite>(place, "gold");
-			Labels(place, "jiage", "leibie", "item");
+			Add<UISprite>(place, "bg");
+			Add<UISprite>(place, "gold");
+			Add<UILabel>(place, "jiage", "leibie", "item");
 		}
 		GameObject center = TestGame.Child(shop, "centerpeijian");
-		W<UILabel>(center, "yeshu");
-		W<UIScrollView>(center, "sv");
-		W<storegrid>(center, "sv/grid").pagePrefab = page;
+		Add<UILabel>(center, "yeshu");
+		Add<UIScrollView>(center, "sv");
+		Add<storegrid>(center, "sv/grid").pagePrefab = page;
 		GameObject item = TestGame.Child(detail, "ietm");
-		Labels(item, "itemname", "guowan", "jiasu", "jisu", "papo", "zhixian", "zhongliang", "jiedian", "naimo", "leibie", "cp", "kaifazhi", "goumai/jiage");
-		W<UISprite>(item, "itembg/itemimg");
-		W<UISprite>(item, "goumai/gold");
-		W<UISprite>(item, "goumai/gem");
-		W<UILabel>(item, "shuliang").text = "1";
-		storeitembuy buy = W<storeitembuy>(item, "goumai");
+		Add<UILabel>(item, "itemname", "guowan", "jiasu", "jisu", "papo", "zhixian", "zhongliang", "jiedian", "naimo", "leibie", "cp", "kaifazhi", "goumai/jiage");
+		Add<UISprite>(item, "itembg/itemimg");
+		Add<UISprite>(item, "goumai/gold");
+		Add<UISprite>(item, "goumai/gem");
+		Add<UILabel>(item, "shuliang").text = "1";
+		storeitembuy buy = Add<storeitembuy>(item, "goumai");
 		try
 		{
 			center.AddComponent<storepanel>();
@@ -221,9 +216,9 @@ public class ShopTests
 			Assert.True(detail.activeSelf);
 			Assert.Equal(CarPartDB.GetPart(106).name + "-106", Label(item, "itemname"));
 			// Three, then one less.
-			W<add>(item, "jia").SendMessage("OnClick");
-			W<add>(item, "jia").SendMessage("OnClick");
-			W<jian>(item, "jian").SendMessage("OnClick");
+			Add<add>(item, "jia").SendMessage("OnClick");
+			Add<add>(item, "jia").SendMessage("OnClick");
+			Add<jian>(item, "jian").SendMessage("OnClick");
 			Assert.Equal("2", Label(item, "shuliang"));
 			int parts = user.m_vehicles.accs.Count;
 			buy.SendMessage("OnClick");
@@ -236,7 +231,7 @@ public class ShopTests
 		{
 			detail.SetActive(false);
 			GameStart.Transmit(ViewIndex.MAINVIEW);
-			Remove(page, center, item);
+			Remove(center, item);
 		}
 	}
 
@@ -248,39 +243,32 @@ public class ShopTests
 		Assert.True(TestGame.Pump(() => user.getAp() == 300));
 		// The AP store's first page holds the cars (config apStore: item 1, car 1, 100 AP); a
 		// car's place buys at once.
-		ApStoreItemOnClick place = new GameObject("0").AddComponent<ApStoreItemOnClick>();
-		try
-		{
-			place.mApStore = ApStoreDB.apStoreDataToList()[0][0];
-			int cars = user.m_vehicles.cars.Count;
-			place.OnClick();
-			Assert.True(TestGame.Pump(() => user.m_vehicles.cars.Count == cars + 1), "not bought; tip: " + TestGame.Tip);
-			Assert.Equal(200, user.getAp());
-			// The purchase's message: bought.
-			Assert.Equal(ServerCodeDB.GetCodeInfo(111), TestGame.Tip);
-		}
-		finally
-		{
-			Remove(place.gameObject);
-		}
+		ApStoreItemOnClick place = Root("0").AddComponent<ApStoreItemOnClick>();
+		place.mApStore = ApStoreDB.apStoreDataToList()[0][0];
+		int cars = user.m_vehicles.cars.Count;
+		place.OnClick();
+		Assert.True(TestGame.Pump(() => user.m_vehicles.cars.Count == cars + 1), "not bought; tip: " + TestGame.Tip);
+		Assert.Equal(200, user.getAp());
+		// The purchase's message: bought.
+		Assert.Equal(ServerCodeDB.GetCodeInfo(111), TestGame.Tip);
 	}
 
 	[Fact]
 	public void CarDrawGivesTheCar()
 	{
-		GameUser user = LogIn("j37car", a => { });
+		GameUser user = LogIn("j37car");
 		GameStart.Transmit(ViewIndex.STOREVIEW);
 		GameObject eggs = TestGame.Child(GameStart.shangchengPanel.gameObject, "niudanpanel");
 		GameObject page = TestGame.Child(eggs, "niudanfenyePanel/center_car");
 		GameObject won = TestGame.Child(eggs, "cheNiuDan/jieguo");
-		Labels(won, "cheitem/shuxing/jiasu", "cheitem/shuxing/jisu", "cheitem/shuxing/guowan", "cheitem/shuxing/jiedian", "cheitem/shuxing/naimo", "cheitem/shuxing/papo", "cheitem/shuxing/zhixian", "cheitem/shuxing/zhongliang", "cheitem/cheming");
-		W<UISprite>(won, "cheitem/cheimg");
+		Add<UILabel>(won, "cheitem/shuxing/jiasu", "cheitem/shuxing/jisu", "cheitem/shuxing/guowan", "cheitem/shuxing/jiedian", "cheitem/shuxing/naimo", "cheitem/shuxing/papo", "cheitem/shuxing/zhixian", "cheitem/shuxing/zhongliang", "cheitem/cheming");
+		Add<UISprite>(won, "cheitem/cheimg");
 		won.SetActive(false);
-		W<EggCarSuccess>(eggs, "cheNiuDan").CarEggTweenTr = won.transform;
+		Add<EggCarSuccess>(eggs, "cheNiuDan").CarEggTweenTr = won.transform;
 		try
 		{
 			int cars = user.m_vehicles.cars.Count;
-			W<CarEggclick>(page, "choujiang").SendMessage("OnClick");
+			Add<CarEggclick>(page, "choujiang").SendMessage("OnClick");
 			Assert.True(TestGame.Pump(() => user.m_vehicles.cars.Count == cars + 1), "no car; tip: " + TestGame.Tip);
 			int car = user.m_vehicles.cars[user.m_vehicles.maxid].id;
 			Assert.True(won.activeSelf);
@@ -299,10 +287,8 @@ public class ShopTests
 	{
 		GameUser user = LogIn("j36egg", a => a.Role.money = 5000);
 		bool eggMenu = Utils.eggMenu;
-		GameStart.Transmit(ViewIndex.STOREVIEW);
-		GameObject eggs = TestGame.Child(GameStart.shangchengPanel.gameObject, "niudanpanel");
-		eggs.SetActive(false);
-		niudanpanelInit screen = EggScreen(eggs);
+		niudanpanelInit screen = EggScreen();
+		GameObject eggs = screen.gameObject;
 		try
 		{
 			// Opening the screen asks for the draws' prices (server: config "eggs").
@@ -327,7 +313,7 @@ public class ShopTests
 			won = user.m_vehicles.accs[user.m_vehicles.maxid];
 			Assert.Equal(CarPartDB.GetPart(won.id).name, Label(eggs, "diji/right/itemname"));
 			Assert.True(TestGame.Pump(() => TimeCount.egg_all_remain > 0), "the free draw's timer did not restart");
-			W<eggbgclick>(eggs, "diji/bg").SendMessage("OnClick");
+			Add<eggbgclick>(eggs, "diji/bg").SendMessage("OnClick");
 			Assert.False(eggs.transform.Find("diji").gameObject.activeSelf);
 			Assert.True(screen.goumai_allegg.gameObject.activeSelf);
 			Assert.False(screen.free_allegg.gameObject.activeSelf);
@@ -344,23 +330,21 @@ public class ShopTests
 	public void TenDrawsFillTheElevenPlaces()
 	{
 		GameUser user = LogIn("j36ten", a => a.Role.gem = 1000);
-		GameStart.Transmit(ViewIndex.STOREVIEW);
-		GameObject eggs = TestGame.Child(GameStart.shangchengPanel.gameObject, "niudanpanel");
-		eggs.SetActive(false);
-		niudanpanelInit screen = EggScreen(eggs);
+		niudanpanelInit screen = EggScreen();
+		GameObject eggs = screen.gameObject;
 		// The ten draws' result: eleven places, hidden until the draw.
 		GameObject ten = TestGame.Child(eggs, "shilianchou");
 		ten.AddComponent<UIPanel>();
-		W<UIButton>(ten, "queding");
+		Add<UIButton>(ten, "queding");
 		for (int i = 1; i <= 11; i++)
 		{
 			GameObject place = TestGame.Child(ten, "baoxian" + i);
 			place.AddComponent<UIButton>();
-			Labels(place, "jiage", "jiangli/suipian", "jiangli/num");
-			W<tenfoldegginfoclick>(place, "jiangli");
-			W<UISprite>(place, "jiangli/lvsebiaoqian");
-			W<UISprite>(place, "jiangli/g");
-			W<UISprite>(place, "jiangli/item");
+			Add<UILabel>(place, "jiage", "jiangli/suipian", "jiangli/num");
+			Add<tenfoldegginfoclick>(place, "jiangli");
+			Add<UISprite>(place, "jiangli/lvsebiaoqian");
+			Add<UISprite>(place, "jiangli/g");
+			Add<UISprite>(place, "jiangli/item");
 		}
 		ten.SetActive(false);
 		ten.AddComponent<tenfoldeggevent>();
@@ -390,13 +374,13 @@ public class ShopTests
 		GameServer.Account account = null;
 		GameUser user = LogIn("j39gems", a => { a.Role.gem = 5; account = a; });
 		GameObject top = GameStart.chongzhiPanel.gameObject;
-		top.AddComponent<chongzhipanelEvent>().grids = new UIGrid[0];
-		W<UIPanel>(top, "SelectPlay");
-		SelectPlay select = W<SelectPlay>(top, "SelectPlay");
+		Add<chongzhipanelEvent>(top, "").grids = new UIGrid[0];
+		Add<UIPanel>(top, "SelectPlay");
+		SelectPlay select = Add<SelectPlay>(top, "SelectPlay");
 		select.google = TestGame.Child(top, "SelectPlay/google");
 		select.mycard = TestGame.Child(top, "SelectPlay/mycard");
 		TestGame.Child(top, "center");
-		GameObject opener = new GameObject("chongzhi");
+		GameObject opener = Root("chongzhi");
 		try
 		{
 			// The top-up button opens the pay list (its Start set the store up: not supported here).
@@ -408,14 +392,14 @@ public class ShopTests
 			Assert.False(top.transform.Find("center").gameObject.activeSelf);
 
 			// A gem pack: the store answers unpaid, and the player is told.
-			W<iapbuyclick>(select.google, "gem60").OnClick();
+			Add<iapbuyclick>(select.google, "gem60").OnClick();
 			Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(12017)), "tip: " + TestGame.Tip);
 			Assert.Equal(5, user.Gem);
 
 			// Restoring finds no purchase in the store and no bill on the server.
-			RecoverBuy google = W<RecoverBuy>(top, "huifu_google");
+			RecoverBuy google = Add<RecoverBuy>(top, "huifu_google");
 			google.SendMessage("OnClick");
-			RecoverBuy mycard = W<RecoverBuy>(top, "huifu_mycard");
+			RecoverBuy mycard = Add<RecoverBuy>(top, "huifu_mycard");
 			mycard.RecoverBuyType = RecoverBuy.RB_type.mycard;
 			mycard.SendMessage("OnClick");
 			Assert.True(TestGame.Pump(() => account.Sent.ToArray().Any(p => p is RequestGetNgBill)));
@@ -431,9 +415,8 @@ public class ShopTests
 		}
 		finally
 		{
-			UnityEngine.Object.Destroy(top.GetComponent<chongzhipanelEvent>());
 			GameStart.Transmit(ViewIndex.MAINVIEW);
-			Remove(opener, top.transform.Find("SelectPlay")?.gameObject, top.transform.Find("center")?.gameObject,
+			Remove(top.transform.Find("SelectPlay")?.gameObject, top.transform.Find("center")?.gameObject,
 				top.transform.Find("huifu_google")?.gameObject, top.transform.Find("huifu_mycard")?.gameObject);
 		}
 	}
@@ -441,11 +424,14 @@ public class ShopTests
 	// ---- helpers ----
 
 	/// <summary>
-	/// The draw screen on the (inactive) niudanpanel: its pages, its widgets, each price label on a
-	/// button with that draw's click and coin sprite, and the two single-draw result screens.
+	/// The store's draw screen (niudanpanel), not shown yet: its pages, its widgets, each price label
+	/// on a button with that draw's click and coin sprite, and the two single-draw result screens.
 	/// </summary>
-	static niudanpanelInit EggScreen(GameObject eggs)
+	static niudanpanelInit EggScreen()
 	{
+		GameStart.Transmit(ViewIndex.STOREVIEW);
+		GameObject eggs = TestGame.Child(GameStart.shangchengPanel.gameObject, "niudanpanel");
+		eggs.SetActive(false);
 		foreach (string page in new[] { "menu", "niudanfenyePanel/center_part", "niudanfenyePanel/newniudan", "niudanfenyePanel/center_car" })
 			TestGame.Child(eggs, page);
 		niudanpanelInit screen = eggs.AddComponent<niudanpanelInit>();
@@ -458,8 +444,8 @@ public class ShopTests
 				GameObject button = TestGame.Child(eggs, "buttons/" + f.Name);
 				button.AddComponent(f.Name == "price_ten" ? typeof(tenfoldeggclick) : f.Name == "price_ten_new" ? typeof(tenNewEggClick)
 					: f.Name.StartsWith("price_acc") ? typeof(PartEggClick) : f.Name.StartsWith("price_v_") ? typeof(EggCar) : typeof(dijiniudanclick));
-				W<UISprite>(button, "Sprite");
-				f.SetValue(screen, W<UILabel>(button, "label"));
+				Add<UISprite>(button, "Sprite");
+				f.SetValue(screen, Add<UILabel>(button, "label"));
 			}
 			else
 				f.SetValue(screen, TestGame.Child(eggs, "widgets/" + f.Name).AddComponent(f.FieldType));
@@ -467,31 +453,25 @@ public class ShopTests
 		foreach (string result in new[] { "gaoji", "diji" })
 		{
 			GameObject right = TestGame.Child(eggs, result + "/right");
-			Labels(right, "itemname", "guowan", "jiasu", "jisu", "papo", "zhixian", "zhongliang", "jiedian", "naimo", "leibie", "cp");
+			Add<UILabel>(right, "itemname", "guowan", "jiasu", "jisu", "papo", "zhixian", "zhongliang", "jiedian", "naimo", "leibie", "cp");
 			for (int i = 1; i <= 4; i++)
-				Labels(right, "jiashuxing" + i, "jiashuxing" + i + "shuzhi");
-			W<UISprite>(right, "itembg/itemimg");
-			W<UISprite>(right, "dengjibiaoqian");
+				Add<UILabel>(right, "jiashuxing" + i, "jiashuxing" + i + "shuzhi");
+			Add<UISprite>(right, "itembg/itemimg");
+			Add<UISprite>(right, "dengjibiaoqian");
 			right.transform.parent.gameObject.SetActive(false);
 		}
 		return screen;
 	}
 
-	static void Labels(GameObject parent, params string[] paths)
-	{
-		foreach (string path in paths)
-			W<UILabel>(parent, path);
-	}
-
 	/// <summary>A VIP view on go with the widgets it fills, made under widgets.</summary>
 	static VIPView Vip(GameObject go, GameObject widgets)
 	{
-		VIPView v = go.AddComponent<VIPView>();
-		v.vipLevel = W<UILabel>(widgets, "dengji");
-		v.upNextLevelGem = W<UILabel>(widgets, "haixu");
-		v.nextLevel = W<UILabel>(widgets, "xiayiji");
-		v.vipNote = W<UILabel>(widgets, "tequan");
-		v.VIPExp = W<UIProgressBar>(widgets, "jindu");
+		VIPView v = Add<VIPView>(go, "");
+		v.vipLevel = Add<UILabel>(widgets, "dengji");
+		v.upNextLevelGem = Add<UILabel>(widgets, "haixu");
+		v.nextLevel = Add<UILabel>(widgets, "xiayiji");
+		v.vipNote = Add<UILabel>(widgets, "tequan");
+		v.VIPExp = Add<UIProgressBar>(widgets, "jindu");
 		v.title = TestGame.Child(widgets, "putong");
 		v.titleMax = TestGame.Child(widgets, "manji");
 		return v;
@@ -506,44 +486,11 @@ public class ShopTests
 		TestGame.Frames(1);
 	}
 
-	/// <summary>
-	/// A player logged in as TestGame.LogIn does, with what setup gives the account on the server
-	/// before the login (money, gems, AP).
-	/// </summary>
-	static GameUser LogIn(string name, Action<GameServer.Account> setup)
+	/// <summary>A player logged in (TestGame.LogIn), with the batch after the login in too (its last reply closes the loading).</summary>
+	static GameUser LogIn(string name, Action<GameServer.Account> setup = null)
 	{
-		TestGame.Start();
-		setup(TestGame.Server.AddAccount(name, "pw", name));
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
-		// The batch after the login is in too (its last reply closes the loading).
+		GameUser user = TestGame.LogIn(name, setup);
 		TestGame.Frames(5);
 		return user;
-	}
-
-	/// <summary>The component T on the object at path, made on the way.</summary>
-	static T W<T>(GameObject parent, string path) where T : Component
-	{
-		GameObject go = TestGame.Child(parent, path);
-		return go.GetComponent<T>() ?? go.AddComponent<T>();
-	}
-
-	static string Label(GameObject parent, string path)
-	{
-		return parent.transform.Find(path).GetComponent<UILabel>().text;
-	}
-
-	static string Label(Transform parent, string path)
-	{
-		return Label(parent.gameObject, path);
-	}
-
-	/// <summary>The tip's confirm button.</summary>
-	static void Confirm()
-	{
-		MainStart.tipPanel.transform.Find("confirm").GetComponent<tipConfirmEvents>().OnClick();
 	}
 }

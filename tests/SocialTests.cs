@@ -1,9 +1,9 @@
 using System;
-using System.Collections.Generic;
 using GameServerStandIn;
 using gnet;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// Friends and gifts, chat, and teams (J41-J47): a friend asked, accepted, given a gift and
@@ -15,30 +15,27 @@ using Xunit;
 /// </summary>
 public class SocialTests : IDisposable
 {
-	/// <summary>What a test added to the scene; taken away after it, with the flags the screens set.</summary>
-	readonly List<UnityEngine.Object> added = new List<UnityEngine.Object>();
 	/// <summary>The rows' prefabs: copies are made of them, they are never shown.</summary>
 	readonly GameObject prefabs;
 
 	public SocialTests()
 	{
 		TestGame.Start();
-		prefabs = new GameObject("social prefabs");
+		prefabs = Root("social prefabs");
 		prefabs.SetActive(false);
-		added.Add(prefabs);
 		AddTeamGrid.TeamInfoList.Clear();
 	}
 
+	/// <summary>Back to the main screen, the flags the screens set put back, what the test added taken away.</summary>
 	public void Dispose()
 	{
 		GameStart.Transmit(ViewIndex.MAINVIEW);
-		foreach (UnityEngine.Object o in added)
-			UnityEngine.Object.DestroyImmediate(o);
 		SheJiaoPanel.sjks = false;
 		AddTeamGrid.TeamInfoList.Clear();
 		StartRGMatch.returnGetRGType = true;
 		Utils.resourcesFlag = false;
 		MainStart.tipPanel.gameObject.SetActive(false);
+		CleanUp();
 	}
 
 	[Fact]
@@ -577,26 +574,18 @@ public class SocialTests : IDisposable
 	/// <summary>A player added to the server, with what setup gives the account, and logged in.</summary>
 	static GameUser LogIn(string name, Action<GameServer.Account> setup = null)
 	{
-		TestGame.Start();
-		GameServer.Account account = TestGame.Server.AddAccount(name, "pw", name);
-		if (setup != null)
-			setup(account);
-		return Enter(name);
+		return Settled(TestGame.LogIn(name, setup));
 	}
 
-	/// <summary>
-	/// A player already on the server logged in, as the login button does, the player before being
-	/// offline (as logging out leaves the game, so the login reloads the role and the garage); the
-	/// batch after it in too.
-	/// </summary>
+	/// <summary>A player already on the server logged in (the other player acting, then back).</summary>
 	static GameUser Enter(string name)
 	{
-		MainStart.tipPanel.gameObject.SetActive(false);
-		GameUser user = Singleton<GameUser>.Instance;
-		user.Status = UserStatus.OFFLINE;
-		LoginHelper.Instance.InputUserInfo(name, "pw", LoginOperateType.Login);
-		MainStart.manager.Login();
-		Assert.True(TestGame.Pump(() => user.m_br.nickname == name && user.Status == UserStatus.INITED), "not logged in; tip: " + TestGame.Tip);
+		return Settled(TestGame.Enter(name));
+	}
+
+	/// <summary>The batch after the login in too, and any tip it showed closed.</summary>
+	static GameUser Settled(GameUser user)
+	{
 		TestGame.Frames(5);
 		MainStart.tipPanel.gameObject.SetActive(false);
 		return user;
@@ -620,11 +609,6 @@ public class SocialTests : IDisposable
 		Assert.True(TestGame.Pump(() => !to.sendFlag), "no team info");
 	}
 
-	static void Confirm()
-	{
-		MainStart.tipPanel.transform.Find("confirm").GetComponent<tipConfirmEvents>().OnClick();
-	}
-
 	// ---- widgets ----
 
 	/// <summary>A tab of a screen: not shown (no OnEnable) until the test opens it.</summary>
@@ -638,21 +622,6 @@ public class SocialTests : IDisposable
 	GameObject Prefab(string name)
 	{
 		return TestGame.Child(prefabs, name);
-	}
-
-	/// <summary>The component T on the object at path (the root for ""), made on the way.</summary>
-	T Add<T>(GameObject root, string path) where T : Component
-	{
-		GameObject go = path == "" ? root : TestGame.Child(root, path);
-		T c = go.GetComponent<T>();
-		if (c == null)
-			added.Add(c = go.AddComponent<T>());
-		return c;
-	}
-
-	static string Label(Transform root, string path)
-	{
-		return root.Find(path).GetComponent<UILabel>().text;
 	}
 
 	static TeamStoreItem Item(Transform grid, int i)

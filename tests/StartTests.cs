@@ -20,7 +20,7 @@ public class StartTests
 	[Fact]
 	public void LogInWithTheRightPassword()
 	{
-		GameUser user = TestGame.LogIn("j2", "secret", "Driver");
+		GameUser user = TestGame.LogIn("j2", password: "secret", nickname: "Driver");
 		Assert.Equal("Driver", user.m_br.nickname);
 		Assert.True(Net.Instance.CanReconnect);
 		// The car the server gave came through ReturnVehicleInfo, after a dozen RC4 replies.
@@ -31,12 +31,13 @@ public class StartTests
 	[Fact]
 	public void WrongPasswordShowsTheServersError()
 	{
-		TestGame.LogIn("j2wrong", "secret");
+		TestGame.LogIn("j2wrong", password: "secret");
 		LoginHelper.Instance.InputUserInfo("j2wrong", "guess", LoginOperateType.Login);
 		MainStart.manager.Login();
 		Assert.True(TestGame.Pump(() => TestGame.Tip != null));
 		Assert.Equal(ServerCodeDB.GetCodeInfo(GameServerStandIn.GameServer.WrongPassword), TestGame.Tip);
-		Assert.False(Net.Instance.IsConnected);
+		// The link closes asynchronously.
+		Assert.True(TestGame.Pump(() => !Net.Instance.IsConnected));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -114,17 +115,35 @@ public static class TestGame
 	}
 
 	/// <summary>
-	/// A player with an account on the server logged in as the login button does (LoginHelper,
-	/// SimClient.Login), after the one before logged out (MainStart.Shutdown, as switching account
-	/// does), played until the cars are installed (GameUser INITED).
+	/// A player with an account on the server, with what setup gives the account there first
+	/// (money, cars, records), logged in as Enter does.
 	/// </summary>
-	public static GameUser LogIn(string account, string password = "pw", string nickname = null)
+	public static GameUser LogIn(string account, Action<GameServer.Account> setup = null, string password = "pw", string nickname = null)
 	{
 		Start();
-		Server.AddAccount(account, password, nickname ?? account);
-		MainStart.Shutdown(false, false);
-		MainStart.tipPanel.gameObject.SetActive(false);
+		GameServer.Account a = Server.AddAccount(account, password, nickname ?? account);
+		if (setup != null)
+			setup(a);
+		return Enter(account, password, nickname);
+	}
+
+	/// <summary>
+	/// A player already on the server logged in as the login button does (LoginHelper,
+	/// SimClient.Login), after the one before logged out as switching account does
+	/// (MainStart.Shutdown, the link closed), played until the cars are installed (GameUser INITED).
+	/// </summary>
+	public static GameUser Enter(string account, string password = "pw", string nickname = null)
+	{
+		Start();
+		MainStart.Shutdown(false, true);
+		Assert.True(Pump(() => !Net.Instance.IsConnected), "the link did not close");
+		// What the closed link had already delivered is handled before the next one opens.
+		Frames(2);
 		GameUser user = Singleton<GameUser>.Instance;
+		// The log-out restarts the game clock's notice poll (GameStart.init): its first poll goes,
+		// dropped with no link, before the login, so it does not meet the login's key exchange.
+		Assert.True(Pump(() => GameStart.gundongflag || user.Status == UserStatus.GUEST), "the clock does not tick");
+		MainStart.tipPanel.gameObject.SetActive(false);
 		LoginHelper.Instance.InputUserInfo(account, password, LoginOperateType.Login);
 		MainStart.manager.Login();
 		Assert.True(Pump(() => user.m_br.nickname == (nickname ?? account) && user.Status == UserStatus.INITED), "not logged in; tip: " + Tip);
@@ -155,5 +174,113 @@ public static class TestGame
 			t = c;
 		}
 		return t.gameObject;
+	}
+
+	// ---- what a test adds to the scene ----
+
+	/// <summary>What the tests added (Add, Root, Active, Inactive): taken away by CleanUp.</summary>
+	static readonly List<UnityEngine.Object> added = new List<UnityEngine.Object>();
+
+	/// <summary>The component on the object at path ("" the root itself), added if missing.</summary>
+	public static T Add<T>(GameObject root, string path) where T : Component
+	{
+		GameObject go = path == "" ? root : Child(root, path);
+		T c = go.GetComponent<T>();
+		if (c == null)
+			added.Add(c = go.AddComponent<T>());
+		return c;
+	}
+
+	public static void Add<T>(GameObject root, params string[] paths) where T : Component
+	{
+		foreach (string p in paths)
+			Add<T>(root, p);
+	}
+
+	/// <summary>An object of the test's own, outside the scene's screens.</summary>
+	public static GameObject Root(string name)
+	{
+		GameObject go = new GameObject(name);
+		added.Add(go);
+		return go;
+	}
+
+	/// <summary>A button's handler on an object of its own, shown (so it gets messages).</summary>
+	public static T Active<T>() where T : Component
+	{
+		return Root(typeof(T).Name).AddComponent<T>();
+	}
+
+	/// <summary>A handler's component on an object of its own that is not shown (no OnEnable).</summary>
+	public static T Inactive<T>() where T : Component
+	{
+		GameObject go = Root(typeof(T).Name);
+		go.SetActive(false);
+		return go.AddComponent<T>();
+	}
+
+	/// <summary>
+	/// Takes away what the tests added, the last first, so no later test's screens run handlers or
+	/// fill grids a test added; then plays a frame.
+	/// </summary>
+	public static void CleanUp()
+	{
+		for (int i = added.Count - 1; i >= 0; i--)
+			UnityEngine.Object.DestroyImmediate(added[i]);
+		added.Clear();
+		Frames(1);
+	}
+
+	public static string Label(GameObject root, string path)
+	{
+		return root.transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	public static string Label(Component root, string path)
+	{
+		return Label(root.gameObject, path);
+	}
+
+	/// <summary>The label at path in each row of the grid at grid, in order.</summary>
+	public static string[] Rows(GameObject root, string grid, string path)
+	{
+		List<string> rows = new List<string>();
+		foreach (Transform row in root.transform.Find(grid))
+			rows.Add(row.Find(path).GetComponent<UILabel>().text);
+		return rows.ToArray();
+	}
+
+	/// <summary>
+	/// The display screen's widgets, as the player's own car (OnDisplayInit.initDisplay) and another
+	/// player's car fill them, and the radar the car's stats are drawn on.
+	/// </summary>
+	public static GameObject DisplayScreen()
+	{
+		GameObject display = GameStart.displayPanel.gameObject;
+		Add<OnDisplayInit>(display, "");
+		if (GameObject.FindGameObjectWithTag("radar2") == null)
+		{
+			GameObject radar = Root("radar2");
+			radar.tag = "radar2";
+			radar.AddComponent<RadarGraph>();
+		}
+		Child(display, "jiahaoyou");
+		Add<UISprite>(display, "Sprite", "right/zhousai/zhousailv", "right/racer/headicon");
+		Add<UIAnchor>(GameStart.topbar.gameObject, "bottom/a");
+		Add<UIButton>(display, "shareMain/share");
+		Add<UILabel>(display, "right/risai/weishangbang", "right/risai/rank", "right/zhousai/phase", "right/zhousai/rank",
+			"right/Label", "right/racer/Label", "zb/cp/pb/cplabel", "zb/cheshu", "zb/exp/Label", "zb/exp/pb/explabel");
+		Add<UISlider>(display, "zb/cp/pb", "zb/exp/pb");
+		Child(display, "zb/youqie");
+		Child(display, "zb/zuoqie");
+		for (int i = 0; i < 9; i++)
+			Add<UISprite>(display, "zb/" + i + "/lvsebiaoqian", "zb/" + i + "/item");
+		return display;
+	}
+
+	/// <summary>The player presses OK on the tip panel's question.</summary>
+	public static void Confirm()
+	{
+		MainStart.tipPanel.transform.Find("confirm").GetComponent<tipConfirmEvents>().OnClick();
 	}
 }
