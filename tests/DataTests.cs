@@ -175,19 +175,25 @@ public class DataTests
 		{
 			Assert.NotNull(CarPartDB.GetPart((int)item["id"]));
 		}
-		// Every AP store item lands on a full page (a part-filled last page is not shown).
+		// Every AP store item lands on a full page (a part-filled last page is not shown) of one
+		// type, as ApStoreGrid.Build fills a page to its type's size; a type-11 page holds cars, a
+		// type-13 page a car in cell 0 and parts with their detail in the others (setView).
 		int shown = 0;
 		foreach (List<ApStore> page in ApStoreDB.apStoreDataToList(true))
 		{
-			foreach (ApStore item in page)
+			for (int cell = 0; cell < page.Count; cell++)
 			{
+				ApStore item = page[cell];
 				shown++;
-				if (item.mApStoreItem.itemType == 11)
+				Assert.Equal(page[0].mApStoreItem.itemType, item.mApStoreItem.itemType);
+				if (item.mApStoreItem.itemType == 11 || (item.mApStoreItem.itemType == 13 && cell == 0))
 				{
+					Assert.Equal(4, item.mApStoreItem.group);
 					Assert.NotNull(StoreVehicleDB.GetVehicle(item.mApStoreItem.itemId));
 				}
 				else
 				{
+					Assert.Equal(2, item.mApStoreItem.group);
 					Assert.NotNull(item.mApStorePartDetail);
 					Assert.NotNull(CarPartDB.GetPart(item.mApStoreItem.itemId));
 				}

@@ -241,16 +241,44 @@ public class ShopTests : IDisposable
 		GameUser user = LogIn("j35ap", a => a.Ap = 300);
 		// The AP came with the login (RequestApStore).
 		Assert.True(TestGame.Pump(() => user.getAp() == 300));
-		// The AP store's first page holds the cars (config apStore: item 1, car 1, 100 AP); a
-		// car's place buys at once.
-		ApStoreItemOnClick place = Root("0").AddComponent<ApStoreItemOnClick>();
-		place.mApStore = ApStoreDB.apStoreDataToList()[0][0];
-		int cars = user.m_vehicles.cars.Count;
-		place.OnClick();
-		Assert.True(TestGame.Pump(() => user.m_vehicles.cars.Count == cars + 1), "not bought; tip: " + TestGame.Tip);
-		Assert.Equal(200, user.getAp());
-		// The purchase's message: bought.
-		Assert.Equal(ServerCodeDB.GetCodeInfo(111), TestGame.Tip);
+		GameStart.Transmit(ViewIndex.STOREVIEW);
+		GameObject shop = GameStart.shangchengPanel.gameObject;
+		GameObject[] tabs = { TestGame.Child(shop, "center4wd"), TestGame.Child(shop, "centerpeijian"), TestGame.Child(shop, "niudanpanel") };
+		GameObject ap = TestGame.Child(shop, "apshangdian");
+		ap.SetActive(false);
+		Add<UILabel>(ap, "yeshu");
+		Add<UIScrollView>(ap, "sv");
+		// The grid's page prefabs (ApStoreGrid.setView): a car page (type 11) of two car places,
+		// and a type-13 page of a car place then three part places.
+		ApStoreGrid grid = Add<ApStoreGrid>(ap, "sv/grid");
+		grid.carPrefab = ApPage("apcars", 2, 2);
+		grid.carAndPartPrefab = ApPage("apcarandparts", 1, 4);
+		ap.AddComponent<ApStoreControl>();
+		try
+		{
+			// The AP tab: the store builds its pages (config apStore: the type-13 page led by car 1
+			// for 100 AP, then the type-11 cars).
+			Add<apclick>(shop, "apbutton").SendMessage("OnClick");
+			Assert.True(TestGame.Pump(() => Label(ap, "yeshu") == "1/2"), "no pages; tip: " + TestGame.Tip);
+			Assert.False(tabs[0].activeSelf);
+			Transform car = grid.transform.Find("0/0");
+			Assert.Equal(StoreVehicleDB.GetVehicle(1).name, Label(car, "cheming"));
+			Assert.Equal("100", Label(car, "goumai/jiage"));
+			Assert.Equal(CarPartDB.GetPart(103).name, Label(grid, "0/1/item"));
+			Assert.Equal("200", Label(grid, "1/1/goumai/jiage"));
+			// A car's place buys at once.
+			int cars = user.m_vehicles.cars.Count;
+			car.SendMessage("OnClick");
+			Assert.True(TestGame.Pump(() => user.m_vehicles.cars.Count == cars + 1), "not bought; tip: " + TestGame.Tip);
+			Assert.Equal(200, user.getAp());
+			// The purchase's message: bought.
+			Assert.Equal(ServerCodeDB.GetCodeInfo(111), TestGame.Tip);
+		}
+		finally
+		{
+			GameStart.Transmit(ViewIndex.MAINVIEW);
+			Remove(ap, shop.transform.Find("apbutton").gameObject, tabs[0], tabs[1], tabs[2]);
+		}
 	}
 
 	[Fact]
@@ -461,6 +489,32 @@ public class ShopTests : IDisposable
 			right.transform.parent.gameObject.SetActive(false);
 		}
 		return screen;
+	}
+
+	/// <summary>
+	/// An AP store page prefab of the given places, each with its click: the first cars places with
+	/// what setView fills for a car, the rest with what it fills for a part.
+	/// </summary>
+	static GameObject ApPage(string name, int cars, int places)
+	{
+		GameObject page = Root(name);
+		for (int i = 0; i < places; i++)
+		{
+			GameObject place = TestGame.Child(page, i.ToString());
+			place.AddComponent<ApStoreItemOnClick>();
+			if (i < cars)
+			{
+				Add<UILabel>(place, "shuxing/jiasu", "shuxing/jisu", "shuxing/guowan", "shuxing/jiedian", "shuxing/naimo",
+					"shuxing/papo", "shuxing/zhixian", "shuxing/zhongliang", "cheming", "goumai/jiage");
+				Add<UISprite>(place, "cheimg", "goumai/gold");
+			}
+			else
+			{
+				Add<UILabel>(place, "item", "jiage", "leibie");
+				Add<UISprite>(place, "bg", "tiao");
+			}
+		}
+		return page;
 	}
 
 	/// <summary>A VIP view on go with the widgets it fills, made under widgets.</summary>
