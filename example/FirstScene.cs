@@ -53,7 +53,7 @@ public static class FirstScene
 	}
 
 	/// <summary>The object at path under parent, made with the objects on the way.</summary>
-	static GameObject Child(GameObject parent, string path)
+	public static GameObject Child(GameObject parent, string path)
 	{
 		Transform t = parent.transform;
 		foreach (string name in path.Split('/'))

@@ -160,20 +160,11 @@ public static class TestGame
 		return go;
 	}
 
+	/// <summary>The object at path under parent, made with the objects on the way, as the host's
+	/// first scene makes them.</summary>
 	public static GameObject Child(GameObject parent, string path)
 	{
-		Transform t = parent.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform c = t.Find(name);
-			if (c == null)
-			{
-				c = new GameObject(name).transform;
-				c.parent = t;
-			}
-			t = c;
-		}
-		return t.gameObject;
+		return FirstScene.Child(parent, path);
 	}
 
 	// ---- what a test adds to the scene ----
