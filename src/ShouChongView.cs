@@ -57,12 +57,12 @@ public class ShouChongView : MonoBehaviour
                 case AwardType.Award_Money:
                     FuckUtils.FetchControl<UILabel>(award.gameObject, "number").text = id;
                     FuckUtils.FetchControl<UISprite>(award.gameObject, "itemimg").atlas = NGUIatlas;
-                    FuckUtils.FetchControl<UISprite>(award.gameObject, "itemimg").spriteName = ServerCodeDB.GetCodeInfo((int)AwardType.Award_Money);
+                    FuckUtils.FetchControl<UISprite>(award.gameObject, "itemimg").spriteName = ServerCodeDB.GetCodeInfo(THIRD_STUFF.MONEY);
                     break;
                 case AwardType.Award_Gem:
                     FuckUtils.FetchControl<UILabel>(award.gameObject, "number").text = id;
                     FuckUtils.FetchControl<UISprite>(award.gameObject, "itemimg").atlas = NGUIatlas;
-                    FuckUtils.FetchControl<UISprite>(award.gameObject, "itemimg").spriteName = ServerCodeDB.GetCodeInfo((int)AwardType.Award_Gem);
+                    FuckUtils.FetchControl<UISprite>(award.gameObject, "itemimg").spriteName = ServerCodeDB.GetCodeInfo(THIRD_STUFF.GEM);
                     break;
                 case AwardType.Award_Ap:
                     FuckUtils.FetchControl<UILabel>(award.gameObject, "number").text = id;

@@ -201,4 +201,25 @@ public class DataTests
 		}
 		Assert.Equal(ApStoreDB.apStoreItemData.ToArray().Count, shown);
 	}
+
+	[Fact]
+	public void TextsAndRowsFitTheScreensThatReadThem()
+	{
+		// A code's text with the value its caller fills: the sign-in make-up question's price.
+		Assert.Equal("花费15钻石补签？", ServerCodeDB.GetCodeInfo(114, 15));
+		// The garage's parts filter keys its entry i as part type i.
+		UnityEngine.GameObject view = TestGame.Root("filter");
+		view.SetActive(false);
+		view.AddComponent<UIScrollView>();
+		itemgrid grid = TestGame.Child(view, "grid").AddComponent<itemgrid>();
+		grid.typeList = view.AddComponent<UIPopupList>();
+		view.SetActive(true);
+		for (int type = (int)CarPartType.MOTOR; type <= (int)CarPartType.BATTERY; type++)
+		{
+			Assert.Equal(CarPartDB.GetPartType(type), grid.typeList.items[type]);
+		}
+		TestGame.CleanUp();
+		// The league's screen reads the next phase up to key 8, its top.
+		Assert.Equal(8, RankPhaseDB.GetRank(8).id);
+	}
 }

@@ -374,7 +374,7 @@ public class GarageTests : IDisposable
 		shouchong.SetActive(true);
 		Assert.Equal("1000", Label(shouchong, "awards/1/number"));
 		Assert.Equal("50", Label(shouchong, "awards/2/number"));
-		Assert.Equal(ServerCodeDB.GetCodeInfo((int)AwardType.Award_Gem), shouchong.transform.Find("awards/2/itemimg").GetComponent<UISprite>().spriteName);
+		Assert.Equal(ServerCodeDB.GetCodeInfo(THIRD_STUFF.GEM), shouchong.transform.Find("awards/2/itemimg").GetComponent<UISprite>().spriteName);
 		Assert.Equal("lv da", shouchong.transform.Find("awards/3/lvda").GetComponent<UISprite>().spriteName);
 		rewards.award3.SendMessage("OnClick");
 		Assert.Equal("齿轮-106", Label(info, "peijianinfo/itemname"));
