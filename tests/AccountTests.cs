@@ -6,10 +6,11 @@ using Xunit;
 
 /// <summary>
 /// The account and the hub around it (J4-J12): Facebook and English (GoPlay) logins against
-/// sign-in stand-ins that answer not signed in, the reconnect after a dropped link, logging out
-/// and in as another player, the options (sound, effects, language, localized labels), the
-/// notices (notice on enter, marquee, logon award, the device's notifications), gift codes, invitation codes, and the main
-/// screen's menu, world map and back button. Also the English sign-up (the J3 fault).
+/// sign-in stand-ins that answer not signed in and a server that binds no Facebook account, the
+/// reconnect after a dropped link, logging out and in as another player, the options (sound,
+/// effects, language, localized labels), the notices (notice on enter, marquee, logon award, the
+/// device's notifications), gift codes, invitation codes, and the main screen's menu, world map
+/// and back button. Also the English sign-up (the J3 fault).
 /// </summary>
 public class AccountTests
 {
@@ -36,7 +37,7 @@ public class AccountTests
 	// ---- J4, J5: logins through sign-in services that answer not signed in ----
 
 	[Fact]
-	public void FacebookLoginNotSignedInSendsNothing()
+	public void FacebookNotSignedInAndNoAccountBound()
 	{
 		GameServer.Account account = null;
 		TestGame.LogIn("j4facebook", a => account = a);
@@ -52,12 +53,26 @@ public class AccountTests
 			Assert.False(GameStart.fbSignPanel.gameObject.activeSelf);
 			Assert.Equal(ViewIndex.LOGINVIEW, GameStart.curr);
 			Assert.NotNull(Singleton<FBManager>.Instance.loginCall);
+
+			// The friends screen's Facebook tab asks the server: no account is bound, so the
+			// binding dialog opens; binding a new account is refused, and the login stays normal.
+			SheJiaoPanel friends = TestGame.Inactive<SheJiaoPanel>();
+			friends.fb = friends.gameObject.AddComponent<UIToggle>();
+			friends.ShowFB();
+			Assert.True(TestGame.Pump(() => GameStart.fbSignPanel.gameObject.activeSelf), "no binding dialog; tip: " + TestGame.Tip);
+			TestGame.Root("fbsign").AddComponent<FBSign>().NewUser();
+			Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo((int)RetrunCode.FB_UNBINDING)), "tip: " + TestGame.Tip);
+			Assert.Equal(LoginType.Normal.ToString(), Utils.GetLoginType());
+			Assert.False(FBSignupEvents.FB_Login);
 		}
 		finally
 		{
 			FBSignupEvents.FB_Login = false;
 			Singleton<FBManager>.Instance.checkCall = null;
 			Singleton<FBManager>.Instance.loginCall = null;
+			GameStart.fbSignPanel.gameObject.SetActive(false);
+			MainStart.tipPanel.gameObject.SetActive(false);
+			TestGame.CleanUp();
 		}
 	}
 

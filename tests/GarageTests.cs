@@ -389,6 +389,7 @@ public class GarageTests : IDisposable
 		{
 			account = a;
 			a.Role.money = 1500;
+			a.Role.gem = 50;
 			a.TaskId = 10;
 		});
 		GameObject detail = RacerDetailWidgets();
@@ -410,13 +411,27 @@ public class GarageTests : IDisposable
 		detail.transform.Find("a/Button").GetComponent<buyPromoteRole>().OnClick();
 		Assert.Equal(ServerCodeDB.GetCodeInfo(103), TestGame.Tip);
 
-		// The boss racer is recruited, then levelled up, which lengthens its skill.
+		// The boss racer costs 100 gems: with 50 the server refuses it.
 		GameStart.PopPanel();
 		cards = GameStart.rolePanel.transform.Find("scrollpanel/racergrid");
 		cards.GetChild(1).Find("huode").GetComponent<showDetail>().OnClick();
 		Assert.Equal("0/10", Label(detail, "a/boss/haoganPB/haogan"));
 		detail.transform.Find("a/huode").GetComponent<getBoss>().OnClick();
+		Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(104)), "tip: " + TestGame.Tip);
+		Assert.False(user.m_gift.gifts.ContainsKey(2));
+		Assert.Equal(50, user.Gem);
+
+		// With 150 (the player logs in again) it is recruited, then levelled up, which lengthens its skill.
+		account.Role.gem = 150;
+		TestGame.Enter("j31racers");
+		Assert.Equal(500, user.Money);
+		Assert.Equal(1, user.m_gift.gifts[1]);
+		Inactive<OnMainInit>().OnClickRole();
+		cards = GameStart.rolePanel.transform.Find("scrollpanel/racergrid");
+		cards.GetChild(1).Find("huode").GetComponent<showDetail>().OnClick();
+		detail.transform.Find("a/huode").GetComponent<getBoss>().OnClick();
 		Assert.True(TestGame.Pump(() => user.m_gift.gifts.ContainsKey(2)), "tip: " + TestGame.Tip);
+		Assert.Equal(50, user.Gem);
 		Assert.Equal("持续3秒", Label(detail, "a/skill1/skillinfo"));
 		detail.transform.Find("a/Button").GetComponent<buyPromoteRole>().OnClick();
 		Assert.Equal(ServerCodeDB.GetCodeInfo(1003, 100), TestGame.Tip);

@@ -35,19 +35,32 @@ public class RewardsTests : IDisposable
 		{
 			account = a;
 			a.Role.money = 100;
+			a.Garage.accslot[0] = 0;
 		});
-		// A mail comes after the login; the menu's mail button asks for the list.
+		// Mails come after the login; the menu's mail button asks for the list.
 		account.Mails.Add(new MH { id = 7, sendername = "GM", title = "Welcome", mailtype = 0, content = "1:500", time = 86400 });
+		account.Mails.Add(new MH { id = 8, sendername = "GM", title = "A part", mailtype = 0, content = "2:106", time = 86400 });
 		Add<menuInit>(GameStart.menuPanel.gameObject, "").OnClickMail();
-		Assert.True(TestGame.Pump(() => grid.transform.childCount == 1 && badge.text == "1"), "no mail listed");
-		Assert.Equal("Welcome", grid.transform.GetChild(0).Find("zhuti").GetComponent<UILabel>().text);
+		Assert.True(TestGame.Pump(() => grid.transform.childCount == 2 && badge.text == "2"), "no mail listed");
+		Transform welcome = grid.transform.GetChild(0);
+		Transform part = grid.transform.GetChild(1);
+		if (welcome.Find("zhuti").GetComponent<UILabel>().text != "Welcome")
+			(welcome, part) = (part, welcome);
+		Assert.Equal("A part", part.Find("zhuti").GetComponent<UILabel>().text);
 		Assert.Equal(1, topbarpanel.mailState);
 
-		grid.transform.GetChild(0).GetComponent<mailItemClickEvent>().OnClick();
+		// The bag is full: the part's mail is refused and kept.
+		part.GetComponent<mailItemClickEvent>().OnClick();
+		Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(13009)), "tip: " + TestGame.Tip);
+		Assert.Equal(2, grid.transform.childCount);
+		Assert.Contains(account.Mails, m => m.id == 8);
+		MainStart.tipPanel.gameObject.SetActive(false);
+
+		welcome.GetComponent<mailItemClickEvent>().OnClick();
 		Assert.True(TestGame.Pump(() => user.m_br.money == 600), "the mail's gold was not given; tip: " + TestGame.Tip);
-		Assert.Equal(0, grid.transform.childCount);
-		Assert.False(badge.transform.parent.gameObject.activeSelf);
-		Assert.Equal(0, topbarpanel.mailState);
+		Assert.Equal(1, grid.transform.childCount);
+		Assert.Equal("1", badge.text);
+		Assert.Equal(1, topbarpanel.mailState);
 		GameStart.Transmit(ViewIndex.MAINVIEW);
 	}
 
@@ -58,10 +71,11 @@ public class RewardsTests : IDisposable
 		QianDaoPanel panel = SignInPanel();
 		GameUser user = LogIn("j49sign", a =>
 		{
-			a.SignIn.month = 5;
-			a.SignIn.signinday = 2;
-			for (int day = 1; day <= 3; day++)
-				a.SignIn.signinawards.Add(new SignInAwards { day = day, flag = 1, id = 100 * day });
+			a.Role.gem = 20;
+			a.SignedDays = 2;
+			a.MakeUpDays = 2;
+			for (int day = 1; day <= 5; day++)
+				a.MonthAwards.Add(new SignInAwards { day = day, flag = 1, id = 100 * day });
 		});
 
 		Root("qiandao").AddComponent<QDClick>().SendMessage("OnClick");
@@ -69,13 +83,26 @@ public class RewardsTests : IDisposable
 		Transform today = list.Find("3day");
 		Assert.True(TestGame.Pump(() => GameStart.qiandaoPanel.gameObject.activeSelf && today.GetComponent<Collider>().enabled), "the sign-in is not shown");
 		Assert.True(list.Find("2day/Checkmark").gameObject.activeSelf);
-		Assert.False(list.Find("4day").gameObject.activeSelf);
+		Assert.False(list.Find("6day").gameObject.activeSelf);
 		Assert.Equal("X300", today.Find("item/itemshuliang").GetComponent<UILabel>().text);
 
 		today.SendMessage("OnClick");
 		Assert.True(TestGame.Pump(() => user.m_br.money == 300), "the day's gold was not given; tip: " + TestGame.Tip);
 		Assert.True(today.Find("Checkmark").gameObject.activeSelf);
 		Assert.False(today.GetComponent<Collider>().enabled);
+
+		// Then a day made up, for 10 gems; the next costs 15, more than the 10 left: refused.
+		Transform makeUp = list.Find("4day");
+		Assert.True(makeUp.Find("item/buqian").gameObject.activeSelf);
+		makeUp.SendMessage("OnClick");
+		Confirm();
+		Assert.True(TestGame.Pump(() => user.m_br.money == 700), "the day was not made up; tip: " + TestGame.Tip);
+		Assert.Equal(10, user.Gem);
+		list.Find("5day").SendMessage("OnClick");
+		Confirm();
+		Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(104)), "tip: " + TestGame.Tip);
+		Assert.Equal(10, user.Gem);
+		Assert.Equal(700, user.m_br.money);
 		GameStart.qiandaoPanel.gameObject.SetActive(false);
 	}
 
@@ -92,6 +119,7 @@ public class RewardsTests : IDisposable
 			a.Role.money = 1000;
 			a.Quests = new QuestsBean();
 			a.Quests.daily.status[(int)ST_type.ST_DAILY_9] = new DailyInfo("", "Spend 100 gold", 0, 100, 10);
+			a.LevelAwards[1] = new List<TelsavanHuaiDeLWYAward> { new TelsavanHuaiDeLWYAward { award_type = 1, num = 200 }, new TelsavanHuaiDeLWYAward { award_type = 7, num = 5 } };
 		});
 		Assert.True(TestGame.Pump(() => user.GetDaily().status.Count == 1 && DailyHyd.gi != null), "no daily tasks");
 		hyd.SendMessage("OnClick");
@@ -104,8 +132,12 @@ public class RewardsTests : IDisposable
 		Assert.True(tips.activeSelf);
 		Assert.True(view.btns[0].GetComponent<UIButton>().isEnabled);
 
+		// The first level's award: 200 gold and 5 gems.
+		int gem = user.Gem;
 		view.btns[0].SendMessage("OnClick");
 		Assert.True(TestGame.Pump(() => topbarpanel.HYDState == 0), "the award was not claimed");
+		Assert.Equal(1100, user.Money);
+		Assert.Equal(gem + 5, user.Gem);
 		Assert.False(tips.activeSelf);
 		Assert.True(view.btns[0].transform.Find("yilingqu").gameObject.activeSelf);
 		GameStart.dailyHYDPanel.gameObject.SetActive(false);
@@ -191,13 +223,13 @@ public class RewardsTests : IDisposable
 		Add<SFaceBook>(share.gameObject, "");
 		GameUser user = LogIn("j54web");
 
-		// Web pay: the player's id and the server's code come from the server, then the pay page
-		// opens in the web view.
+		// Web pay: the player's id and the server's code (its id in the server list) come from the
+		// server, then the pay page opens in the web view.
 		AndroidJavaObject.StaticCalls.Clear();
 		Root("pay").AddComponent<TaiPlay>().OnClick();
 		Assert.True(TestGame.Pump(() => AndroidJavaObject.StaticCalls.Count > 0), "the pay page did not open");
 		Assert.Equal(user.m_br.id, TaiPlay.uid);
-		Assert.StartsWith("com.veltenex.openweb.UnityOpenWebActivity.StartWebView(https://pay.example/MobileRefill/DirectLogin?UserId=" + user.m_br.id + "&ServerCode=&SecurityCode=", AndroidJavaObject.StaticCalls[0]);
+		Assert.StartsWith("com.veltenex.openweb.UnityOpenWebActivity.StartWebView(https://pay.example/MobileRefill/DirectLogin?UserId=" + user.m_br.id + "&ServerCode=1&SecurityCode=", AndroidJavaObject.StaticCalls[0]);
 
 		// A link button names a system property: its address opens in the browser.
 		OpenURL link = Root("link").AddComponent<OpenURL>();

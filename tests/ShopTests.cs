@@ -440,6 +440,18 @@ public class ShopTests : IDisposable
 			Assert.True(TestGame.Pump(() => account.Sent.ToArray().Any(p => p is RequestGooglePlayVerify)));
 			Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(12017)), "tip: " + TestGame.Tip);
 			Assert.Equal(5, user.Gem);
+
+			// A HuaWei gem pack shows its config price; the game server makes no bill for it.
+			MainStart.tipPanel.gameObject.SetActive(false);
+			GameObject pack = Root("huawei");
+			pack.SetActive(false);
+			Add<UILabel>(pack, "Gem", "Price");
+			pack.AddComponent<HuaWeiPlayItem>().ProductId = "gem_60";
+			pack.SetActive(true);
+			Assert.Equal("60", Label(pack, "Gem"));
+			pack.SendMessage("OnClick");
+			Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(12017)), "tip: " + TestGame.Tip);
+			Assert.Equal(5, user.Gem);
 		}
 		finally
 		{

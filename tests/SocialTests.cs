@@ -71,16 +71,24 @@ public class SocialTests : IDisposable
 		rows.GetChild(0).GetComponent<HYFBItem>().GiveGift();
 		Assert.True(TestGame.Pump(() => Label(panel.transform, "haoyoulist/cishulabel") == (GameServer.GiftsADay - 1).ToString()));
 		Assert.False(rows.GetChild(0).Find("songxin").gameObject.activeSelf);
+		// Listed again, A (given a gift today) still has no give button.
+		Transform given = rows.GetChild(0);
+		panel.ShowGameFriend();
+		Assert.True(TestGame.Pump(() => rows.childCount == 1 && rows.GetChild(0) != given), "tip: " + TestGame.Tip);
+		Assert.False(rows.GetChild(0).Find("songxin").gameObject.activeSelf);
 
-		// A finds B among friends with a gift waiting, takes it, then drops B.
-		Enter("j41a");
+		// A finds B among friends with a gift waiting, takes it (the gift's gold), then drops B.
+		GameUser user = Enter("j41a");
 		GameStart.Transmit(ViewIndex.SHEJIAOVIEW);
 		panel.ShowGameFriend();
 		Assert.True(TestGame.Pump(() => rows.childCount == 1 && Label(rows.GetChild(0), "name") == "j41b"), "tip: " + TestGame.Tip);
 		Assert.True(rows.GetChild(0).Find("tips").gameObject.activeSelf);
+		int money = user.Money;
 		panel.AcceptGift();
 		Assert.True(TestGame.Pump(() => !rows.GetChild(0).Find("tips").gameObject.activeSelf), "the gift is still waiting");
 		Assert.True(panel.transform.Find("haoyouliwu").gameObject.activeSelf);
+		Assert.Equal(GameServer.GiftGold.ToString(), Label(panel.transform, "haoyouliwu/jiangli/gemandgold"));
+		Assert.Equal(money + GameServer.GiftGold, user.Money);
 		panel.DelFriend();
 		Assert.True(TestGame.Pump(() => rows.childCount == 0), "the friend is still listed");
 	}
@@ -186,9 +194,12 @@ public class SocialTests : IDisposable
 		Add<UIPanel>(cdm, "chengyuanlist/sv");
 		members.grid = Add<UIGrid>(cdm, "chengyuanlist/sv/grid");
 		members.TeamMemPrefab = MemberRow();
+		cdm.transform.Find("buttonlist/shenqing/redmark").gameObject.SetActive(false);
 		GoToTeam();
 		Transform memberRows = members.grid.transform;
 		Assert.True(TestGame.Pump(() => memberRows.childCount == 1), "members not shown");
+		// One asks to join: the leader's button is marked.
+		Assert.True(TestGame.Pump(() => cdm.transform.Find("buttonlist/shenqing/redmark").gameObject.activeSelf), "no mark");
 
 		// The player asking shows, with the mark on the button; taking it in empties the list.
 		waiting.getWaitList();
@@ -314,6 +325,7 @@ public class SocialTests : IDisposable
 		// An empty battery: the race's start refuses, which shows that the start reply reached it.
 		GameUser user = NewTeam("j46lead", a =>
 		{
+			a.Resources = 30;
 			foreach (Vehicle car in a.Garage.cars.Values)
 				foreach (Acc part in car.accs.Values)
 					part.property.Remove((int)AccEnum.PT_DIANLIANG);
@@ -326,8 +338,9 @@ public class SocialTests : IDisposable
 			"dangqianzhankuan/jiang", "PVP/tankuang/mytime" })
 			Add<UILabel>(tab, label);
 		TestGame.Child(tab, "PVE");
-		Add<TeamResourcesRankGrid>(tab, "zhankuan/sv");
-		Add<TeamMemberResourcesRankGrid>(tab, "zhankuan/sv");
+		Add<UITexture>(tab, "dituxinxi/map");
+		TeamResourcesRankGrid teamRanks = Add<TeamResourcesRankGrid>(tab, "zhankuan/sv");
+		TeamMemberResourcesRankGrid memberRanks = Add<TeamMemberResourcesRankGrid>(tab, "zhankuan/sv");
 		Add<Zhankuang>(tab, "");
 		StartRGMatch start = Add<StartRGMatch>(tab, "");
 		Add<ZhiyuanSai>(tab, "");
@@ -348,13 +361,21 @@ public class SocialTests : IDisposable
 		user.lastMapid = 7;
 		start.rsrm.mapid = 7;
 
-		// Opening the tab shows the match's state and takes its map.
+		// Opening the tab shows the match's state (the resources, the tickets, the team first of
+		// those holding any: in the top 10%) and takes its map.
 		tab.SetActive(true);
-		Assert.True(TestGame.Pump(() => Label(tab.transform, "kaishi/cishu") == "0" && Label(tab.transform, "dangqianzhankuan/resuoceRank") != ""), "tip: " + TestGame.Tip);
+		Assert.True(TestGame.Pump(() => Label(tab.transform, "kaishi/cishu") == GameServer.TicketsADay.ToString() && Label(tab.transform, "dangqianzhankuan/resuoceRank") != ""
+			&& memberRanks.mReturnResourceMemberRank != null && teamRanks.mReturnResourcemRank != null), "tip: " + TestGame.Tip);
 		Assert.True(tab.transform.Find("PVP").gameObject.activeSelf);
 		Assert.False(tab.transform.Find("PVE").gameObject.activeSelf);
-		Assert.Equal(NoteDB.GetNote(10397).text, Label(tab.transform, "dangqianzhankuan/resuoceRank"));
-		Assert.Equal(0, start.rsrm.mapid);
+		Assert.Equal(new[] { "30", "30", "1" }, new[] { Label(tab.transform, "cheduiziyuan/Label"), Label(tab.transform, "wodeziyuan/Label"), Label(tab.transform, "zhankuan/cdzk/paiming") });
+		Assert.Equal(string.Format(NoteDB.GetNote(10394).text, 10), Label(tab.transform, "dangqianzhankuan/resuoceRank"));
+		Assert.Equal(string.Format(NoteDB.GetNote(10396).text, 3), Label(tab.transform, "dangqianzhankuan/jiang"));
+		Assert.Equal(MapDB.GetMap(1).name, Label(tab.transform, "dituxinxi/Label"));
+		Assert.Equal(1, start.rsrm.mapid);
+		Assert.Equal(user.myTeamInfo.teamname, teamRanks.mReturnResourcemRank.ranks[0].teamname);
+		Assert.Equal(30, teamRanks.mReturnResourcemRank.ranks[0].score);
+		Assert.Equal("j46lead", Assert.Single(memberRanks.mReturnResourceMemberRank.ranks).name);
 
 		// Starting shows the other team's player to race; picking it starts on that map.
 		start.getRGType();
@@ -363,8 +384,9 @@ public class SocialTests : IDisposable
 		Assert.Equal(rivalId, peers.SelectPeerIds[0].peerid);
 		Assert.True(StartRGMatch.returnGetRGType);
 		Assert.Equal(0, user.Power);
+		Assert.Equal((GameServer.TicketsADay - 1).ToString(), Label(tab.transform, "kaishi/cishu"));
 		peers.SelectPeerIds[0].toStart();
-		Assert.Equal(0, user.lastMapid);
+		Assert.Equal(1, user.lastMapid);
 		Assert.Equal(rivalId, start.rsrm.peerid);
 		Assert.Equal(6, start.rsrm.flag);
 		Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(109)), "the start did not reach the race; tip: " + TestGame.Tip);
@@ -374,7 +396,8 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void J47TheTeamStoreListsItsGoodsAndSellsOne()
 	{
-		GameUser user = NewTeam("j47lead", a => { a.Role.money = 1100; a.Role.gem = 50; });
+		GameServer.Account account = null;
+		GameUser user = NewTeam("j47lead", a => { a.Role.money = 1100; a.Role.gem = 70; account = a; });
 		GameObject cdm = TeamScreen();
 		GameObject store = TestGame.Child(cdm, "cdscPanel");
 		TeamStoreView view = Add<TeamStoreView>(store, "");
@@ -402,12 +425,20 @@ public class SocialTests : IDisposable
 		Add<NoSaleStore>(Tab(store, "tejia"), "");
 		GoToTeam();
 
-		// The store asks for what is open and today's offers: none are on offer, each slot shows its condition.
+		// The store asks for what is open and today's offers: goods of the store in its three slots.
 		view.toTeamStore();
 		store.transform.Find("tejia").gameObject.SetActive(true);
 		Transform offers = view.noSaleGrid.transform;
-		Assert.True(TestGame.Pump(() => view.unlockGoodsIdList.Count == 3 && offers.childCount == 3), "tip: " + TestGame.Tip);
-		Assert.Equal(NoSaleDB.Get(0).unlockNote, Label(offers.GetChild(0), "locktiaojian/xiaofeichongzhi"));
+		Assert.True(TestGame.Pump(() => view.unlockGoodsIdList.Count == 3 && offers.childCount == 3 && Item(offers, 2).itemData != null), "tip: " + TestGame.Tip);
+		Assert.Equal(new[] { account.Offers[0], account.Offers[1], account.Offers[2] }, new[] { Item(offers, 0).itemData.id, Item(offers, 1).itemData.id, Item(offers, 2).itemData.id });
+		Assert.False(offers.GetChild(0).Find("locktiaojian").gameObject.activeSelf);
+
+		// New offers cost the gems of system property 77 (the player has 20 left after making the team).
+		int cost = int.Parse(SystemPropertyDB.getValue(77));
+		view.flushOnSale();
+		Assert.True(TestGame.Pump(() => user.Gem == 20 - cost), "tip: " + TestGame.Tip);
+		Assert.True(TestGame.Pump(() => offers.childCount == 3 && Item(offers, 2).itemData != null));
+		Assert.Equal(account.Offers[0], Item(offers, 0).itemData.id);
 
 		// All goods, in the table's order, each with its one price.
 		store.transform.Find("all").gameObject.SetActive(true);

@@ -1,7 +1,12 @@
 // Stand-in for the game server: speaks the gnet protocol over TCP on 127.0.0.1, with the game's own
-// protocol classes, framing and RC4. Accounts live in memory. Each request gets its reply: the login
-// handshake is coded by hand; any other RequestX gets ReturnX with the request's same-named fields
-// copied and the result set to the game's success code. No game rules beyond that.
+// protocol classes, framing and RC4. Accounts live in memory: the role, the garage, the mailbox,
+// this month's sign-in, the daily quests and their activity awards, achievements, the guide step,
+// the stars per map, the invitation codes; the server holds the gift codes and the marquee. The
+// login handshake is coded by hand; the requests named here get replies built from that state and
+// the config (a part or car from a mail needs room for it; a sign-in make-up costs gems; no
+// third-party account is ever bound, as the sign-in stand-ins sign no one in); the shop, the teams
+// and friends and the rankings have their own files. Any other RequestX gets ReturnX with the
+// request's same-named fields copied and the result set to the game's success code.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -30,6 +35,12 @@ namespace GameServerStandIn
 		public const int AccountExists = 50005;
 		/// <summary>The game's code for a player in no team.</summary>
 		public const int NoTeam = 70004;
+		/// <summary>The game's codes for a third-party account bound to none, a full bag and a full garage.</summary>
+		public const int Unbound = (int)RetrunCode.FB_UNBINDING;
+		public const int BagFull = 13009;
+		public const int GarageFull = 13008;
+		/// <summary>This server's id in the shipped server list.</summary>
+		public const string ServerId = "1";
 
 		public partial class Account
 		{
@@ -42,10 +53,17 @@ namespace GameServerStandIn
 			public GiftBean Gifts = new GiftBean();
 			/// <summary>The mailbox: RequestMails lists the mails above the id asked for, RequestReadMail takes one out.</summary>
 			public System.Collections.Generic.List<MH> Mails = new System.Collections.Generic.List<MH>();
-			/// <summary>This month's sign-in as RequestGetSignInInfo reports it; RequestSignIn signs the next day.</summary>
-			public ReturnGetSignInInfo SignIn = new ReturnGetSignInInfo();
+			/// <summary>This month's sign-in: each day's award in order, the days signed, whether today is
+			/// signed, the make-up days left and those made up; RequestSignIn signs today, else makes up a day.</summary>
+			public System.Collections.Generic.List<SignInAwards> MonthAwards = new System.Collections.Generic.List<SignInAwards>();
+			public int SignedDays;
+			public bool SignedToday;
+			public int MakeUpDays;
+			public int MadeUp;
 			/// <summary>The quests, pushed (Q_ReturnQuests) after the basic role when set; finished tasks and claimed awards are kept.</summary>
 			public QuestsBean Quests;
+			/// <summary>The award of each activity level of the daily quests (1 to 5), as RequestAwards gives it.</summary>
+			public System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>> LevelAwards = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>>();
 			/// <summary>Each achievement's progress by id; the config's achievements not listed are at 0.</summary>
 			public System.Collections.Generic.Dictionary<string, int> Achievements = new System.Collections.Generic.Dictionary<string, int>();
 			/// <summary>The guide step, the stars per map and the sweeps left, as the login reports them.</summary>
@@ -118,6 +136,11 @@ namespace GameServerStandIn
 			a.Garage.accslot.Add(1, 0);
 			a.InviteCode = a.Role.id.ToString("x6");
 			return a;
+		}
+
+		static long Now()
+		{
+			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 
 		public void Start()
@@ -235,11 +258,6 @@ namespace GameServerStandIn
 				return s;
 			}
 
-			static long Now()
-			{
-				return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			}
-
 			void Handle(Protocol p)
 			{
 				Console.WriteLine("game server: " + p.GetType().Name);
@@ -269,6 +287,10 @@ namespace GameServerStandIn
 				else if (p is KeyExchange)
 				{
 					osec = RC4(((KeyExchange)p).nonce);
+				}
+				else if (Unbound3rdParty(p) is Protocol unbound)
+				{
+					Send(unbound);
 				}
 				else if (account == null && !(p is SignUp) && !(p is RequestReconnection))
 				{
@@ -383,32 +405,49 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestReadMail)
 				{
-					account.Mails.RemoveAll(m => m.id == ((RequestReadMail)p).mailid);
-					Send(Reply(p));
+					// Read, a mail is taken out; one whose part or car has no room (the bag's free
+					// slots, the garage's) is kept.
+					int id = ((RequestReadMail)p).mailid;
+					MH mail = account.Mails.Find(m => m.id == id);
+					short free;
+					account.Garage.accslot.TryGetValue(0, out free);
+					int result = Success;
+					if (mail != null && Gives(mail, AwardType.Award_Acc) && free <= 0)
+						result = BagFull;
+					else if (mail != null && Gives(mail, AwardType.Award_Vehicle) && account.Garage.carslot <= account.Garage.cars.Count)
+						result = GarageFull;
+					else
+						account.Mails.Remove(mail);
+					Send(new ReturnReadMail { mailid = id, result = result });
 				}
 				else if (p is RequestGetSignInInfo)
 				{
-					ReturnGetSignInInfo r = (ReturnGetSignInInfo)account.SignIn.Clone();
-					r.result = Success;
-					Send(r);
+					Send(new ReturnGetSignInInfo { result = Success, month = DateTime.Now.Month, signinflag = account.SignedToday ? 1 : 0, signinday = account.SignedDays,
+						supplementday = account.MakeUpDays, supplementedday = account.MadeUp, signinawards = new System.Collections.Generic.List<SignInAwards>(account.MonthAwards) });
 				}
 				else if (p is RequestSignIn)
 				{
-					// Today's day, or else a make-up day, is signed: the next day's award is given.
-					ReturnGetSignInInfo s = account.SignIn;
-					if (s.signinday >= s.signinawards.Count)
+					// Today's day, or else a make-up day, is signed: the next day's award is given. A
+					// make-up costs 10 gems and 5 more for each one made up, as the sign-in screen asks.
+					if (account.SignedDays >= account.MonthAwards.Count)
 					{
 						Send(Reply(p));
 						return;
 					}
-					if (s.signinflag == 0)
-						s.signinflag = 1;
+					if (!account.SignedToday)
+						account.SignedToday = true;
 					else
 					{
-						s.supplementday--;
-						s.supplementedday++;
+						int result = Charge(account, 0, 10 + 5 * account.MadeUp);
+						if (result != Success)
+						{
+							Send(new ReturnSignIn { result = result });
+							return;
+						}
+						account.MakeUpDays--;
+						account.MadeUp++;
 					}
-					SignInAwards award = s.signinawards[s.signinday++];
+					SignInAwards award = account.MonthAwards[account.SignedDays++];
 					Send(new ReturnSignIn { result = Success, flag = award.flag, id = award.id, acc = new Acc { id = award.id } });
 				}
 				else if (p is Q_FinishQuest)
@@ -422,15 +461,33 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestAwards)
 				{
+					// The level's award: parts come as parts, gold and gems as amounts by award type.
+					int level = ((RequestAwards)p).index;
 					if (account.Quests != null)
-						account.Quests.daily.awards[((RequestAwards)p).index] = 1;
-					Send(Reply(p));
+						account.Quests.daily.awards[level] = 1;
+					ReturnAwards r = new ReturnAwards();
+					System.Collections.Generic.List<TelsavanHuaiDeLWYAward> awards;
+					if (account.LevelAwards.TryGetValue(level, out awards))
+					{
+						foreach (TelsavanHuaiDeLWYAward award in awards)
+						{
+							if (award.award_type == (int)AwardType.Award_Acc)
+								r.accs.Add(new Acc { id = award.id });
+							else
+								r.awards[award.award_type] = award.num;
+						}
+					}
+					Send(r);
 				}
 				else if (p is RequestThaiGetUserId)
 				{
 					ReturnThaiGetUserId r = (ReturnThaiGetUserId)Reply(p);
 					r.userid = account.Role.id;
 					Send(r);
+				}
+				else if (p is RequestThaiGetServerCode)
+				{
+					Send(new ReturnThaiGetServerCode(Success, ServerId));
 				}
 				else if (p is RequestUserAchievementInfo)
 				{
@@ -516,6 +573,30 @@ namespace GameServerStandIn
 						Send(reply);
 				}
 			}
+		}
+
+		/// <summary>
+		/// The refusal of a third-party check, login or binding (Facebook, GoPlay), or null when p is
+		/// none: no third-party account is bound here, whether or not the player is logged in.
+		/// </summary>
+		static Protocol Unbound3rdParty(Protocol p)
+		{
+			switch (p)
+			{
+				case RequestGetBindingStatus _: return new ReturnGetBindingStatus(Unbound);
+				case RequestThirdPartyLogin _: return new ReturnThirdPartyLogin(Unbound);
+				case RequestThirdPartyBinding _: return new ReturnThirdPartyBinding(Unbound);
+				case RequestThaiFbLogin _: return new ReturnThaiFbLogin { result = Unbound };
+				case RequestThaiMergeFb _: return new ReturnThaiMergeFb(Unbound);
+				case RequestGtokenLogin _: return new ReturnGtokenLogin { result = Unbound };
+			}
+			return null;
+		}
+
+		/// <summary>Whether the mail gives an award of the type (its content's "type:value" entries).</summary>
+		static bool Gives(MH mail, AwardType type)
+		{
+			return (mail.mailtype == 0 || mail.mailtype == 3) && Array.Exists(mail.content.Split('|'), e => e.Split('$')[0].Split(':')[0] == ((int)type).ToString());
 		}
 
 		/// <summary>

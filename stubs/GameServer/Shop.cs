@@ -1,10 +1,11 @@
 // Stand-in for the game server's shop: what a purchase costs (the price the request or the config
 // names, or the one the game's screen shows for it), charged from the role's money, gems or AP, and
 // refused with the game's code when the role lacks it. What is bought or won is the client's to add
-// (the car's durability, power and capacity and the bag's slots are kept, as the next price reads
-// them). A draw gives a part or car of the config at random; the client takes a draw's price
-// itself, as its replies carry no balance. No bill is ever paid here: there is no store on this
-// machine, so every check of a bill answers unpaid.
+// (the car's durability, power and capacity, the bag's slots and the racers' grades are kept, as the
+// next price or login reads them). A draw gives a part or car of the config at random; the client
+// takes a draw's price itself, as its replies carry no balance. No bill is ever paid here: there is
+// no store on this machine, so a bill for the HuaWei store is refused and every check of a bill
+// answers unpaid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -163,6 +164,20 @@ namespace GameServerStandIn
 					int gem = (int)config["goldshop"]["gem"];
 					return new ReturnGemBuyGold { gem = gem, gold = (int)config["goldshop"]["gold"], nextgem = gem, result = Charge(a, 0, gem) };
 				}
+				case RequestPromoteRole r:
+				{
+					// A racer bought (grade 1) costs its gold price, or else its gem price (config
+					// "role"); a grade up costs grade x 200 - 300 gold, as the racer screen prices it.
+					JToken role = Row(config["role"], r.rid);
+					if (role == null)
+						return new ReturnPromoteRole(r.rid, r.grade, NoItem);
+					int money = r.grade > 1 ? r.grade * 200 - 300 : (int)role["price"];
+					int gem = money > 0 ? 0 : (int)role["gem"];
+					int result = Charge(a, money, gem);
+					if (result == Success)
+						a.Gifts.gifts[r.rid] = r.grade;
+					return new ReturnPromoteRole(r.rid, r.grade, result);
+				}
 				case RequestGetVipLevel r:
 				{
 					// The highest VIP level whose gems the role has bought.
@@ -170,10 +185,10 @@ namespace GameServerStandIn
 					return new ReturnGetVipLevel { level = level, gemnum = a.VipExp };
 				}
 				case RequestCreateBill r:
-					// A bill is made (this is server 1 of the server list), never paid.
-					return new ReturnCreateBill { result = Success, cp_txid = Guid.NewGuid().ToString("N"), realm_id = "1", character_id = a.Role.id.ToString() };
+					// A bill is made, never paid.
+					return new ReturnCreateBill { result = Success, cp_txid = Guid.NewGuid().ToString("N"), realm_id = ServerId, character_id = a.Role.id.ToString() };
 				case RequestUzoneCreateBill r:
-					return new ReturnUzoneCreateBill { result = Success, orderid = Guid.NewGuid().ToString("N"), realmid = "1" };
+					return new ReturnUzoneCreateBill { result = Unpaid };
 				case RequestGooglePlayVerify r:
 					return new ReturnGooglePlayVerify { ret = Unpaid };
 				case RequestCheckReceipt r:

@@ -1,7 +1,10 @@
 // Stand-in for the game server's teams, chat and friends: the teams (their members, the leader
 // first, the players asking to join, the notice), each chat channel's messages (0 the world, else a
-// team's id) and each player's friends, the players asking to be friends and the gifts. Only what
-// the replies must show of what the requests changed is kept; no game rules beyond that.
+// team's id), each player's friends, the players asking to be friends and the gifts (given today,
+// waiting, each worth this stand-in's gold), the team resource match (each player's tickets and
+// resources: a team's are its members', ranked among the teams holding any; the config's first map)
+// and the team store (the goods without an unlock condition are open; today's offers are goods of
+// the store, new ones for the gems of system property 77). A leader sees how many ask to join.
 using System;
 using System.Collections.Generic;
 using GNET.IO;
@@ -16,6 +19,10 @@ namespace GameServerStandIn
 		public const int GiftsADay = 5;
 		public const int TeamSize = 20;
 		public const int TeamLevel = 1;
+		/// <summary>This stand-in's gold in a friend's gift, a player's resource match tickets, and a ticket's gems when none is left.</summary>
+		public const int GiftGold = 100;
+		public const int TicketsADay = 3;
+		public const int TicketGem = 10;
 
 		readonly List<Team> teams = new List<Team>();
 		readonly Dictionary<int, List<ChatInfos>> chats = new Dictionary<int, List<ChatInfos>>();
@@ -30,6 +37,13 @@ namespace GameServerStandIn
 			public List<Account> FriendRequests = new List<Account>();
 			public int GiftsToGive = GiftsADay;
 			public Dictionary<Account, int> GiftsFrom = new Dictionary<Account, int>();
+			/// <summary>When the player last gave each friend a gift (unix seconds).</summary>
+			public Dictionary<Account, long> GaveAt = new Dictionary<Account, long>();
+			/// <summary>The resource match: the tickets left and the resources won.</summary>
+			public int Tickets = TicketsADay;
+			public int Resources;
+			/// <summary>Today's offers of the team store: the goods (a TeamStoreAll id) in each slot.</summary>
+			public Dictionary<int, int> Offers = new Dictionary<int, int>();
 		}
 
 		/// <summary>A team: its members (the first leads), the players asking to join, its notice.</summary>
@@ -190,10 +204,44 @@ namespace GameServerStandIn
 					}
 					return r;
 				}
+				else if (p is RequestGetTeamRed)
+				{
+					return new ReturnGetTeamRed(team != null && team.Members[0] == account ? team.Applicants.Count : 0);
+				}
+				else if (p is RequestGetResourceInfo)
+				{
+					// Races of type 6 only (matchflag 0: no boss holds resources here).
+					Team t = TeamOf(((RequestGetResourceInfo)p).teamid);
+					if (t == null)
+						return new ReturnGetResourceInfo { result = NoTeam };
+					return new ReturnGetResourceInfo { result = Success, teamnum = Resources(t), selfnum = account.Resources, mapid = (int)config["mapM"][0]["id"],
+						ticketsnum = account.Tickets, rank = ResourceRanks().IndexOf(t) + 1, ticketsbuygem = TicketGem };
+				}
+				else if (p is RequestResourceRank)
+				{
+					return new ReturnResourceRank(Success, ResourceRanks().IndexOf(team) + 1, teams.Count);
+				}
+				else if (p is RequestResourcemRank)
+				{
+					Team t = TeamOf(((RequestResourcemRank)p).teamid);
+					List<Team> ranked = ResourceRanks();
+					return new ReturnResourcemRank(Success, ranked.IndexOf(t) + 1, t == null ? 0 : Resources(t), ranked.ConvertAll(r =>
+						new gnet.TeamRank { uid = r.Id, name = r.Name, teamname = r.Name, teamimage = r.Image, teammember = r.Members.Count, teammax = TeamSize, score = Resources(r) }));
+				}
+				else if (p is RequestResourceMemberRank)
+				{
+					Team t = TeamOf(((RequestResourceMemberRank)p).teamid);
+					ReturnResourceMemberRank r = new ReturnResourceMemberRank { result = Success };
+					if (t != null)
+						r.ranks = t.Members.ConvertAll(a => new gnet.TeamRank { uid = a.Role.id, name = a.Role.nickname, teamname = t.Name, score = a.Resources });
+					return r;
+				}
 				else if (p is RequestGetMatchType || p is RequestRefreshUser)
 				{
 					// The resource match races a player of another team (type 6, picked from at
 					// most three, the newest teams' first); this stand-in has no boss to race (type 5).
+					// A race takes a ticket, or with none left the gems of one (the reply's tickets are
+					// those held when asked, as the client reads them).
 					List<MatchUser> peers = new List<MatchUser>();
 					for (int i = teams.Count - 1; i >= 0; i--)
 					{
@@ -205,8 +253,11 @@ namespace GameServerStandIn
 					}
 					if (p is RequestRefreshUser)
 						return new ReturnRefreshUser(Success, peers);
-					else
-						return new ReturnGetMatchType { result = Success, matchtype = 6, matchlist = peers };
+					int tickets = account.Tickets;
+					int result = tickets > 0 ? Success : Charge(account, 0, TicketGem);
+					if (tickets > 0)
+						account.Tickets--;
+					return new ReturnGetMatchType { result = result, matchtype = 6, matchlist = peers, tickets = tickets };
 				}
 				else if (p is RequestGetLockCommodity)
 				{
@@ -217,6 +268,25 @@ namespace GameServerStandIn
 						if ((int)g["unlockType"] == 0)
 							r.commoditylist.Add((int)g["id"]);
 					}
+					return r;
+				}
+				else if (p is RequestGetSpecialCommodity)
+				{
+					// 1 shows today's offers, made on the first ask; 2 makes new ones for the gems
+					// of system property 77. Each open slot (NoSale) gets goods of the store at random.
+					ReturnGetSpecialCommodity r = (ReturnGetSpecialCommodity)Reply(p);
+					if (r.commoditytype == 2)
+						r.result = Charge(account, 0, int.Parse(SystemProperty(77)));
+					if (r.result == Success && (r.commoditytype == 2 || account.Offers.Count == 0))
+					{
+						JArray goods = (JArray)config["TeamStoreAll"];
+						foreach (JObject slot in config["NoSale"])
+						{
+							if ((int)slot["unlockType"] == 0)
+								account.Offers[(int)slot["index"]] = (int)goods[Random.Shared.Next(goods.Count)]["id"];
+						}
+					}
+					r.commodity = new Dictionary<int, int>(account.Offers);
 					return r;
 				}
 				else if (p is RequestBuyCommodity)
@@ -253,8 +323,10 @@ namespace GameServerStandIn
 					foreach (Account f in account.Friends)
 					{
 						int gifts;
+						long gave;
 						account.GiftsFrom.TryGetValue(f, out gifts);
-						r.friendlist.Add(new FriendInfo { frienduid = f.Role.id, nickname = f.Role.nickname, receivetime = gifts });
+						account.GaveAt.TryGetValue(f, out gave);
+						r.friendlist.Add(new FriendInfo { frienduid = f.Role.id, nickname = f.Role.nickname, receivetime = gifts, lastsendday = (int)gave });
 					}
 					return r;
 				}
@@ -305,6 +377,7 @@ namespace GameServerStandIn
 					if (a != null)
 					{
 						account.GiftsToGive--;
+						account.GaveAt[a] = Now();
 						a.GiftsFrom.TryGetValue(account, out gifts);
 						a.GiftsFrom[account] = gifts + 1;
 					}
@@ -312,14 +385,33 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestAcceptGift)
 				{
+					// A gift waiting from the friend is taken: its gold (none waiting gets the unknown-item code).
 					Account a = ByUid(((RequestAcceptGift)p).frienduid);
 					int gifts;
-					if (a != null && account.GiftsFrom.TryGetValue(a, out gifts) && gifts > 0)
-						account.GiftsFrom[a] = gifts - 1;
-					return Reply(p);
+					if (a == null || !account.GiftsFrom.TryGetValue(a, out gifts) || gifts <= 0)
+						return new ReturnAcceptGift { result = NoItem };
+					account.GiftsFrom[a] = gifts - 1;
+					return new ReturnAcceptGift { result = Success, goodtype = (int)AwardType.Award_Money, count = GiftGold };
 				}
 			}
 			return null;
+		}
+
+		/// <summary>A team's resources: its members'.</summary>
+		static int Resources(Team t)
+		{
+			int sum = 0;
+			foreach (Account a in t.Members)
+				sum += a.Resources;
+			return sum;
+		}
+
+		/// <summary>The teams holding resources, the most first.</summary>
+		List<Team> ResourceRanks()
+		{
+			List<Team> ranked = teams.FindAll(t => Resources(t) > 0);
+			ranked.Sort((x, y) => Resources(y).CompareTo(Resources(x)));
+			return ranked;
 		}
 
 		Team TeamOf(int id)
