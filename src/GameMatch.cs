@@ -371,11 +371,12 @@ public class GameMatch : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Resends the request kept for this match kind and restarts the retry timer.
+	/// Resends the request kept for this match kind and restarts the retry timer. A reconnect that
+	/// failed (Net.Connect shut the game down) is allowed again, so the resend reconnects.
 	/// </summary>
 	public void ReConnect()
 	{
-
+		Net.Instance.CanReconnect = true;
 		waiting.active=true;
 		if(isBoss)
 		{
@@ -2444,6 +2445,8 @@ public class GameMatch : MonoBehaviour
 			}
 		}
 
+		// The result shows the exp this race's reply gives (upExp), none when it gives none.
+		Singleton<GameUser>.Instance.lastUpExp = 0;
 		// The protocol depends on the match kind: isBoss sends rcbr, aid -1 sends cmd, aid -2
 		// sends rfrm, and any other aid sends cmd_activity. Fields are copied from cmd, so cmd has
 		// to be fully filled in first.

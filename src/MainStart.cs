@@ -57,14 +57,9 @@ public class MainStart : MonoBehaviour {
 		InitCommonUI();
 		MainStart.Loading(true);
 
-		string language = PlayerPrefs.GetString("language", "中文");
-		
-		// Main config, and through its callback the server list, load only when the stored
-		// language is the default value. Otherwise the loading panel stays up.
-		if(language == "中文")
-		{
-			Utils.rm.LoadResourceAsync(Utils.WWWHeader + "Data_Config_MILARIA_APK182.json", __LoadDataCompleted);
-		}
+		// Main config, and through its callback the server list: one file for every language
+		// (LoadLocalization applies the language chosen).
+		Utils.rm.LoadResourceAsync(Utils.WWWHeader + "Data_Config_MILARIA_APK182.json", __LoadDataCompleted);
 
 		// Boss config loads independently, so both callbacks can call loadEnd on the listener, in
 		// either order.

@@ -153,8 +153,9 @@ public class Net
         {
             MainStart.Loading(true);
         }
-        // Set before Connect so that sends made during the reconnect are queued. It stays set if
-        // Connect fails, and only ReconnectSuccess or Reset clears it.
+        // Set before Connect so that sends made during the reconnect are queued. A failed Connect
+        // shuts the game down: Reset clears it and turns reconnecting off, until a login or the
+        // race's retry (GameMatch.ReConnect) turns it on again.
         IsReconnect = true;
         if (Connect())
         {

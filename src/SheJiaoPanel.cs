@@ -358,9 +358,9 @@ public class SheJiaoPanel : MonoBehaviour {
 		UILabel risaimingciLabel = panel.Find("risaimingciLabel").GetComponent<UILabel>();
 		panel.Find("shanchu").gameObject.SetActive(type == 1);
 
-		// The largest key in gifts picks the head image for in-game friends. If gifts is empty the
-		// key stays 0.
-		int maxLevelCar = 0;
+		// The largest key in gifts (the racers the friend has) picks the head image for in-game
+		// friends. A player who has none drives the first racer (Utils.GetRoleID's default).
+		int maxLevelCar = 1;
 		foreach(KeyValuePair<int, int> de in data.gifts)
 		{
 			if (maxLevelCar < de.Key)

@@ -102,11 +102,13 @@ public class TimeCount : MonoBehaviour
     //开始每半小时发送报的时候加调用
     public void StartSysNotify()
     {
-        // The polling timer is started once only, and not for guests.
+        // The polling timer is started once a login, and not for guests.
         if (!GameStart.gundongflag && Singleton<GameUser>.Instance.Status != UserStatus.GUEST)
         {
             GameStart.gundongflag = true;
-            // The repeat interval is the notify time in minutes turned into seconds.
+            // The repeat interval is the notify time in minutes turned into seconds. A login after
+            // a log-out restarts the one poll rather than adding another.
+            CancelInvoke("RequestSystemNotify");
             InvokeRepeating("RequestSystemNotify", 0, GonggaoDB.GetNotifyTime() * 60 * Time.timeScale);
         }
     }

@@ -38,6 +38,7 @@ using System.Collections.Generic;
 			foreach(gnet.TeamInfo ti in TeamInfoList)
 			{
 				Transform trans = NGUITools.AddChild(grid.gameObject,TeamInfoPrefab).transform;
+				FuckUtils.FetchControl<SendTeamManager>(trans,"Button").teamId = ti.teamid;
 				FuckUtils.FetchControl<UILabel>(trans,"cheduiname").text = ti.teamname;
 				FuckUtils.FetchControl<UILabel>(trans,"cys/Label").text = ti.teammember + "/" + ti.teammax;
 			

@@ -16,10 +16,8 @@ public class signupEngEvents : MonoBehaviour {
         // Email and referral are read but never checked or passed on.
         String tempEmailVal = FuckUtils.FetchControl<UIInput>(GameStart.signupEngPanel.transform, "input/email/pwd").value.Trim();
         String tempRefferalVal = FuckUtils.FetchControl<UIInput>(GameStart.signupEngPanel.transform, "input/referral/pwd").value.Trim();
-        // Empty account, empty password and mismatched repeat all share error 105, so the mismatch
-        // is reported here before any later check.
-        if(tempAccountVal == String.Empty || tempPwdVal == String.Empty 
-			|| tempPwdVal !=tempPwdVal2){
+        // An empty account or password gives error 105.
+        if(tempAccountVal == String.Empty || tempPwdVal == String.Empty){
 			MainStart.ShowError(ServerCodeDB.GetCodeInfo(105));
 			return;
 		}
@@ -45,8 +43,7 @@ public class signupEngEvents : MonoBehaviour {
 			}
 		}
 		gnet.SignUp signup = new gnet.SignUp();
-		// The mismatch case was already rejected above with code 105, so error 106 cannot be
-		// reached from here.
+		// A password repeated differently gives error 106.
 		if(tempPwdVal !=tempPwdVal2){
 			MainStart.ShowError(ServerCodeDB.GetCodeInfo(106));				
 			return;

@@ -10,9 +10,8 @@ public class signupEvents : MonoBehaviour {
 		String tempAccountVal = FuckUtils.FetchControl<UILabel>(GameStart.signupPanel.transform, "input/idinput/account/Label").text.Trim();		
 		String tempPwdVal = FuckUtils.FetchControl<UIInput>(GameStart.signupPanel.transform, "input/pwdinput/pwd").value.Trim();
 		String tempPwdVal2 = FuckUtils.FetchControl<UIInput>(GameStart.signupPanel.transform, "input/pwdinput2/pwd").value.Trim();
-		// Empty fields and a password mismatch share error 105 and stop here.
-		if(tempAccountVal == String.Empty || tempPwdVal == String.Empty 
-			|| tempPwdVal !=tempPwdVal2){
+		// Empty fields give error 105 and stop here.
+		if(tempAccountVal == String.Empty || tempPwdVal == String.Empty){
 			MainStart.ShowError(ServerCodeDB.GetCodeInfo(105));
 			return;
 		}
@@ -24,7 +23,7 @@ public class signupEvents : MonoBehaviour {
 			}
 		}
 		gnet.SignUp signup = new gnet.SignUp();
-		// Already covered by the mismatch check above, so this branch never shows 106.
+		// A password repeated differently gives error 106.
 		if(tempPwdVal !=tempPwdVal2){
 			MainStart.ShowError(ServerCodeDB.GetCodeInfo(106));				
 			return;

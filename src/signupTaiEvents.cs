@@ -10,9 +10,8 @@ public class signupTaiEvents : MonoBehaviour {
 		String tempAccountVal = FuckUtils.FetchControl<UILabel>(GameStart.signupPanel_tai.transform, "input/idinput/account/Label").text.Trim();		
 		String tempPwdVal = FuckUtils.FetchControl<UIInput>(GameStart.signupPanel_tai.transform, "input/pwdinput/pwd").value.Trim();
 		String tempPwdVal2 = FuckUtils.FetchControl<UIInput>(GameStart.signupPanel_tai.transform, "input/pwdinput2/pwd").value.Trim();
-		// Blank or mismatched input stops with error 105.
-		if(tempAccountVal == String.Empty || tempPwdVal == String.Empty 
-			|| tempPwdVal !=tempPwdVal2){
+		// Blank input stops with error 105.
+		if(tempAccountVal == String.Empty || tempPwdVal == String.Empty){
 			MainStart.ShowError(ServerCodeDB.GetCodeInfo(105));
 			return;
 		}
@@ -22,7 +21,7 @@ public class signupTaiEvents : MonoBehaviour {
 				return;
 			}
 		}
-		// Unreachable, since a mismatch already returned with error 105.
+		// A password repeated differently gives error 106.
 		if(tempPwdVal !=tempPwdVal2){
 			MainStart.ShowError(ServerCodeDB.GetCodeInfo(106));				
 			return;

@@ -4,16 +4,17 @@ public class tipConfirmEvents : MonoBehaviour
 {
     public Callback callback;
     /// <summary>
-    /// Invokes the callback at most once, then closes the tip; with no callback set, the click does
-    /// nothing.
+    /// Closes the tip, then invokes the callback at most once (it may show the tip again); with no
+    /// callback set, the click does nothing.
     /// </summary>
     public void OnClick()
     {
         if (callback != null)
         {
-            callback.Invoke();
+            Callback c = callback;
             callback = null;
             MainStart.tipPanel.gameObject.SetActive(false);
+            c.Invoke();
         }
     }
 }

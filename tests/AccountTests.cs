@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using GameServerStandIn;
 using gnet;
 using UnityEngine;
@@ -22,11 +26,18 @@ public class AccountTests
 		GameObject eng = GameStart.signupEngPanel.gameObject;
 		TestGame.Child(eng, "input/idinput/account/Label").AddComponent<UILabel>().text = "j3english";
 		TestGame.Child(eng, "input/pwdinput/pwd").AddComponent<UIInput>().value = "pw3";
-		TestGame.Child(eng, "input/pwdinput2/pwd").AddComponent<UIInput>().value = "pw3";
+		UIInput repeat = TestGame.Child(eng, "input/pwdinput2/pwd").AddComponent<UIInput>();
 		TestGame.Child(eng, "input/email/pwd").AddComponent<UIInput>();
 		TestGame.Child(eng, "input/referral/pwd").AddComponent<UIInput>();
 		GameStart.Transmit(ViewIndex.SIGNUPVIEW_ENG);
-		TestGame.Child(eng, "ok").AddComponent<signupEngEvents>().OnClick();
+		signupEngEvents ok = TestGame.Child(eng, "ok").AddComponent<signupEngEvents>();
+		// The password repeated differently: the game says so.
+		repeat.value = "pw4";
+		ok.OnClick();
+		Assert.Equal(ServerCodeDB.GetCodeInfo(106), TestGame.Tip);
+		MainStart.tipPanel.gameObject.SetActive(false);
+		repeat.value = "pw3";
+		ok.OnClick();
 		// ReturnSignUp logs in with what was typed on this panel: the new account has no role yet.
 		Assert.True(TestGame.Pump(() => GameStart.curr == ViewIndex.NAMEVIEW), "tip: " + TestGame.Tip);
 		Assert.Equal("j3english", Utils.GetAccount());
@@ -210,6 +221,26 @@ public class AccountTests
 			Localization.LoadCSV(new TextAsset { text = "KEY,中文,English\nj8_ok,确定,OK\n" });
 			new GameObject("j8localization").AddComponent<LoadLocalization>();
 			Assert.Equal("OK", Localization.Get("j8_ok"));
+
+			// The next start, in English (the host again, a new process with the settings saved
+			// here): the config and the server list load, and the saved player logs in.
+			PlayerPrefs.Save();
+			string root = Path.Combine(Engine.dataRoot, "j8 next start");
+			Directory.CreateDirectory(Path.Combine(root, "Persistent"));
+			File.Copy(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), Path.Combine(root, "Persistent", "PlayerPrefs.json"), true);
+			ProcessStartInfo host = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+			host.ArgumentList.Add(typeof(Program).Assembly.Location);
+			host.ArgumentList.Add("--config");
+			host.ArgumentList.Add(Utils.WWWHeader);
+			host.Environment["UNITY_STANDIN_DATA"] = root;
+			using (Process next = Process.Start(host))
+			{
+				string shown = next.StandardOutput.ReadToEnd();
+				Assert.True(next.WaitForExit(60000));
+				Assert.Contains("server list:\n  Local (", shown.Replace("\r", ""));
+				Assert.Contains("logged in: role " + Singleton<GameUser>.Instance.m_br.id + " \"j8language\"", shown);
+				Assert.Equal(0, next.ExitCode);
+			}
 		}
 		finally
 		{
@@ -246,10 +277,12 @@ public class AccountTests
 		notifypanel scroll = notify.AddComponent<notifypanel>();
 		TestGame.Server.SystemMessage = "j9 marquee";
 		float scale = Time.timeScale;
+		float frame = Engine.frameTime;
 		try
 		{
 			// A player past the guide, on a third day in a row, short of stamina.
-			GameUser user = TestGame.LogIn("j9notices", a => { a.TaskId = 3; a.LogonDays = 3; a.Role.sp = 40; });
+			GameServer.Account account = null;
+			GameUser user = TestGame.LogIn("j9notices", a => { account = a; a.TaskId = 3; a.LogonDays = 3; a.Role.sp = 40; });
 			UILabel title = TestGame.Child(GameStart.gonggaoPanel.gameObject, "windows/huodongbiaoti").GetComponent<UILabel>();
 			Assert.True(TestGame.Pump(() => GameStart.gonggaoPanel.gameObject.activeSelf && title.text == GonggaoDB.GetGonggaobiaoti()), "no notice");
 			Assert.Equal(GonggaoDB.GetGonggaoneirong(), TestGame.Child(GameStart.gonggaoPanel.gameObject, "windows/sv/Grid/huodongneirong").GetComponent<UILabel>().text);
@@ -264,6 +297,21 @@ public class AccountTests
 			// The clock's first tick starts the marquee's polling: the server's message scrolls.
 			Assert.True(TestGame.Pump(() => marquee.text == "j9 marquee"), "no marquee");
 			Assert.True(notify.activeSelf);
+			// Logged out and in again, it polls once a period (the config's minutes), not once for
+			// each login: its first poll after the login, then five minutes played in 10 s frames.
+			Func<int> polls = () => account.Sent.OfType<RequestSystemMessage>().Count();
+			int before = polls();
+			TestGame.Enter("j9notices");
+			Assert.True(TestGame.Pump(() => polls() > before), "no poll after the login");
+			before = polls();
+			float end = Time.time + GonggaoDB.GetNotifyTime() * 60 * Time.timeScale;
+			Engine.frameTime = 10;
+			while (Time.time < end)
+				TestGame.Frames(1);
+			Engine.frameTime = frame;
+			Assert.True(TestGame.Pump(() => polls() > before), "no poll");
+			TestGame.Frames(50);
+			Assert.Equal(before + 1, polls());
 
 			// Sent to the background, the game has the device announce full stamina when it will
 			// be; back in front, it takes the notification back.
@@ -277,6 +325,7 @@ public class AccountTests
 		finally
 		{
 			Time.timeScale = scale;
+			Engine.frameTime = frame;
 			TestGame.Server.SystemMessage = null;
 			GameStart.gonggaoPanel.gameObject.SetActive(false);
 			award.SetActive(false);

@@ -333,6 +333,11 @@ public class LeagueTests : IDisposable
 		Assert.True(TestGame.Pump(() => Label(boxes.gameObject, "baoxian3/jiage") == "100"), "tip: " + TestGame.Tip);
 		Assert.Equal(30, user.Gem);
 		Assert.Equal(2, boxes.openTimes);
+		// The last costs more gems than are left: confirming it says so, and stays said.
+		boxes.transform.Find("baoxian3").GetComponent<bossFanpaiClick>().OnClick();
+		Confirm();
+		Assert.Equal(ServerCodeDB.GetCodeInfo(104), TestGame.Tip);
+		Assert.Equal(2, boxes.openTimes);
 	}
 
 	[Fact]

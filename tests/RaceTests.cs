@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using GameServerStandIn;
 using gnet;
 using UnityEngine;
@@ -133,7 +135,31 @@ public class RaceTests
 			GameUser user = Singleton<GameUser>.Instance;
 			race.ShowMaps().transform.Find("sv/grid/1/map").SendMessage("OnClick");
 			race.WaitForTheStart();
-			race.Drive(race.HoldOnTheRoad(), 300);
+			// The link drops and the server's port refuses: at the race's end the reconnect fails,
+			// the game says so, and after a while without a reply the alert shows.
+			int port = Utils.port;
+			using (Socket refusing = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+			{
+				try
+				{
+					refusing.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+					Utils.port = ((IPEndPoint)refusing.LocalEndPoint).Port;
+					TestGame.Server.DropLinks();
+					Assert.True(TestGame.Pump(() => !Net.Instance.IsConnected), "the link did not drop");
+					race.Drive(race.HoldOnTheRoad(), 300);
+					GameObject alert = GameMatch.game_ui.transform.Find("AlertTips").gameObject;
+					Assert.True(TestGame.Pump(() => alert.activeSelf, 30), "no alert; tip: " + TestGame.Tip);
+					Assert.Equal(ServerCodeDB.GetCodeInfo(99), TestGame.Tip);
+					Assert.Empty(race.Account.Sent.OfType<RequestFinishMatch>());
+					// The server is back: the alert's OK reconnects and sends the race's record.
+					Utils.port = port;
+					alert.transform.Find("ok").SendMessage("OnClick");
+				}
+				finally
+				{
+					Utils.port = port;
+				}
+			}
 
 			GameObject note = GameMatch.game_ui.transform.Find("NotFinish").gameObject;
 			Assert.True(TestGame.Pump(() => note.activeSelf, 30), "no note; tip: " + TestGame.Tip);
@@ -162,6 +188,11 @@ public class RaceTests
 			GameUser user = Singleton<GameUser>.Instance;
 			int money = user.Money;
 			int gem = user.Gem;
+			// The car's exp in all (the levels passed and the exp into this one); the last race
+			// gave 30.
+			Func<int> carExp = () => Enumerable.Range(1, user.DisplayVehicle.m_vehicle.level - 1).Sum(CarLevelExpDB.GetExp) + user.DisplayVehicle.m_vehicle.exp;
+			int exp = carExp();
+			user.lastUpExp = 30;
 			race.ShowMaps().transform.Find("sv/grid/1/map").SendMessage("OnClick");
 			race.WaitForTheStart();
 			DirectFixed wheels = race.HoldOnTheRoad();
@@ -170,6 +201,8 @@ public class RaceTests
 			GameResult result = race.WaitForTheResult();
 			Assert.Equal(money + 100, user.Money);
 			Assert.Equal(gem + 10, user.Gem);
+			// The result shows the exp this race gave.
+			Assert.Equal("+" + (carExp() - exp), result.transform.Find("cheexp/exp").GetComponent<UILabel>().text);
 
 			result.transform.Find("ok").SendMessage("OnClick");
 			GameObject cards = GameMatch.game_ui.transform.Find("fanpaipanel").gameObject;
@@ -203,7 +236,7 @@ public class RaceTests
 	[Fact]
 	public void SweepATrack()
 	{
-		using (RaceHost host = new RaceHost("j17sweep", a => { a.MapStars[1] = 3; a.Role.gem = 30; }))
+		using (RaceHost host = new RaceHost("j17sweep", a => { a.MapStars[1] = 3; a.Role.gem = 15; }))
 		{
 			GameUser user = Singleton<GameUser>.Instance;
 			int sp = user.GetBasicRole.sp;
@@ -231,10 +264,15 @@ public class RaceTests
 
 			Assert.Equal(new[] { "RequestBuySweepTime", "RequestSweepMatch" }, host.Account.Sent.Select(p => p.GetType().Name).Where(n => n.Contains("Sweep")).ToArray());
 			Assert.Equal(1, host.Account.Sent.OfType<RequestSweepMatch>().Single().mapid);
-			Assert.Equal(30 - RequestSaoDang.sweepGem, user.Gem);
+			Assert.Equal(15 - RequestSaoDang.sweepGem, user.Gem);
 			Assert.Equal(0, user.sweeptime);
 			Assert.Equal(sp - int.Parse(SystemPropertyDB.getValue(16)), user.GetBasicRole.sp);
 			Assert.Equal("0", panel.transform.Find("saodancishu").GetComponent<UILabel>().text);
+
+			// Another is offered; with too few gems left, confirming it says so, and stays said.
+			sweep.requestSD();
+			TestGame.Confirm();
+			Assert.Equal(ServerCodeDB.GetCodeInfo(104), TestGame.Tip);
 			UnityEngine.Object.Destroy(sweep);
 			UnityEngine.Object.Destroy(done);
 			panel.SetActive(false);

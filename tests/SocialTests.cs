@@ -42,7 +42,8 @@ public class SocialTests : IDisposable
 	public void J41AFriendAskedAcceptedGivenAGiftAndDropped()
 	{
 		TestGame.Server.AddAccount("j41b", "pw", "j41b");
-		LogIn("j41a");
+		// A is in the league's third phase with 250 points, and has bought no racer.
+		LogIn("j41a", a => { a.Phase = 2; a.Scores = 250; });
 		SheJiaoPanel panel = FriendsScreen();
 		Transform rows = panel.grid.transform;
 		GameStart.Transmit(ViewIndex.SHEJIAOVIEW);
@@ -68,6 +69,12 @@ public class SocialTests : IDisposable
 		panel.ShowGameFriend();
 		Assert.True(TestGame.Pump(() => rows.childCount == 1 && Label(rows.GetChild(0), "name") == "j41a"), "tip: " + TestGame.Tip);
 		Assert.Equal(GameServer.GiftsADay.ToString(), Label(panel.transform, "haoyoulist/cishulabel"));
+		// The first friend shows in detail: the racer A drives (the first), its phase, points
+		// and daily rank (none).
+		Assert.True(TestGame.Pump(() => Label(panel.transform, "xiangxi/jinjidianshuLabel") == "250"), "no detail; tip: " + TestGame.Tip);
+		Assert.Equal(RankPhaseDB.GetRank(3).name, Label(panel.transform, "xiangxi/paiweisaiLabel"));
+		Assert.Equal("0", Label(panel.transform, "xiangxi/risaimingciLabel"));
+		Assert.Equal(RoleDB.GetRole(1).headimg, panel.transform.Find("xiangxi/wanjia1/touxiang").GetComponent<UISprite>().spriteName);
 		rows.GetChild(0).GetComponent<HYFBItem>().GiveGift();
 		Assert.True(TestGame.Pump(() => Label(panel.transform, "haoyoulist/cishulabel") == (GameServer.GiftsADay - 1).ToString()));
 		Assert.False(rows.GetChild(0).Find("songxin").gameObject.activeSelf);
@@ -154,6 +161,11 @@ public class SocialTests : IDisposable
 		Transform asked = list.transform.Find("daichuli/sv/grid");
 		list.transform.Find("daichuli").gameObject.SetActive(true);
 		Assert.True(TestGame.Pump(() => asked.childCount == 1 && Label(asked.GetChild(0), "cheduiname") == name), "not among the teams asked");
+		// The request withdrawn, the teams asked, listed again, are none.
+		asked.GetChild(0).Find("Button").GetComponent<SendTeamManager>().cancel();
+		list.transform.Find("daichuli").gameObject.SetActive(false);
+		list.transform.Find("daichuli").gameObject.SetActive(true);
+		Assert.True(TestGame.Pump(() => asked.childCount == 0), "the request stays");
 
 		// The leader, its only member, leaves: the team is gone.
 		Enter("j43lead");

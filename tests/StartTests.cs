@@ -47,10 +47,18 @@ public class StartTests
 		GameObject signup = GameStart.signupPanel.gameObject;
 		TestGame.Child(signup, "input/idinput/account/Label").AddComponent<UILabel>().text = "newbie";
 		TestGame.Child(signup, "input/pwdinput/pwd").AddComponent<UIInput>().value = "pw2";
-		TestGame.Child(signup, "input/pwdinput2/pwd").AddComponent<UIInput>().value = "pw2";
+		UIInput repeat = TestGame.Child(signup, "input/pwdinput2/pwd").AddComponent<UIInput>();
 		TestGame.Child(GameStart.namePanel.gameObject, "input/idinput/account/Label").AddComponent<UILabel>().text = "Rookie";
 		GameStart.Transmit(ViewIndex.SIGNUPVIEW);
-		TestGame.Child(signup, "ok").AddComponent<signupEvents>().SendMessage("OnClick");
+		signupEvents ok = TestGame.Child(signup, "ok").AddComponent<signupEvents>();
+		// The password repeated differently: the game says so, and signs nobody up.
+		repeat.value = "pw3";
+		ok.SendMessage("OnClick");
+		Assert.Equal(ServerCodeDB.GetCodeInfo(106), TestGame.Tip);
+		Assert.Equal(ViewIndex.SIGNUPVIEW, GameStart.curr);
+		MainStart.tipPanel.gameObject.SetActive(false);
+		repeat.value = "pw2";
+		ok.SendMessage("OnClick");
 		// A new account has no role yet: the login answers 50039 and the name screen shows.
 		Assert.True(TestGame.Pump(() => GameStart.curr == ViewIndex.NAMEVIEW), "tip: " + TestGame.Tip);
 		GameStart.namePanel.gameObject.AddComponent<confirmEvents>().SendMessage("OnClick");
