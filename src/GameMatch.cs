@@ -889,6 +889,8 @@ public class GameMatch : MonoBehaviour
 					InitOtherCar(_recordData.roadIndex+1,_recordData);
 				}
 			}
+			// The rivals' cars are built in place above, so they are ready now.
+			Messenger.DispatchEvent(CAR_READY_OK);
 		}
 		else
 		{
@@ -898,8 +900,7 @@ public class GameMatch : MonoBehaviour
 			otherName.parent.transform.active=false;
 			otherName1.parent.transform.active=false;
 			otherName2.parent.transform.active=false;
-			// With no rivals, readiness is announced at once. Otherwise it is expected to be sent
-			// once the rival cars are ready.
+			// With no rivals, readiness is announced at once.
 			Messenger.DispatchEvent(CAR_READY_OK);
 		}
 	}

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GNET.IO;
 using GameServerStandIn;
 using gnet;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -47,6 +49,9 @@ public class LeagueTests : IDisposable
 		GameMatch.game_ui = gameUi;
 		GameMatch.waiting = waiting;
 		GameMatch.successedResult = false;
+		GameMatch.isBoss = false;
+		// A race's end leaves prizes for the cards, which the cards' OK clears.
+		Singleton<GameUser>.Instance.fanpaiCards.Clear();
 		bossFanpai.t = null;
 		MainStart.tipPanel.gameObject.SetActive(false);
 		CleanUp();
@@ -107,19 +112,48 @@ public class LeagueTests : IDisposable
 		Assert.Equal(2, start.flag);
 		Assert.Equal(TestGame.Server.DailyMap, start.mapid);
 		Assert.Equal(daily, user.lastMapid);
+
+		// At its end the race sends its record: a win in a better time, and a higher score. The
+		// screen, opened again, shows the week's record with it, one race fewer left, and the
+		// player ahead of the rival.
+		RaceEnd();
+		int record = -1;
+		Callback<int, int> onResult = (score, newrecord) => record = newrecord;
+		Messenger.AddEventListener(GameMatch.GAME_RESULT, onResult);
+		try
+		{
+			MainStart.manager.SendProtocol(new RequestFinishMatch { mid = start.mid, result = 1, score = 950, time = 60, data = "" });
+			Assert.True(TestGame.Pump(() => record != -1), "tip: " + TestGame.Tip);
+		}
+		finally
+		{
+			Messenger.RemoveEventListener(GameMatch.GAME_RESULT, onResult);
+		}
+		Assert.Equal(1, record);
+		GameStart.Transmit(ViewIndex.MAINVIEW);
+		GameStart.Transmit(ViewIndex.RISAIVIEW);
+		Assert.True(TestGame.Pump(() => Label(risai, "benzhouzhanji/time") == Utils.FormatTime(60)), "tip: " + TestGame.Tip);
+		Assert.Equal("950", Label(risai, "benzhouzhanji/zuigaodefen"));
+		Assert.Equal("4", Label(risai, "benzhouzhanji/tiaozhanditu"));
+		Assert.Equal("3", Label(risai, "benzhouzhanji/shenglicishu"));
+		Assert.Equal("3", Label(risai, "kaishi/cishu"));
+		Assert.Equal(new[] { "j18daily", "j18rival", "j18friend" }, Rows(risai, "sv/grid", "wanjiaming"));
 	}
 
 	/// <summary>
+	/// A new player's daily record is all at 0: no wins, no races left (the price shows). Then
 	/// ReturnWeekRank hands the daily screen the daily form (it sent itself, which setDailyUI does
 	/// not take): its records and ranks fill the screen, its CP cap is the race's condition.
 	/// </summary>
 	[Fact]
 	public void J18WeekRankFillsTheDailyScreen()
 	{
-		LogIn("j18week", a => a.Daily = new Dictionary<int, float> { { 1, 1 }, { 2, 1 }, { 4, 1 }, { 5, 1 }, { 7, 1 } });
+		LogIn("j18week", null);
 		GameObject risai = RisaiScreen();
 		GameStart.Transmit(ViewIndex.RISAIVIEW);
 		Assert.True(TestGame.Pump(() => !risai.transform.Find("loadingpanel").gameObject.activeSelf), "tip: " + TestGame.Tip);
+		Assert.Equal("0", Label(risai, "benzhouzhanji/shenglicishu"));
+		Assert.True(risai.transform.Find("kaishi/jiage").gameObject.activeSelf);
 
 		Dictionary<int, float> records = new Dictionary<int, float> { { 1, 70 }, { 2, 800 }, { 4, 5 }, { 5, 3 }, { 7, 0 } };
 		List<Rank> ranks = new List<Rank> { new Rank(1, "j18week", 0, 70, "") };
@@ -135,48 +169,64 @@ public class LeagueTests : IDisposable
 	[Fact]
 	public void J19LeaderboardAndAnotherPlayersCar()
 	{
+		// The rival's last race on track 1: its record, as the race sent it, but for the car's
+		// parts, whose art the blank bundles lack (a race builds no car without it).
 		GameServer.Account rival = TestGame.Server.AddAccount("j19rival", "pw", "j19rival");
-		rival.Times[2] = 41.5f;
+		rival.Times[1] = 41.5f;
 		rival.Garage.cars.Values.First().id = 2;
-		GameServer.Account me = null;
-		GameUser user = LogIn("j19ranks", a => { me = a; a.Times[2] = 45.25f; });
+		MatchRecord raced = new MatchRecord { userName = "j19rival", carId = 2, carModel = new CarModel() };
+		rival.Records[1] = StringHelper.Compress(Newtonsoft.Json.JsonConvert.SerializeObject(raced));
+		// The player's track 1 stats (GameUser.AddStat's map id + 2000): 3 wins of 5 races.
+		using (RaceHost race = new RaceHost("j19ranks", a => { a.Times[1] = 45.25f; a.Stats.stats[2001] = "1|3|5|900|45.25"; }))
+		{
+			GameServer.Account me = race.Account;
 
-		// A track's ranking button opens the leaderboard with the track's best times.
-		GameObject board = GameStart.paimingPanel.gameObject;
-		Add<UILabel>(board, "center/dituming", "center/shenglicishu", "center/tiaozhancishu", "center/zuigaofenshu", "center/zuijiashijian");
-		Add<UIBetterGrid>(board, "center/sv/grid");
-		Add<UIGrid>(board, "center/sv/grid");
-		Add<paihangpanel>(board, "").prefab = RankRow("paihang row", typeof(paihangItemClickEvent), "paiming", typeof(tiaozhanclick), typeof(xinxiclick));
-		paihang button = Active<paihang>();
-		button.mapid = 2;
-		button.SendMessage("OnClick");
-		Assert.True(TestGame.Pump(() => Rows(board, "center/sv/grid", "wanjiaming").Length == 2), "tip: " + TestGame.Tip);
-		Assert.True(board.activeSelf);
-		Assert.Equal(MapDB.GetMap(2).name, Label(board, "center/dituming"));
-		Assert.Equal(new[] { "j19rival", "j19ranks" }, Rows(board, "center/sv/grid", "wanjiaming"));
-		Assert.Equal(new[] { "1", "2" }, Rows(board, "center/sv/grid", "paiming"));
-		Assert.Equal(Utils.FormatTime(41.5f), Rows(board, "center/sv/grid", "shijian")[0]);
+			// A track's ranking button opens the leaderboard with the player's stats on the track
+			// and its best times.
+			GameObject board = GameStart.paimingPanel.gameObject;
+			Add<UILabel>(board, "center/dituming", "center/shenglicishu", "center/tiaozhancishu", "center/zuigaofenshu", "center/zuijiashijian");
+			Add<UIBetterGrid>(board, "center/sv/grid");
+			Add<UIGrid>(board, "center/sv/grid");
+			Add<paihangpanel>(board, "").prefab = RankRow("paihang row", typeof(paihangItemClickEvent), "paiming", typeof(tiaozhanclick), typeof(xinxiclick));
+			paihang button = Active<paihang>();
+			button.mapid = 1;
+			button.SendMessage("OnClick");
+			Assert.True(TestGame.Pump(() => Rows(board, "center/sv/grid", "wanjiaming").Contains("j19ranks")), "tip: " + TestGame.Tip);
+			Assert.True(board.activeSelf);
+			Assert.Equal(MapDB.GetMap(1).name, Label(board, "center/dituming"));
+			Assert.Equal("3", Label(board, "center/shenglicishu"));
+			Assert.Equal("5", Label(board, "center/tiaozhancishu"));
+			Assert.Equal("900", Label(board, "center/zuigaofenshu"));
+			Assert.Equal(Utils.FormatTime(45.25f), Label(board, "center/zuijiashijian"));
+			string[] names = Rows(board, "center/sv/grid", "wanjiaming");
+			int mine = Array.IndexOf(names, "j19ranks");
+			Assert.InRange(Array.IndexOf(names, "j19rival"), 0, mine - 1);
+			Assert.Equal((mine + 1).ToString(), Rows(board, "center/sv/grid", "paiming")[mine]);
+			Transform row = board.transform.Find("center/sv/grid").GetChild(Array.IndexOf(names, "j19rival"));
+			Assert.Equal(Utils.FormatTime(41.5f), row.Find("shijian").GetComponent<UILabel>().text);
 
-		// The rival's row: challenge the rival's time on this track...
-		Transform row = board.transform.Find("center/sv/grid").GetChild(0);
-		Assert.Equal(0, user.Power);
-		row.Find("info/tiaozhan").SendMessage("OnClick");
-		RequestStartMatch challenge = Sent<RequestStartMatch>(me);
-		Assert.Equal(rival.Role.id, challenge.uid);
-		Assert.Equal(1, challenge.flag);
-		Assert.Equal(2, challenge.mapid);
-		MainStart.tipPanel.gameObject.SetActive(false);
+			// The rival's row: see the rival's car: the display screen shows it with the rival's name...
+			GameObject display = DisplayScreen();
+			row.Find("info/xinxi").GetComponent<xinxiclick>().OnClick();
+			Assert.True(TestGame.Pump(() => Label(display, "right/Label") == "j19rival"), "tip: " + TestGame.Tip);
+			Assert.Equal(ViewIndex.DISPLAYVIEW, GameStart.curr);
+			Assert.Equal(CarDB.GetCar(2).name, Label(display, "cheming"));
+			Assert.Equal("1/1", Label(display, "zb/cheshu"));
+			// Not in the daily race's ranking; a stranger, who can be asked to be a friend.
+			Assert.True(display.transform.Find("right/risai/weishangbang").gameObject.activeSelf);
+			Assert.True(display.transform.Find("jiahaoyou").gameObject.activeSelf);
+			Inactive<zuchebackbuttonEvents>().OnClick();
 
-		// ...or see the rival's car: the display screen shows it with the rival's name.
-		GameObject display = DisplayScreen();
-		row.Find("info/xinxi").GetComponent<xinxiclick>().OnClick();
-		Assert.True(TestGame.Pump(() => Label(display, "right/Label") == "j19rival"), "tip: " + TestGame.Tip);
-		Assert.Equal(ViewIndex.DISPLAYVIEW, GameStart.curr);
-		Assert.Equal(CarDB.GetCar(2).name, Label(display, "cheming"));
-		Assert.Equal("1/1", Label(display, "zb/cheshu"));
-		// Not in the daily race's ranking; a stranger, who can be asked to be a friend.
-		Assert.True(display.transform.Find("right/risai/weishangbang").gameObject.activeSelf);
-		Assert.True(display.transform.Find("jiahaoyou").gameObject.activeSelf);
+			// ...or challenge the rival's time on this track: the race starts with the rival in it.
+			row.Find("info/tiaozhan").SendMessage("OnClick");
+			RequestStartMatch challenge = Sent<RequestStartMatch>(me);
+			Assert.Equal(rival.Role.id, challenge.uid);
+			Assert.Equal(1, challenge.flag);
+			Assert.Equal(1, challenge.mapid);
+			race.WaitForTheStart();
+			Assert.Equal("j19rival", race.Panel("names/other/name").GetComponent<UILabel>().text);
+			Assert.True(race.Panel("names/other").gameObject.activeSelf);
+		}
 	}
 
 	/// <summary>The leaderboard's scrolling list (CycleGrid) gets the ranks it asked for.</summary>
@@ -267,9 +317,8 @@ public class LeagueTests : IDisposable
 		{
 			me = a;
 			a.Role.gem = 100;
-			// The boss was raced 100 s ago; the first reward box holds 500 gold.
+			// The boss was raced 100 s ago.
 			a.BossTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 100;
-			a.Boxes.Enqueue(new ReturnOpenAward { award = (int)gnet.AwardType.Award_Money, value = 500 });
 		});
 
 		// The main screen's boss button opens the boss's screen: the boss of the day, its taunt,
@@ -298,41 +347,69 @@ public class LeagueTests : IDisposable
 		Assert.True(boss.transform.Find("kaishi").gameObject.activeSelf);
 		Assert.False(boss.transform.Find("lengque").gameObject.activeSelf);
 		Assert.Equal(0, me.BossTime);
-		// The race (RaceTests drive one) is refused with an empty battery.
+		// The race (RaceTests drive one) is refused with an empty battery. With a charged one the
+		// button sends the challenge, as here: its reply starts the race, which refuses the empty
+		// battery too. The challenge cools the boss down again, as its screen shows when opened.
 		Assert.Equal(0, user.Power);
 		boss.GetComponent<bossEvent>().startBossMatch();
 		Assert.Equal(ServerCodeDB.GetCodeInfo(109), TestGame.Tip);
+		MainStart.tipPanel.gameObject.SetActive(false);
+		MainStart.manager.SendProtocol(new RequestChallengeBoss());
+		Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(109)), "tip: " + TestGame.Tip);
+		MainStart.tipPanel.gameObject.SetActive(false);
+		boss.SetActive(false);
+		Inactive<OnMainInit>().OnClickBoss();
+		Assert.True(TestGame.Pump(() => boss.activeSelf && boss.transform.Find("lengque").gameObject.activeSelf), "tip: " + TestGame.Tip);
 
-		// At its end the race sends its record: the reply, with no awards, opens the reward
-		// boxes (GameMatch listens for BOSS_CARD). The first is free and shows its prize, the
-		// next costs 50 gems, the one after 100.
-		RaceEnd();
-		ReturnChallengeBossResult card = null;
-		Callback<ReturnChallengeBossResult> onCard = r => card = r;
-		Messenger.AddEventListener(GameMatch.BOSS_CARD, onCard);
+		// At its end the race sends its record: the reply carries the boss track's award (config
+		// mapM), which shows the boss's result (its win line) and adds the exp to the car; its
+		// button hands the gold to the result screen.
+		GameMatch match = RaceEnd().transform.Find("GamePanel").GetComponent<GameMatch>();
+		match.rm = new ResultModel { win = true };
+		bossResultClick panel = BossResult(match);
+		JObject track = BaseDB.GetDataById<JObject>(bd.mapid, MapDB.data);
+		MainStart.manager.SendProtocol(new RequestChallengeBossResult { challengebossresult = 1, time = 40, vid = user.DisplayVehicle.m_aid, mid = bd.mapid });
+		Assert.True(TestGame.Pump(() => panel.gameObject.activeSelf), "tip: " + TestGame.Tip);
+		Assert.Equal(bd.win, Label(panel, "bosstxt"));
+		Assert.Equal((int)track["exp"], user.lastUpExp);
+		int gold = -1;
+		Callback<int, int> onResult = (money, newrecord) => gold = money;
+		Messenger.AddEventListener(GameMatch.GAME_RESULT, onResult);
 		try
 		{
-			MainStart.manager.SendProtocol(new RequestChallengeBossResult { challengebossresult = 1, time = 40, vid = user.DisplayVehicle.m_aid });
-			Assert.True(TestGame.Pump(() => card != null), "tip: " + TestGame.Tip);
+			panel.clickButton();
 		}
 		finally
 		{
-			Messenger.RemoveEventListener(GameMatch.BOSS_CARD, onCard);
+			Messenger.RemoveEventListener(GameMatch.GAME_RESULT, onResult);
 		}
-		Assert.True(GameMatch.successedResult);
+		Assert.Equal((int)track["money"], gold);
+
+		// The result's OK opens the reward boxes with the reply. The first is free and shows its
+		// prize, drawn from the config's BossPrize; the next costs 50 gems, the one after 100.
 		bossFanpai boxes = RewardBoxes();
-		boxes.setBossFanpaiUI(card);
+		boxes.setBossFanpaiUI(ReturnChallengeBossResult.rcbr);
 		int money = user.Money;
+		int gem = user.Gem;
 		boxes.transform.Find("ok").SendMessage("OnClick");
-		Assert.True(TestGame.Pump(() => user.Money == money + 500), "tip: " + TestGame.Tip);
-		Assert.Equal("500", Label(boxes.gameObject, "baoxian1/jiangli/num"));
-		Assert.True(boxes.transform.Find("baoxian1/jiangli/num").gameObject.activeSelf);
+		Assert.True(TestGame.Pump(() => boxes.transform.Find("baoxian1/jiangli/num").gameObject.activeSelf), "tip: " + TestGame.Tip);
 		Assert.Equal("50", Label(boxes.gameObject, "baoxian2/jiage"));
 		boxes.transform.Find("baoxian2").GetComponent<bossFanpaiClick>().OnClick();
 		Confirm();
 		Assert.True(TestGame.Pump(() => Label(boxes.gameObject, "baoxian3/jiage") == "100"), "tip: " + TestGame.Tip);
-		Assert.Equal(30, user.Gem);
 		Assert.Equal(2, boxes.openTimes);
+		// Each box shows a prize of the config, gold or gems, and the player has it.
+		JArray prizes = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(TestGame.DataFolder(), "Data_Config_MILARIA_APK182.json")))["BossPrize"];
+		int[] won = new int[2];
+		foreach (string box in new[] { "baoxian1", "baoxian2" })
+		{
+			int award = boxes.transform.Find(box + "/jiangli/item").GetComponent<UISprite>().spriteName == ServerCodeDB.GetCodeInfo(0) ? 11 : 12;
+			int value = int.Parse(Label(boxes.gameObject, box + "/jiangli/num"));
+			Assert.Contains(prizes, p => (int)p["award"] == award && (int)p["value"] == value);
+			won[award - 11] += value;
+		}
+		Assert.Equal(money + won[0], user.Money);
+		Assert.Equal(gem - 50 + won[1], user.Gem);
 	}
 
 	[Fact]
@@ -351,9 +428,10 @@ public class LeagueTests : IDisposable
 		TestGame.Server.ActivityAwards[7] = new Dictionary<int, ActivityAwardInfos> { { 1, first } };
 		try
 		{
-			TestGame.Server.AddAccount("j22rival", "pw", "j22rival").Times[1] = 20;
+			// Event times are kept apart from the track's.
+			TestGame.Server.AddAccount("j22rival", "pw", "j22rival").EventTimes[1] = 20;
 			GameServer.Account me = null;
-			GameUser user = LogIn("j22event", a => { me = a; a.Role.money = 5000; a.Role.sp = 20; a.Times[1] = 50; });
+			GameUser user = LogIn("j22event", a => { me = a; a.Role.money = 5000; a.Role.sp = 20; a.Times[1] = 30; a.EventTimes[1] = 50; });
 			// The login asked for the events on offer; the one running now is picked.
 			Assert.Equal(7, EventPanel.CheckEvent().activityid);
 
@@ -365,10 +443,8 @@ public class LeagueTests : IDisposable
 			Assert.Equal("j22 event", Label(panel, "dituxinxi/huodongming"));
 			Assert.Equal(MapDB.GetMap(1).name, Label(panel, "dituxinxi/mapname"));
 			Assert.True(TestGame.Pump(() => Rows(panel, "sv/grid", "wanjiaming").Contains("j22event")));
-			string[] names = Rows(panel, "sv/grid", "wanjiaming");
-			int mine = Array.IndexOf(names, "j22event");
-			Assert.InRange(Array.IndexOf(names, "j22rival"), 0, mine - 1);
-			Assert.Equal((mine + 1).ToString(), Label(panel, "benzhouzhanji/zuigaopaiming"));
+			Assert.Equal(new[] { "j22rival", "j22event" }, Rows(panel, "sv/grid", "wanjiaming"));
+			Assert.Equal("2", Label(panel, "benzhouzhanji/zuigaopaiming"));
 
 			// Its awards: the first tier's gold.
 			panel.GetComponent<EventPanel>().CheckAward();
@@ -541,13 +617,26 @@ public class LeagueTests : IDisposable
 	}
 
 	/// <summary>The race's game UI as its end finds it (the race's panel, its waiting and tips), shown.</summary>
-	void RaceEnd()
+	GameObject RaceEnd()
 	{
 		GameObject ui = Root("Game_UI");
 		foreach (string name in new[] { "Main_Camera", "Waiting", "Tips", "AlertTips" })
 			TestGame.Child(ui, name);
 		TestGame.Child(ui, "GamePanel").AddComponent<GameMatch>();
 		ui.SetActive(true);
+		return ui;
+	}
+
+	/// <summary>The boss race's result panel (its game UI's bossresultPanel): the boss's picture and line, the result's texts.</summary>
+	static bossResultClick BossResult(GameMatch match)
+	{
+		GameObject panel = TestGame.Child(GameMatch.game_ui, "bossresultPanel");
+		panel.SetActive(false);
+		Add<UISprite>(panel, "img", "JiSu/g1", "JiSu/g2");
+		Add<UILabel>(panel, "bosstxt", "JiSu", "JiSu/txt1", "JiSu/txt2", "JiSu/txt3");
+		bossResultClick result = Add<bossResultClick>(panel, "");
+		result.gameMatch = match;
+		return result;
 	}
 
 	/// <summary>The event's screen: the event and its map, the ranking, the player's record, the awards.</summary>

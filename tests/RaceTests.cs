@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GameServerStandIn;
 using gnet;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -52,10 +53,8 @@ public class RaceTests
 	[Fact]
 	public void DriveARaceToTheFinish()
 	{
-		ReturnFinishMatch award = new ReturnFinishMatch { rate = 3, newrecord = 1 };
-		award.awards[(int)AwardType.Award_Money] = 200;
-		award.awards[(int)AwardType.Award_Exp] = 50;
-		using (RaceHost race = new RaceHost("j14drive", a => a.RaceAward = award))
+		RequestFinishMatch sent;
+		using (RaceHost race = new RaceHost("j14drive"))
 		{
 			GameUser user = Singleton<GameUser>.Instance;
 			int money = user.Money;
@@ -72,24 +71,38 @@ public class RaceTests
 			GameResult result = race.WaitForTheResult();
 
 			// The record the race sent: a win, its time, the player's car.
-			RequestFinishMatch sent = race.Account.Sent.OfType<RequestFinishMatch>().Single();
+			sent = race.Account.Sent.OfType<RequestFinishMatch>().Single();
 			Assert.Equal(1, sent.result);
 			Assert.True(sent.time > 0);
 			MatchRecord record = Newtonsoft.Json.JsonConvert.DeserializeObject<MatchRecord>(StringHelper.Decompress(sent.data));
 			Assert.Equal("j14drive", record.userName);
 			Assert.Equal(user.DisplayVehicle.m_vehicle.id, record.carId);
-			// The result: first place in green, the award, the league's two points, a new record.
+			// The result: first place in green, the track's award (config mapM), the league's two
+			// points, a first time on the track, three stars for the win.
+			JObject track = BaseDB.GetDataById<JObject>(1, MapDB.data);
 			Assert.Equal("[00ff00]j14drive[-]", result.firstName.text);
 			Assert.Matches(@"^00:00:\d{3}$", result.firstTime.text);
 			Assert.Equal("城市赛道", result.mapNameLab.text);
-			Assert.Equal("200", result.goldLab.text);
-			Assert.Equal("+50", result.transform.Find("cheexp/exp").GetComponent<UILabel>().text);
+			Assert.Equal((string)track["money"], result.goldLab.text);
+			Assert.Equal("+" + track["exp"], result.transform.Find("cheexp/exp").GetComponent<UILabel>().text);
 			Assert.Equal("+2", result.tip.Find("jinjifen").GetComponent<UILabel>().text);
 			Assert.True(result.record1.gameObject.activeSelf);
-			Assert.Equal(money + 200, user.Money);
+			Assert.Equal(3, user.starNum);
+			Assert.Equal(money + (int)track["money"] + CardsWon(user, "1"), user.Money);
 			Assert.Equal(3, user.mapStar[1]);
 			Assert.Equal(sent.time, user.GetBestTimeOfMap(1), 3);
 		}
+		// Logged in again, the player has the track's time, which opens the next track, and its stars.
+		GameUser again = TestGame.Enter("j14drive");
+		Assert.Equal(sent.time, again.GetBestTimeOfMap(1), 3);
+		Assert.Equal(3, again.mapStar[1]);
+	}
+
+	/// <summary>What the won cards of a type (FanpaiDB: 1 gold, 7 gems) are worth: the first of the
+	/// cards still to show, one a star.</summary>
+	static int CardsWon(GameUser user, string type)
+	{
+		return user.fanpaiCards.Take(user.starNum).Where(c => FanpaiDB.GetType(c.card_id) == type).Sum(c => int.Parse(FanpaiDB.GetValue(c.card_id)));
 	}
 
 	[Fact]
@@ -153,11 +166,9 @@ public class RaceTests
 	[Fact]
 	public void ResultThenFlipACard()
 	{
-		// Two stars: the first two cards turned are the two won (100 gold, 10 gems).
-		ReturnFinishMatch award = new ReturnFinishMatch { rate = 2 };
-		award.get.AddRange(new[] { 1, 3 });
-		award.left.AddRange(new[] { 2, 1, 3, 1, 3, 1, 3, 1, 3, 1 });
-		using (RaceHost race = new RaceHost("j16cards", a => a.RaceAward = award))
+		// A win: three stars, so the first three cards turned are the three won, drawn from the
+		// config's prizes (jiangchi).
+		using (RaceHost race = new RaceHost("j16cards"))
 		{
 			GameUser user = Singleton<GameUser>.Instance;
 			int money = user.Money;
@@ -168,25 +179,29 @@ public class RaceTests
 			TestGame.Frames(5);
 			race.CrossTheLastLine(wheels);
 			GameResult result = race.WaitForTheResult();
-			Assert.Equal(money + 100, user.Money);
-			Assert.Equal(gem + 10, user.Gem);
+			Assert.Equal(12, user.fanpaiCards.Count);
+			Assert.All(user.fanpaiCards, c => Assert.NotEqual("", FanpaiDB.GetName(c.card_id)));
+			Assert.Equal(money + int.Parse(result.goldLab.text) + CardsWon(user, "1"), user.Money);
+			Assert.Equal(gem + CardsWon(user, "7"), user.Gem);
 
 			result.transform.Find("ok").SendMessage("OnClick");
 			GameObject cards = GameMatch.game_ui.transform.Find("fanpaipanel").gameObject;
 			Assert.True(cards.activeSelf);
 			OnFanpaiInit fanpai = cards.GetComponent<OnFanpaiInit>();
 			TestGame.Frames(2);
-			Assert.Equal(2, fanpai.starNumIn);
+			Assert.Equal(3, fanpai.starNumIn);
 
+			int first = user.fanpaiCards[0].card_id;
 			cards.transform.Find("pai5").SendMessage("OnClick");
-			Assert.Equal("金币", cards.transform.Find("pai5/itemname").GetComponent<UILabel>().text);
-			Assert.Equal("100", cards.transform.Find("pai5/itemnumber").GetComponent<UILabel>().text);
-			Assert.Equal(1, fanpai.starNum);
+			Assert.NotEqual("", cards.transform.Find("pai5/itemname").GetComponent<UILabel>().text);
+			string amount = FanpaiDB.GetType(first) == "1" || FanpaiDB.GetType(first) == "7" ? FanpaiDB.GetValue(first) : "";
+			Assert.Equal(amount, cards.transform.Find("pai5/itemnumber").GetComponent<UILabel>().text);
+			Assert.Equal(2, fanpai.starNum);
 			// A card turns once.
 			cards.transform.Find("pai5").SendMessage("OnClick");
 			Assert.Equal(1, fanpai.cardNum);
 
-			// OK turns the other star's card and then the rest; the second OK leaves the race.
+			// OK turns the other stars' cards and then the rest; the second OK leaves the race.
 			Fanpai_OK ok = cards.transform.Find("ok").GetComponent<Fanpai_OK>();
 			ok.SendMessage("OnClick");
 			Assert.Equal(0, fanpai.starNum);
@@ -216,7 +231,17 @@ public class RaceTests
 			results.SetActive(false);
 			done.moneyLabel = TestGame.Child(panel, "jieguo/money").AddComponent<UILabel>();
 			done.expLabel = TestGame.Child(panel, "jieguo/exp").AddComponent<UILabel>();
+			done.NGUIatlas = TestGame.Child(panel, "jieguo/atlas").AddComponent<UISprite>();
 			done.accsGO = Enumerable.Range(0, 3).Select(i => TestGame.Child(panel, "jieguo/item" + i)).ToArray();
+			foreach (GameObject item in done.accsGO)
+			{
+				TestGame.Child(item, "item").AddComponent<UISprite>();
+				TestGame.Child(item, "lvsebiaoqian").AddComponent<UISprite>();
+				TestGame.Child(item, "itemnumber").AddComponent<UILabel>();
+				TestGame.Child(item, "suipian").AddComponent<UILabel>();
+			}
+			// A blueprint piece's car is drawn from the blueprint screen's atlas.
+			TestGame.Add<UISprite>(GameStart.BlueprintPanel.gameObject, "showItem/pic");
 
 			// The sweep button of a track cleared with three stars opens the sweep screen.
 			host.ShowMaps().transform.Find("sv/grid/1/saodang").SendMessage("OnClick");
@@ -231,7 +256,14 @@ public class RaceTests
 
 			Assert.Equal(new[] { "RequestBuySweepTime", "RequestSweepMatch" }, host.Account.Sent.Select(p => p.GetType().Name).Where(n => n.Contains("Sweep")).ToArray());
 			Assert.Equal(1, host.Account.Sent.OfType<RequestSweepMatch>().Single().mapid);
-			Assert.Equal(30 - RequestSaoDang.sweepGem, user.Gem);
+			// The track's award (config mapM) and a prize a star (jiangchi), shown in the three slots.
+			JObject track = BaseDB.GetDataById<JObject>(1, MapDB.data);
+			Assert.Equal((string)track["money"], done.moneyLabel.text);
+			Assert.Equal((string)track["exp"], done.expLabel.text);
+			Assert.All(done.accsGO, item => Assert.NotEmpty(item.transform.Find("item").GetComponent<UISprite>().spriteName));
+			int gems = done.accsGO.Where(item => item.transform.Find("item").GetComponent<UISprite>().spriteName == ServerCodeDB.GetCodeInfo(1))
+				.Sum(item => int.Parse(item.transform.Find("itemnumber").GetComponent<UILabel>().text));
+			Assert.Equal(30 - RequestSaoDang.sweepGem + gems, user.Gem);
 			Assert.Equal(0, user.sweeptime);
 			Assert.Equal(sp - int.Parse(SystemPropertyDB.getValue(16)), user.GetBasicRole.sp);
 			Assert.Equal("0", panel.transform.Find("saodancishu").GetComponent<UILabel>().text);
@@ -602,7 +634,7 @@ public class RaceHost : IDisposable
 
 	/// <summary>
 	/// Leaves a race still on (as the tips' OK does) or a result still shown, back to the login
-	/// scene; puts back the settings.
+	/// scene; puts back the settings and the cards' prizes.
 	/// </summary>
 	public void Dispose()
 	{
@@ -623,6 +655,8 @@ public class RaceHost : IDisposable
 		}
 		finally
 		{
+			// The prizes still to show on cards, which the cards' OK clears as it leaves.
+			Singleton<GameUser>.Instance.fanpaiCards.Clear();
 			Utils.UrlHead = urlHead;
 			Time.timeScale = timeScale;
 			Restore("GameScene", gameScene);

@@ -52,8 +52,6 @@ namespace GameServerStandIn
 			public int TaskId;
 			public System.Collections.Generic.Dictionary<int, int> MapStars = new System.Collections.Generic.Dictionary<int, int>();
 			public int SweepTimes;
-			/// <summary>What a finished race earns (awards, stars, record, cards), as a test sets it; null gets the plain reply.</summary>
-			public ReturnFinishMatch RaceAward;
 			/// <summary>Every protocol the player's client sent after logging in, in order.</summary>
 			public ConcurrentQueue<Protocol> Sent = new ConcurrentQueue<Protocol>();
 			/// <summary>Days logged on in a row: when set, the login is followed by NotifyLogonAwards.</summary>
@@ -306,7 +304,7 @@ namespace GameServerStandIn
 							Send(new Q_ReturnQuests(account.Quests));
 					}
 					else
-						Send(new ReturnVehicleInfo { info = account.Garage, item = account.Items, gift = account.Gifts });
+						Send(new ReturnVehicleInfo { info = account.Garage, item = account.Items, gift = account.Gifts, stat = account.Stats });
 				}
 				else if (server.Social(account, p) is Protocol social)
 				{
@@ -492,21 +490,14 @@ namespace GameServerStandIn
 				{
 					Send(new ReturnUserMatchRate(account.MapStars, account.SweepTimes));
 				}
-				else if (p is RequestFinishMatch && ((RequestFinishMatch)p).result != 0 && account.RaceAward != null)
-				{
-					ReturnFinishMatch r = (ReturnFinishMatch)account.RaceAward.Clone();
-					r.mid = ((RequestFinishMatch)p).mid;
-					r.result = Success;
-					Send(r);
-				}
 				else if (server.Shop(account, p, Now()) is Protocol bought)
 				{
 					// The shop's requests (Shop.cs): what a purchase costs and what it gives.
 					Send(bought);
 				}
-				else if (server.Ranking(account, p) is Protocol ranked)
+				else if (server.Ranking(account, p, Now()) is Protocol ranked)
 				{
-					// The rankings, the boss and the event races (Ranking.cs).
+					// The races, the rankings, the boss and the event races (Ranking.cs).
 					Send(ranked);
 				}
 				else
