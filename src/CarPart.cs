@@ -5,21 +5,21 @@
 /// </summary>
 public class CarPart : Model
 {
-    public int id;
-    public string name;
-    public int partType;
-    public uint imgAsset;
-    public uint assetType;
-    public string partAsset;
-    public float acceleration;
-    public float topSpeed;
-    public float curveStability;
-    public float linearStability;
-    public float slopeStability;
-    public float mass;
-    public float spendCP;
-    public float maxCP;
-    public float maxPower;
-    public float spendPower;
-    public float maxEndure;
+	public int id;
+	public string name;
+	public int partType;
+	public uint imgAsset;
+	public uint assetType;
+	public string partAsset;
+	public float acceleration;
+	public float topSpeed;
+	public float curveStability;
+	public float linearStability;
+	public float slopeStability;
+	public float mass;
+	public float spendCP;
+	public float maxCP;
+	public float maxPower;
+	public float spendPower;
+	public float maxEndure;
 }

@@ -31,12 +31,10 @@ public class PrefabDB
             {
                 continue;
             }
-            foreach (Object asset in bundle.LoadAll(typeof(T)))
+            Object asset = bundle.Load(name, typeof(T));
+            if (asset != null)
             {
-                if (asset != null && asset.name == name)
-                {
-                    return Object.Instantiate(asset) as T;
-                }
+                return Object.Instantiate(asset) as T;
             }
         }
         return null;

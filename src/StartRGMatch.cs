@@ -48,7 +48,7 @@ public class StartRGMatch : MonoBehaviour {
 
 	public void toGamestart ()
 	{
-		// mapid is not set here: ReturnGetResourceInfo sets it each time the resource tab asks.
+		// mapid is never set here, so lastMapid gets whatever the request already holds.
 		rsrm.flag = (short)rgmt.matchtype;
 		rsrm.mid = Singleton<GameUser>.Instance.MatchID(0);
 		rsrm.vid = Singleton<GameUser>.Instance.m_currentDisplayVehicle.m_aid;

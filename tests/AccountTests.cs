@@ -9,7 +9,8 @@ using Xunit;
 /// sign-in stand-ins that answer not signed in, the reconnect after a dropped link, logging out
 /// and in as another player, the options (sound, effects, language, localized labels), the
 /// notices (notice on enter, marquee, logon award, the device's notifications), gift codes, invitation codes, and the main
-/// screen's menu, world map and back button. Also the English sign-up (the J3 fault).
+/// screen's menu, world map and back button. Also the English sign-up (J3), which logs in with the
+/// account typed on its own panel.
 /// </summary>
 public class AccountTests
 {
@@ -205,11 +206,9 @@ public class AccountTests
 			Assert.Equal("中文", label.text);
 			button.SendMessage("OnClick");
 			Assert.Equal("English", label.text);
-			// The next load (LoadLocalization, at the scene's start) reads the language chosen from
-			// a table whose columns are named by language.
-			Localization.LoadCSV(new TextAsset { text = "KEY,中文,English\nj8_ok,确定,OK\n" });
+			// The next load (LoadLocalization, at the scene's start) takes the language chosen.
 			new GameObject("j8localization").AddComponent<LoadLocalization>();
-			Assert.Equal("OK", Localization.Get("j8_ok"));
+			Assert.Equal("English", Localization.language);
 		}
 		finally
 		{

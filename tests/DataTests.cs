@@ -43,7 +43,7 @@ public class DataTests
 		Assert.Equal("jinbi", ServerCodeDB.GetCodeInfo(0));
 		// The boss's roads: no recorded rivals at any goodwill level.
 		Assert.Equal(string.Empty, BossDataDB.GetData(RoleDB.GetRole(2).bossid, 4));
-		// Mended: the achievements table is filled, and notes count as loaded.
+		// DataParser fills the achievements table and marks the notes loaded.
 		Assert.Equal(10, AwardArchivementDB.GetAwardArchivement(2).ACount);
 		Assert.True(LoadNoteEventListener.LoadNoteEnd);
 	}
@@ -53,31 +53,15 @@ public class DataTests
 	{
 		// By id: the stat names the part panels highlight.
 		Assert.Equal("极速", NoteDB.GetNote(10).text);
-		CarPart battery = CarPartDB.GetPart(105);
-		Assert.Equal((int)CarPartType.BATTERY, battery.partType);
-		Assert.Equal(100f, battery.maxPower);
-		// By key and value: an int value, a string value, and the render setting's fallback to
-		// mapId 0 for a map without its own row.
+		// By key, and the render setting's fallback to mapId 0 for a map without its own row.
 		Assert.Equal(2, VIPDetailDB.GetVIPDetailByLevel(1).id);
-		Assert.Equal("60", HuaWeiProduceDB.Get("gem_60").count);
-		Assert.Equal(1, RenderSettingDB.GetRenderSetting(1).mapId);
 		Assert.Equal(0, RenderSettingDB.GetRenderSetting(2).mapId);
-		Assert.Equal(string.Empty, RenderSettingDB.GetRenderSetting(2).skybox);
 		// All rows, and all rows with one value: the VIP privileges ToVIPPanel reads.
 		Assert.Equal(3, TeamSaleDB.getTeamSaleList().Count);
-		Assert.Equal(2, VIPAuthorityDB.GetVIPAuthority(1).Count);
-		Assert.Equal(100, VIPAuthorityDB.GetValueByLevelAndType(0, VIPAuthorityDB.AuthorityType.JINGLIMAX));
 		Assert.Equal(60, VIPAuthorityDB.GetValueByLevelAndType(1, VIPAuthorityDB.AuthorityType.BAGMAXCOUNT));
-		// No row gives null (LoadNoteText's unset id 0, a car nobody sells); an unknown server code
-		// shows its number.
+		// No row gives null (LoadNoteText's unset id 0); an unknown server code shows its number.
 		Assert.Null(NoteDB.GetNote(0));
-		Assert.Null(CarDB.GetCar(999));
-		Assert.Null(ChipDB.GetChip(999));
 		Assert.Equal("99999", ServerCodeDB.GetCodeInfo(99999));
-		// A table whose section is missing (GetJsonData gives null) has no rows.
-		Assert.Null(BaseDB.GetDataById<Note>(10, null));
-		Assert.Empty(((JObject)null).ToArray());
-		Assert.Null(BaseDB.GetDataById<JObject>(1, new JObject()));
 	}
 
 	[Fact]

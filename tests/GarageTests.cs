@@ -307,15 +307,16 @@ public class GarageTests : IDisposable
 	[Fact]
 	public void J29ExchangeFivePiecesForAnother()
 	{
-		GameUser user = LogIn("j29exchange", a => a.Items.designs[301] = 5);
+		GameUser user = LogIn("j29exchange", a => a.Items.designs[301] = 10);
+		Engine.prefabs["duihuanitem"] = DuihuanMenuItemWidgets;
 		DuihuanModule module = DuihuanWidgets();
 		Assert.True(module.tips.activeSelf);
 
-		// The menu's entry for the five pieces (as the menu builds it from its prefab).
-		DuihuanMenuItem item = DuihuanMenuItemWidgets();
-		item.Show(301, 5);
+		// Shown, the menu lists the pieces there are five or more of, an entry from its prefab each.
+		module.duihuanGrid.gameObject.SetActive(true);
+		DuihuanMenuItem item = MenuEntry(module);
 		Assert.Equal("疾风", item.labName.text);
-		Assert.Equal("5", item.labNum.text);
+		Assert.Equal("10", item.labNum.text);
 
 		// Chosen, it lists its blueprint's pieces: it can't become itself, but can the other.
 		item.OnClick();
@@ -327,7 +328,7 @@ public class GarageTests : IDisposable
 		Assert.Equal(303, other.PieceId);
 		Assert.False(other.lockGO.activeSelf);
 		Assert.False(xuanze.Find("2").gameObject.activeSelf);
-		Assert.Equal("5", module.piecesView.transform.Find("1").GetComponent<SuipianShowItem>().labNum.text);
+		Assert.Equal("10", module.piecesView.transform.Find("1").GetComponent<SuipianShowItem>().labNum.text);
 
 		// Nothing picked: the player is told to pick one.
 		module.btnDuihuan.SendMessage("OnClick");
@@ -337,10 +338,21 @@ public class GarageTests : IDisposable
 		Assert.Equal(ServerCodeDB.GetCodeInfo(81), TestGame.Tip);
 		Confirm();
 		Assert.True(TestGame.Pump(() => user.m_item.designs.ContainsKey(303)), "tip: " + TestGame.Tip);
-		Assert.Equal(0, user.m_item.designs[301]);
+		Assert.Equal(5, user.m_item.designs[301]);
 		Assert.Equal(1, user.m_item.designs[303]);
-		Assert.False(module.tips.activeSelf);
+		// The menu is made anew from what is left, and the choice is cleared.
+		Assert.Equal("5", MenuEntry(module).labNum.text);
 		Assert.False(xuanze.Find("1").gameObject.activeSelf);
+		Assert.False(MainStart.loadPanel.gameObject.activeSelf);
+	}
+
+	/// <summary>The one entry of the exchange menu, once the entries it replaced are gone.</summary>
+	static DuihuanMenuItem MenuEntry(DuihuanModule module)
+	{
+		TestGame.Frames(1);
+		Transform grid = module.duihuanGrid.grid.transform;
+		Assert.Equal(1, grid.childCount);
+		return grid.GetChild(0).GetComponent<DuihuanMenuItem>();
 	}
 
 	[Fact]
@@ -354,11 +366,14 @@ public class GarageTests : IDisposable
 		Assert.True(view.grid_part.transform.Find("402/tips").gameObject.activeSelf);
 		Assert.Equal("齿轮图纸", Label(view.grid_part.gameObject, "402/name"));
 		Assert.False(view.grid_car.transform.Find("401/tips").gameObject.activeSelf);
-		GameObject pieces = GameStart.BlueprintPanel.transform.Find("Pieces").gameObject;
-		pieces.GetComponent<PiecesView>().setPiecesView(BlueprintDB.GetBlueprint(402));
-		Assert.Equal("2/2", Label(pieces, "1/count"));
-		Assert.Equal("齿轮碎片", Label(pieces, "1/suipian"));
-		Assert.False(pieces.transform.Find("2").gameObject.activeSelf);
+		// Chosen, it shows its pieces, the part's model (blank, as its art is not here) and its stats.
+		view.grid_part.transform.Find("402").GetComponent<BlueprintItemOnClick>().OnClick();
+		GameObject panel = GameStart.BlueprintPanel.gameObject;
+		Assert.Equal("2/2", Label(panel, "Pieces/1/count"));
+		Assert.Equal("齿轮碎片", Label(panel, "Pieces/1/suipian"));
+		Assert.False(panel.transform.Find("Pieces/2").gameObject.activeSelf);
+		Assert.NotNull(panel.transform.Find("showItem/part/aaasssddd"));
+		Assert.Equal("CP:2", Label(panel, "Preperty/cp"));
 
 		// The first-charge rewards (system properties 34 to 36): gold, gems and a part.
 		GameObject shouchong = Root("shouchong");
@@ -696,8 +711,8 @@ public class GarageTests : IDisposable
 		return module;
 	}
 
-	/// <summary>An entry of the exchange menu, as the menu's prefab holds it.</summary>
-	DuihuanMenuItem DuihuanMenuItemWidgets()
+	/// <summary>The exchange menu's prefab: an entry, with what DuihuanMenuItem shows.</summary>
+	static GameObject DuihuanMenuItemWidgets()
 	{
 		GameObject go = Root("duihuanitem");
 		DuihuanMenuItem item = go.AddComponent<DuihuanMenuItem>();
@@ -706,7 +721,7 @@ public class GarageTests : IDisposable
 		item.labSuipianType = Add<UILabel>(go, "type");
 		item.qualityBiaoqian = Add<UISprite>(go, "quality");
 		item.toggle = Add<UIToggle>(go, "");
-		return item;
+		return go;
 	}
 
 	/// <summary>A first-charge reward's sprite with what ShouChongView fills in.</summary>

@@ -581,10 +581,14 @@ public class RaceHost : IDisposable
 		piece.AddComponent<RoadProperty>().type = RoadType.Liner;
 	}
 
-	/// <summary>The racing car's body, under the player's car: wheels, pulleys, the effects' holders.</summary>
+	/// <summary>
+	/// The racing car's body (the chassis the game loaded, blank as its art is not here; else a child
+	/// of the player's car): wheels, pulleys, the effects' holders.
+	/// </summary>
 	public static void BuildCar(VehicleModel car)
 	{
-		GameObject body = TestGame.Child(car.m_holder, "body");
+		Transform holder = car.m_holder.transform;
+		GameObject body = holder.childCount > 0 ? holder.GetChild(0).gameObject : TestGame.Child(car.m_holder, "body");
 		body.AddComponent<Rigidbody>();
 		foreach (string w in new[] { "FL", "FR", "BL", "BR" })
 		{

@@ -14,8 +14,5 @@ namespace GNET.Common
 	/// </summary>
 	public class MarshalException : System.Exception
 	{
-		public MarshalException()
-		{
-		}
 	}
 }

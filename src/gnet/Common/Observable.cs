@@ -14,10 +14,6 @@ namespace GNET.Common
 		public bool changed;
 		readonly List<Observer> observers = new List<Observer>();
 		
-		public Observable()
-		{
-		}
-		
 		public void addObserver(Observer o)
 		{
 			lock (observers)

@@ -30,9 +30,4 @@ public class BetterList<T>
 	{
 		Array.Sort(buffer, 0, size, Comparer<T>.Create(comparer));
 	}
-
-	public IEnumerator<T> GetEnumerator()
-	{
-		for (int i = 0; i < size; ++i) yield return buffer[i];
-	}
 }

@@ -5,16 +5,6 @@ using UnityEngine;
 public static class NGUITools
 {
 	/// <summary>
-	/// A new empty object under the parent, on the parent's layer, at the parent's origin.
-	/// </summary>
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		Attach(parent, go);
-		return go;
-	}
-
-	/// <summary>
 	/// A copy of the prefab under the parent, on the parent's layer, at the parent's origin.
 	/// </summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)

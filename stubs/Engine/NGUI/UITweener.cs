@@ -47,16 +47,6 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	public void PlayForward()
-	{
-		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
 	/// <summary>
 	/// Back to the start of the current direction (0 forward, 1 back), applied at once.
 	/// </summary>

@@ -1,6 +1,6 @@
 // Stand-in for OpenIAB's OpenIABEventManager (namespace OnePF): the billing events the game
 // subscribes, in the string-taking form MainStart uses. The OpenIAB stand-in raises only the
-// unpaid answers; the Raise methods are public so a test's own call may raise any event.
+// unpaid answers; the Raise methods are public so a test's own call may raise a paid one.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,12 +42,6 @@ namespace OnePF
 				pending.Dequeue()();
 		}
 
-		public static void RaiseBillingSupported()
-		{
-			if (billingSupportedEvent != null)
-				billingSupportedEvent();
-		}
-
 		public static void RaiseBillingNotSupported(string error)
 		{
 			if (billingNotSupportedEvent != null)
@@ -58,18 +52,6 @@ namespace OnePF
 		{
 			if (queryInventorySucceededEvent != null)
 				queryInventorySucceededEvent(inventory);
-		}
-
-		public static void RaiseQueryInventoryFailed(string error)
-		{
-			if (queryInventoryFailedEvent != null)
-				queryInventoryFailedEvent(error);
-		}
-
-		public static void RaisePurchaseSucceeded(string json)
-		{
-			if (purchaseSucceededEvent != null)
-				purchaseSucceededEvent(json);
 		}
 
 		public static void RaisePurchaseFailed(string error)

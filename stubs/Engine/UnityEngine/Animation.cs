@@ -47,21 +47,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in m_States.Values)
-				{
-					if (s.enabled)
-					{
-						return true;
-					}
-				}
-				return false;
-			}
-		}
-
 		public bool Play()
 		{
 			return m_Clip != null && Play(m_Clip.name);

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Application, AsyncOperation, RuntimePlatform, PlayerPrefs (a JSON file under
-// persistentDataPath), Resources and AssetBundle (no assets exist here: Load answers null, bundles are empty).
-// Levels have no content: loading one destroys the roots not kept by DontDestroyOnLoad (unless additive).
+// persistentDataPath), Resources and AssetBundle (no art exists here: an asset loads as a blank placeholder,
+// a prefab as the host hands it in through Engine.prefabs). A level holds what the host hands in through
+// Engine.levels: loading one destroys the roots not kept by DontDestroyOnLoad (unless additive).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,12 +21,9 @@ namespace UnityEngine
 	public static class Application
 	{
 		static List<AsyncOperation> s_Loads = new List<AsyncOperation>();
-		static string s_LoadedLevelName = "";
 
 		public static string dataPath { get { return Folder("Data"); } }
 		public static string persistentDataPath { get { return Folder("Persistent"); } }
-		public static string temporaryCachePath { get { return Folder("Cache"); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
 		static string Folder(string name)
 		{
@@ -35,9 +33,7 @@ namespace UnityEngine
 		}
 
 		public static RuntimePlatform platform { get { return Engine.platform; } }
-		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string loadedLevelName { get { return s_LoadedLevelName; } }
 
 		/// <summary>The addresses the game asked the system browser to open, in order (no browser here).</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
@@ -54,32 +50,23 @@ namespace UnityEngine
 			PlayerPrefs.Save();
 		}
 
-		public static void LoadLevel(string name)
-		{
-			Queue(name, false, 0);
-		}
-
-		public static void LoadLevelAdditive(string name)
-		{
-			Queue(name, true, 0);
-		}
-
 		public static AsyncOperation LoadLevelAsync(string levelName)
 		{
-			return Queue(levelName, false, 3);
+			return Queue(levelName, false);
 		}
 
 		public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
 		{
-			return Queue(levelName, true, 3);
+			return Queue(levelName, true);
 		}
 
-		static AsyncOperation Queue(string name, bool additive, int frames)
+		// A level loads over three frames.
+		static AsyncOperation Queue(string name, bool additive)
 		{
 			AsyncOperation op = new AsyncOperation();
 			op.m_Level = name;
 			op.m_Additive = additive;
-			op.m_FramesLeft = frames;
+			op.m_FramesLeft = 3;
 			s_Loads.Add(op);
 			return op;
 		}
@@ -105,7 +92,6 @@ namespace UnityEngine
 							Engine.DestroyNow(go);
 						}
 					}
-					s_LoadedLevelName = op.m_Level;
 				}
 				Action content;
 				if (Engine.levels.TryGetValue(op.m_Level, out content))
@@ -115,12 +101,6 @@ namespace UnityEngine
 				op.m_Progress = 1f;
 				op.m_IsDone = true;
 			}
-		}
-
-		internal static void ResetLevels()
-		{
-			s_Loads.Clear();
-			s_LoadedLevelName = "";
 		}
 	}
 
@@ -141,7 +121,6 @@ namespace UnityEngine
 		class Store
 		{
 			public Dictionary<string, int> ints = new Dictionary<string, int>();
-			public Dictionary<string, float> floats = new Dictionary<string, float>();
 			public Dictionary<string, string> strings = new Dictionary<string, string>();
 		}
 
@@ -171,38 +150,26 @@ namespace UnityEngine
 		static void Remove(string key)
 		{
 			Data.ints.Remove(key);
-			Data.floats.Remove(key);
 			Data.strings.Remove(key);
 			s_Dirty = true;
 		}
 
 		public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; }
-		public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; }
 		public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value; }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return Data.ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { float v; return Data.floats.TryGetValue(key, out v) ? v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Data.strings.TryGetValue(key, out v) ? v : defaultValue; }
 
 		public static bool HasKey(string key)
 		{
-			return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
+			return Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key);
 		}
 
 		public static void DeleteKey(string key)
 		{
 			Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Data.ints.Clear();
-			Data.floats.Clear();
-			Data.strings.Clear();
-			Save();
 		}
 
 		public static void Save()
@@ -222,24 +189,34 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// No art ships with the game here: every load gives a blank placeholder of the type asked
-		// for, an asset outside the scene (a prefab is a GameObject with no content).
 		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
+		// A prefab the host handed in is built anew; anything else is a blank placeholder.
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			Type t = systemTypeInstance;
+			Func<GameObject> prefab;
+			if (systemTypeInstance == typeof(GameObject) && Engine.prefabs.TryGetValue(path, out prefab))
+			{
+				return prefab();
+			}
+			return Placeholder(path, systemTypeInstance);
+		}
+
+		// Missing art: a blank asset of the type asked for, outside the scene (a prefab is a GameObject
+		// with no content).
+		internal static Object Placeholder(string name, Type t)
+		{
 			if (t == typeof(GameObject) || t == typeof(Object))
 			{
-				return new GameObject(path, true);
+				return new GameObject(name, true);
 			}
 			if (typeof(Component).IsAssignableFrom(t))
 			{
-				return new GameObject(path, true).AddComponent(t);
+				return new GameObject(name, true).AddComponent(t);
 			}
 			Object o = t == typeof(Material) ? new Material(null) : (Object)Activator.CreateInstance(t, true);
-			o.name = path;
+			o.name = name;
 			return o;
 		}
 
@@ -252,11 +229,12 @@ namespace UnityEngine
 		}
 	}
 
+	// A downloaded bundle: its art is not here, so each asset asked for by name is a blank placeholder,
+	// and it lists none.
 	public sealed class AssetBundle : Object
 	{
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return null; }
-		public Object Load(string name, Type type) { return null; }
+		public Object Load(string name, Type type) { return Resources.Placeholder(name, type); }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { Engine.DestroyNow(this); }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's script attributes: RequireComponent (AddComponent adds the required ones),
-// SerializeField (Instantiate copies the field), the editor-only ones (nothing here) and UnityException.
+// Stand-in for Unity's script attributes: RequireComponent (AddComponent adds the required ones), the
+// editor-only ones (nothing here) and UnityException.
 using System;
 
 namespace UnityEngine
@@ -12,18 +12,7 @@ namespace UnityEngine
 		internal Type m_Type2;
 
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute
-	{
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -40,7 +29,6 @@ namespace UnityEngine
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
 }

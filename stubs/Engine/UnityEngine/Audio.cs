@@ -22,7 +22,6 @@ namespace UnityEngine
 		public void Play() { m_Playing = true; }
 		public void Pause() { m_Playing = false; }
 		public void Stop() { m_Playing = false; }
-		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 

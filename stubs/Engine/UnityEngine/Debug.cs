@@ -30,11 +30,6 @@ namespace UnityEngine
 			Console.Error.WriteLine("Error: " + message);
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
 		public static void LogException(Exception exception)
 		{
 			Console.Error.WriteLine(exception);
@@ -72,16 +67,6 @@ namespace UnityEngine
 			s_DeltaTime = step * s_TimeScale;
 			s_Time += s_DeltaTime;
 			s_Realtime += step;
-		}
-
-		internal static void ResetTime()
-		{
-			s_DeltaTime = 0f;
-			s_Time = 0f;
-			s_Realtime = 0f;
-			s_FrameCount = 0;
-			s_TimeScale = 1f;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 }

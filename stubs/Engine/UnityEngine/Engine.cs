@@ -1,7 +1,7 @@
 // Stand-in for the Unity player loop. Not a Unity type: the one static frame loop a host calls, and
-// the content the host gives a level (Engine.levels).
+// the content the host gives a level (Engine.levels) and the prefabs it hands in (Engine.prefabs).
 // Engine.Step() runs one frame (Time, Awake/Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate,
-// end-of-frame coroutines, destroys, level loads); Engine.Reset() empties the scene between tests.
+// end-of-frame coroutines, destroys, level loads).
 // Everything runs on the thread that calls Step.
 using System;
 using System.Collections;
@@ -28,6 +28,10 @@ namespace UnityEngine
 		// What a level holds: the host adds a level's objects here, by level name, as Unity would
 		// load them from the scene file (scenes are not written; a level without one loads empty).
 		public static Dictionary<string, Action> levels = new Dictionary<string, Action>();
+
+		// The prefabs the game loads by name (Resources.Load): the host hands in a builder of each one's
+		// objects, as it hands in levels (prefabs are not written either; one not handed in loads blank).
+		public static Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
 
 		// ---- scene state ----
 
@@ -67,24 +71,6 @@ namespace UnityEngine
 			RunDestroys();
 			Application.RunLevelLoads();
 			PlayerPrefs.SaveIfDirty();
-		}
-
-		// Destroys every object (DontDestroyOnLoad ones too), drops pending work and sets Time back to 0.
-		public static void Reset()
-		{
-			foreach (Transform t in s_Roots.ToArray())
-			{
-				DestroyNow(t.m_GameObject);
-			}
-			s_Roots.Clear();
-			s_Behaviours.Clear();
-			s_PendingStart.Clear();
-			s_Coroutines.Clear();
-			s_Invokes.Clear();
-			s_Destroys.Clear();
-			s_FixedTime = 0f;
-			Time.ResetTime();
-			Application.ResetLevels();
 		}
 
 		static void RunStarts()
@@ -259,13 +245,6 @@ namespace UnityEngine
 			{
 				Collect(t, list);
 			}
-			return list;
-		}
-
-		internal static List<GameObject> AllObjectsUnder(GameObject go)
-		{
-			List<GameObject> list = new List<GameObject>();
-			Collect(go.m_Transform, list);
 			return list;
 		}
 
@@ -510,7 +489,7 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original)
 		{
 			GameObject srcRoot = original as GameObject;
 			if ((object)srcRoot == null && original is Component)
@@ -532,8 +511,8 @@ namespace UnityEngine
 				}
 			}
 			Transform t = copy.m_Transform;
-			t.localPosition = position ?? srcRoot.m_Transform.position;
-			t.localRotation = rotation ?? srcRoot.m_Transform.rotation;
+			t.localPosition = srcRoot.m_Transform.position;
+			t.localRotation = srcRoot.m_Transform.rotation;
 			t.localScale = srcRoot.m_Transform.localScale;
 			s_Roots.Add(t);
 			RefreshActive(copy);
@@ -580,7 +559,7 @@ namespace UnityEngine
 			return dst;
 		}
 
-		// Game scripts: public and [SerializeField] fields, as Unity serializes them. Scripts of the stand-ins
+		// Game scripts: public fields, as Unity serializes them. Scripts of the stand-ins
 		// (NGUI...): private fields too, as their real ones are serialized. Engine components: every field.
 		static void CopyFields(Object src, Object dst, Dictionary<Object, Object> map)
 		{
@@ -606,7 +585,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f, bool anyAccess)
 		{
-			return (anyAccess || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false);
+			return (anyAccess || f.IsPublic) && !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map, out bool ok)
@@ -690,7 +669,6 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co.m_Owner = owner;
-			co.m_Routine = routine;
 			co.m_MethodName = methodName;
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
@@ -813,11 +791,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(e => (object)e.owner == owner && (name == null || e.name == name));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string name)
-		{
-			return s_Invokes.Exists(e => (object)e.owner == owner && (name == null || e.name == name));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in s_Invokes.ToArray())
@@ -845,7 +818,7 @@ namespace UnityEngine
 		}
 	}
 
-	// SendMessage, BroadcastMessage and SendMessageUpwards: by name, on the active objects' scripts.
+	// SendMessage: by name, on the active object's scripts.
 	static class Messages
 	{
 		static bool Deliver(GameObject go, string methodName, object value, bool hasValue)
@@ -892,26 +865,6 @@ namespace UnityEngine
 		internal static void Send(GameObject go, string methodName, object value, bool hasValue, SendMessageOptions options)
 		{
 			bool received = Deliver(go, methodName, value, hasValue);
-			NoReceiver(received || !go.activeInHierarchy, methodName, options);
-		}
-
-		internal static void Broadcast(GameObject go, string methodName, object value, bool hasValue, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (GameObject g in Engine.AllObjectsUnder(go))
-			{
-				received |= Deliver(g, methodName, value, hasValue);
-			}
-			NoReceiver(received || !go.activeInHierarchy, methodName, options);
-		}
-
-		internal static void Upwards(GameObject go, string methodName, object value, bool hasValue, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = go.m_Transform; (object)t != null; t = t.m_Parent)
-			{
-				received |= Deliver(t.m_GameObject, methodName, value, hasValue);
-			}
 			NoReceiver(received || !go.activeInHierarchy, methodName, options);
 		}
 	}

@@ -15,20 +15,8 @@ namespace UnityEngine
 		internal bool m_DontDestroyOnLoad;
 		string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
-		}
-
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		// A clone starts unregistered and silent until its whole tree is built.
@@ -93,13 +81,7 @@ namespace UnityEngine
 		}
 
 		// Shortcut properties of Unity 4.
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		public Component AddComponent(Type componentType)
 		{
@@ -147,18 +129,6 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (c.GetType().Name == type || c.GetType().FullName == type)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public Component[] GetComponents(Type type)
 		{
 			List<Component> list = new List<Component>();
@@ -175,11 +145,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>()
 		{
 			return Engine.Cast<T>(GetComponents(typeof(T)));
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
 		}
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -207,16 +172,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>()
 		{
 			return (T)(object)GetComponentInChildren(typeof(T), false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
 		}
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -249,27 +204,6 @@ namespace UnityEngine
 			return Engine.Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
 		}
 
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-			{
-				if (t.m_GameObject.activeInHierarchy)
-				{
-					Component c = t.m_GameObject.GetComponent(type);
-					if ((object)c != null)
-					{
-						return c;
-					}
-				}
-			}
-			return null;
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			return (T)(object)GetComponentInParent(typeof(T));
-		}
-
 		public void SendMessage(string methodName)
 		{
 			Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
@@ -283,51 +217,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			Messages.Send(this, methodName, value, true, options);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			Messages.Send(this, methodName, null, false, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			Messages.Broadcast(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			Messages.Broadcast(this, methodName, parameter, true, options);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			Messages.Broadcast(this, methodName, null, false, options);
-		}
-
-		public void SendMessageUpwards(string methodName)
-		{
-			Messages.Upwards(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			Messages.Upwards(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			Messages.Upwards(this, methodName, value, true, options);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			Messages.Upwards(this, methodName, null, false, options);
 		}
 
 		// Unity: a name without '/' matches any active object; "A/B" is a path from any active object named A;
@@ -373,19 +262,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.AllObjects())
-			{
-				if (go.m_Tag == tag && go.activeInHierarchy)
-				{
-					list.Add(go);
-				}
-			}
-			return list.ToArray();
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
 	}
 
 	public static class GUILayout

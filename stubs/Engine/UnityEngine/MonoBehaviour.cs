@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.MonoBehaviour and its coroutine/yield types: StartCoroutine/StopCoroutine,
-// Invoke/InvokeRepeating. The lifecycle calls (Awake, OnEnable, Start, Update...) are made by Engine.
+// InvokeRepeating/CancelInvoke. The lifecycle calls (Awake, OnEnable, Start, Update...) are made by Engine.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -45,49 +45,14 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, c => c.m_MethodName == methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, c => c.m_Routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Engine.StopCoroutines(this, c => c == routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, c => true);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Engine.AddInvoke(this, methodName, time, -1f);
-		}
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Engine.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Engine.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
 		}
 	}
 
@@ -109,15 +74,10 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	// A running coroutine; yield it to wait for its end.
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Routine;
 		internal string m_MethodName;
 		internal System.Collections.Generic.Stack<IEnumerator> m_Stack = new System.Collections.Generic.Stack<IEnumerator>();
 		internal object m_Wait;

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Object: names, ids, the destroyed-object == null rule, Destroy (at frame end),
-// DestroyImmediate, Instantiate (a copy of the object tree), DontDestroyOnLoad, FindObjectOfType(s).
+// DestroyImmediate, Instantiate (a copy of the object tree), DontDestroyOnLoad, FindObjectsOfType.
 using System;
 using System.Collections.Generic;
 
@@ -16,11 +16,6 @@ namespace UnityEngine
 		{
 			get { return m_Name; }
 			set { m_Name = value; }
-		}
-
-		public int GetInstanceID()
-		{
-			return m_InstanceID;
 		}
 
 		static bool IsNull(Object o)
@@ -87,11 +82,6 @@ namespace UnityEngine
 			Destroy(obj, 0f);
 		}
 
-		public static void DestroyObject(Object obj, float t)
-		{
-			Destroy(obj, t);
-		}
-
 		public static void DestroyImmediate(Object obj)
 		{
 			DestroyImmediate(obj, false);
@@ -120,22 +110,11 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			CheckNullArgument(original);
-			return Engine.Clone(original, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			CheckNullArgument(original);
-			return Engine.Clone(original, position, rotation);
-		}
-
-		static void CheckNullArgument(Object original)
-		{
 			if (IsNull(original))
 			{
 				throw new ArgumentException("The thing you want to instantiate is null.");
 			}
+			return Engine.Clone(original);
 		}
 
 		// Assets and other non-scene objects are copied field by field.
@@ -144,15 +123,6 @@ namespace UnityEngine
 			Object copy = (Object)MemberwiseClone();
 			copy.m_InstanceID = ++s_NextId;
 			return copy;
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (Object o in Engine.FindActive(type))
-			{
-				return o;
-			}
-			return null;
 		}
 
 		public static Object[] FindObjectsOfType(Type type)
@@ -164,11 +134,6 @@ namespace UnityEngine
 				result.SetValue(list[i], i);
 			}
 			return (Object[])result;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object

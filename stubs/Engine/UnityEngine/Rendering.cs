@@ -64,7 +64,6 @@ namespace UnityEngine
 	{
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
-		public Texture mainTexture { get; set; }
 		public Vector2 mainTextureOffset { get; set; }
 
 		public Material(Shader shader)

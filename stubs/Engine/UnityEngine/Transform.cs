@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Transform: the scene tree (parent, ordered children, Find by path, siblings)
+// Stand-in for UnityEngine.Transform: the scene tree (parent, ordered children, Find by path)
 // and local/world position, rotation and scale with Unity's math.
 using System;
 using System.Collections;
@@ -83,7 +83,6 @@ namespace UnityEngine
 		}
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
@@ -99,12 +98,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-
-
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -122,11 +116,6 @@ namespace UnityEngine
 		{
 			get { return m_Parent; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
 		}
 
 		public void SetParent(Transform parent, bool worldPositionStays)
@@ -214,33 +203,6 @@ namespace UnityEngine
 		public Transform FindChild(string name)
 		{
 			return Find(name);
-		}
-
-		List<Transform> Siblings()
-		{
-			return (object)m_Parent == null ? Engine.s_Roots : m_Parent.m_Children;
-		}
-
-		public int GetSiblingIndex()
-		{
-			return Siblings().IndexOf(this);
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			List<Transform> list = Siblings();
-			list.Remove(this);
-			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			SetSiblingIndex(int.MaxValue);
 		}
 
 		public IEnumerator GetEnumerator()

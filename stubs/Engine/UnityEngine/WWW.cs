@@ -75,7 +75,6 @@ namespace UnityEngine
 		public bool isDone { get { return m_IsDone; } }
 		public float progress { get { return m_IsDone ? 1f : 0f; } }
 		public string error { get { return m_IsDone ? m_Error : null; } }
-		public byte[] bytes { get { return m_IsDone && m_Bytes != null ? m_Bytes : new byte[0]; } }
 
 		public string text
 		{
@@ -93,7 +92,6 @@ namespace UnityEngine
 		public Texture2D texture { get { return new Texture2D(8, 8); } }
 		public AudioClip audioClip { get { return GetAudioClip(true); } }
 		public AudioClip GetAudioClip(bool threeD) { return new AudioClip(); }
-		public AudioClip GetAudioClip(bool threeD, bool stream) { return new AudioClip(); }
 		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle()) : null; } }
 		AssetBundle bundle;
 
