@@ -28,11 +28,6 @@ namespace GameServerStandIn
 			Task.Run(Serve);
 		}
 
-		public void Stop()
-		{
-			listener.Close();
-		}
-
 		async Task Serve()
 		{
 			while (listener.IsListening)

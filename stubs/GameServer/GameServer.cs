@@ -9,6 +9,7 @@
 // request's same-named fields copied and the result set to the game's success code.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -52,10 +53,10 @@ namespace GameServerStandIn
 			public RoleItems Items = new RoleItems();
 			public GiftBean Gifts = new GiftBean();
 			/// <summary>The mailbox: RequestMails lists the mails above the id asked for, RequestReadMail takes one out.</summary>
-			public System.Collections.Generic.List<MH> Mails = new System.Collections.Generic.List<MH>();
+			public List<MH> Mails = new List<MH>();
 			/// <summary>This month's sign-in: each day's award in order, the days signed, whether today is
 			/// signed, the make-up days left and those made up; RequestSignIn signs today, else makes up a day.</summary>
-			public System.Collections.Generic.List<SignInAwards> MonthAwards = new System.Collections.Generic.List<SignInAwards>();
+			public List<SignInAwards> MonthAwards = new List<SignInAwards>();
 			public int SignedDays;
 			public bool SignedToday;
 			public int MakeUpDays;
@@ -63,12 +64,12 @@ namespace GameServerStandIn
 			/// <summary>The quests, pushed (Q_ReturnQuests) after the basic role when set; finished tasks and claimed awards are kept.</summary>
 			public QuestsBean Quests;
 			/// <summary>The award of each activity level of the daily quests (1 to 5), as RequestAwards gives it.</summary>
-			public System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>> LevelAwards = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>>();
+			public Dictionary<int, List<TelsavanHuaiDeLWYAward>> LevelAwards = new Dictionary<int, List<TelsavanHuaiDeLWYAward>>();
 			/// <summary>Each achievement's progress by id; the config's achievements not listed are at 0.</summary>
-			public System.Collections.Generic.Dictionary<string, int> Achievements = new System.Collections.Generic.Dictionary<string, int>();
+			public Dictionary<string, int> Achievements = new Dictionary<string, int>();
 			/// <summary>The guide step, the stars per map and the sweeps left, as the login reports them.</summary>
 			public int TaskId;
-			public System.Collections.Generic.Dictionary<int, int> MapStars = new System.Collections.Generic.Dictionary<int, int>();
+			public Dictionary<int, int> MapStars = new Dictionary<int, int>();
 			public int SweepTimes;
 			/// <summary>Every protocol the player's client sent after logging in, in order.</summary>
 			public ConcurrentQueue<Protocol> Sent = new ConcurrentQueue<Protocol>();
@@ -90,7 +91,7 @@ namespace GameServerStandIn
 		/// <summary>How many players one invitation code serves.</summary>
 		public const int MaxInvites = 10;
 		/// <summary>The gift codes (CDK) and their awards; each is taken once.</summary>
-		public readonly ConcurrentDictionary<string, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>> CDKeys = new ConcurrentDictionary<string, System.Collections.Generic.List<TelsavanHuaiDeLWYAward>>();
+		public readonly ConcurrentDictionary<string, List<TelsavanHuaiDeLWYAward>> CDKeys = new ConcurrentDictionary<string, List<TelsavanHuaiDeLWYAward>>();
 		/// <summary>The marquee message RequestSystemMessage gets (NotifySystemMessage), when set.</summary>
 		public string SystemMessage;
 		readonly ConcurrentDictionary<TcpClient, bool> links = new ConcurrentDictionary<TcpClient, bool>();
@@ -146,11 +147,6 @@ namespace GameServerStandIn
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			new Thread(Accept) { IsBackground = true, Name = "GameServer" }.Start();
-		}
-
-		public void Stop()
-		{
-			listener.Stop();
 		}
 
 		/// <summary>Drops every client's link, as a lost network does.</summary>
@@ -421,7 +417,7 @@ namespace GameServerStandIn
 				else if (p is RequestGetSignInInfo)
 				{
 					Send(new ReturnGetSignInInfo { result = Success, month = DateTime.Now.Month, signinflag = account.SignedToday ? 1 : 0, signinday = account.SignedDays,
-						supplementday = account.MakeUpDays, supplementedday = account.MadeUp, signinawards = new System.Collections.Generic.List<SignInAwards>(account.MonthAwards) });
+						supplementday = account.MakeUpDays, supplementedday = account.MadeUp, signinawards = new List<SignInAwards>(account.MonthAwards) });
 				}
 				else if (p is RequestSignIn)
 				{
@@ -464,7 +460,7 @@ namespace GameServerStandIn
 					if (account.Quests != null)
 						account.Quests.daily.awards[level] = 1;
 					ReturnAwards r = new ReturnAwards();
-					System.Collections.Generic.List<TelsavanHuaiDeLWYAward> awards;
+					List<TelsavanHuaiDeLWYAward> awards;
 					if (account.LevelAwards.TryGetValue(level, out awards))
 					{
 						foreach (TelsavanHuaiDeLWYAward award in awards)
@@ -505,7 +501,7 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestCDKey)
 				{
-					System.Collections.Generic.List<TelsavanHuaiDeLWYAward> awards;
+					List<TelsavanHuaiDeLWYAward> awards;
 					ReturnCDKey r = new ReturnCDKey { result = BadCDKey };
 					if (server.CDKeys.TryRemove(((RequestCDKey)p).cdkey, out awards))
 					{
