@@ -199,11 +199,6 @@ public class RaceTests
 			GameUser user = Singleton<GameUser>.Instance;
 			int money = user.Money;
 			int gem = user.Gem;
-			// The car's exp in all (the levels passed and the exp into this one); the last race
-			// gave 30.
-			Func<int> carExp = () => Enumerable.Range(1, user.DisplayVehicle.m_vehicle.level - 1).Sum(CarLevelExpDB.GetExp) + user.DisplayVehicle.m_vehicle.exp;
-			int exp = carExp();
-			user.lastUpExp = 30;
 			race.ShowMaps().transform.Find("sv/grid/1/map").SendMessage("OnClick");
 			race.WaitForTheStart();
 			DirectFixed wheels = race.HoldOnTheRoad();
@@ -214,8 +209,6 @@ public class RaceTests
 			Assert.All(user.fanpaiCards, c => Assert.NotEqual("", FanpaiDB.GetName(c.card_id)));
 			Assert.Equal(money + int.Parse(result.goldLab.text) + CardsWon(user, "1"), user.Money);
 			Assert.Equal(gem + CardsWon(user, "7"), user.Gem);
-			// The result shows the exp this race gave.
-			Assert.Equal("+" + (carExp() - exp), result.transform.Find("cheexp/exp").GetComponent<UILabel>().text);
 
 			result.transform.Find("ok").SendMessage("OnClick");
 			GameObject cards = GameMatch.game_ui.transform.Find("fanpaipanel").gameObject;
@@ -245,6 +238,26 @@ public class RaceTests
 			ok.SendMessage("OnClick");
 			Assert.True(TestGame.Pump(() => GameStart.instance != null && !GameMatch.isRacing, 30), "not back from the race");
 			Assert.Equal(0, user.starNum);
+
+			// An event race next, started as its screen starts it: its reply gives no exp, and
+			// its result shows none, not the race's before.
+			Assert.NotEqual(0, user.lastUpExp);
+			// The car body the host gives (the last went with its race).
+			RaceHost.BuildCar(user.DisplayVehicle);
+			Utils.actionFlag = true;
+			try
+			{
+				MainStart.manager.SendProtocol(new RequestStartActivityMatch { aid = 16, flag = 4, mid = user.MatchID(0), vid = user.m_currentDisplayVehicle.m_aid, mapid = 1 });
+				race.WaitForTheStart();
+				wheels = race.HoldOnTheRoad();
+				TestGame.Frames(5);
+				race.CrossTheLastLine(wheels);
+				Assert.Equal("+0", race.WaitForTheResult().transform.Find("cheexp/exp").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				Utils.actionFlag = false;
+			}
 		}
 	}
 

@@ -9,11 +9,15 @@ namespace OnePF
 {
 	public class OpenIABEventManager : MonoBehaviour
 	{
+		// Subscribed by the game, never raised: there is no store here to support billing, list
+		// an inventory or be paid.
+#pragma warning disable CS0067
 		public static event Action billingSupportedEvent;
 		public static event Action<string> billingNotSupportedEvent;
 		public static event Action<Inventory> queryInventorySucceededEvent;
 		public static event Action<string> queryInventoryFailedEvent;
 		public static event Action<string> purchaseSucceededEvent;
+#pragma warning restore CS0067
 		public static event Action<string> purchaseFailedEvent;
 		public static event Action<Purchase> consumePurchaseSucceededEvent;
 		public static event Action<string> consumePurchaseFailedEvent;
