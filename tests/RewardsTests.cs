@@ -71,11 +71,11 @@ public class RewardsTests : IDisposable
 		QianDaoPanel panel = SignInPanel();
 		GameUser user = LogIn("j49sign", a =>
 		{
-			a.Role.gem = 20;
+			a.Role.gem = 9;
 			a.SignedDays = 2;
 			a.MakeUpDays = 2;
 			for (int day = 1; day <= 5; day++)
-				a.MonthAwards.Add(new SignInAwards { day = day, flag = 1, id = 100 * day });
+				a.MonthAwards.Add(day == 3 ? new SignInAwards { day = day, flag = 7, id = 8 } : new SignInAwards { day = day, flag = 1, id = 100 * day });
 		});
 
 		Root("qiandao").AddComponent<QDClick>().SendMessage("OnClick");
@@ -84,25 +84,25 @@ public class RewardsTests : IDisposable
 		Assert.True(TestGame.Pump(() => GameStart.qiandaoPanel.gameObject.activeSelf && today.GetComponent<Collider>().enabled), "the sign-in is not shown");
 		Assert.True(list.Find("2day/Checkmark").gameObject.activeSelf);
 		Assert.False(list.Find("6day").gameObject.activeSelf);
-		Assert.Equal("X300", today.Find("item/itemshuliang").GetComponent<UILabel>().text);
+		Assert.Equal("X8", today.Find("item/itemshuliang").GetComponent<UILabel>().text);
 
 		today.SendMessage("OnClick");
-		Assert.True(TestGame.Pump(() => user.m_br.money == 300), "the day's gold was not given; tip: " + TestGame.Tip);
+		Assert.True(TestGame.Pump(() => user.Gem == 17), "the day's gems were not given; tip: " + TestGame.Tip);
 		Assert.True(today.Find("Checkmark").gameObject.activeSelf);
 		Assert.False(today.GetComponent<Collider>().enabled);
 
-		// Then a day made up, for 10 gems; the next costs 15, more than the 10 left: refused.
+		// Then a day made up, for 10 of those gems; the next costs 15, more than the 7 left: refused.
 		Transform makeUp = list.Find("4day");
 		Assert.True(makeUp.Find("item/buqian").gameObject.activeSelf);
 		makeUp.SendMessage("OnClick");
 		Confirm();
-		Assert.True(TestGame.Pump(() => user.m_br.money == 700), "the day was not made up; tip: " + TestGame.Tip);
-		Assert.Equal(10, user.Gem);
+		Assert.True(TestGame.Pump(() => user.m_br.money == 400), "the day was not made up; tip: " + TestGame.Tip);
+		Assert.Equal(7, user.Gem);
 		list.Find("5day").SendMessage("OnClick");
 		Confirm();
 		Assert.True(TestGame.Pump(() => TestGame.Tip == ServerCodeDB.GetCodeInfo(104)), "tip: " + TestGame.Tip);
-		Assert.Equal(10, user.Gem);
-		Assert.Equal(700, user.m_br.money);
+		Assert.Equal(7, user.Gem);
+		Assert.Equal(400, user.m_br.money);
 		GameStart.qiandaoPanel.gameObject.SetActive(false);
 	}
 

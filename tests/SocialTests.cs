@@ -637,7 +637,7 @@ public class SocialTests : IDisposable
 	/// <summary>A player with a team of its own, made as the create button's confirmed request makes it.</summary>
 	static GameUser NewTeam(string lead, Action<GameServer.Account> setup = null)
 	{
-		GameUser user = LogIn(lead, setup);
+		GameUser user = LogIn(lead, a => { a.Role.money = 1000; a.Role.gem = 50; setup?.Invoke(a); });
 		MainStart.manager.SendProtocol(new RequestCreateCarTeam("tubiao1&dise1", lead + " team"));
 		Assert.True(TestGame.Pump(() => user.myTeamInfo != null), "no team; tip: " + TestGame.Tip);
 		MainStart.tipPanel.gameObject.SetActive(false);

@@ -3,14 +3,18 @@
 // this month's sign-in, the daily quests and their activity awards, achievements, the guide step,
 // the stars per map, the invitation codes; the server holds the gift codes and the marquee. The
 // login handshake is coded by hand; the requests named here get replies built from that state and
-// the config (a part or car from a mail needs room for it; a sign-in make-up costs gems; no
-// third-party account is ever bound, as the sign-in stand-ins sign no one in); the shop, the teams
-// and friends and the rankings have their own files. Any other RequestX gets ReturnX with the
-// request's same-named fields copied and the result set to the game's success code.
+// the config, and what they give is added to the account (a mail's, a sign-in day's, a gift
+// code's, an invitation's, a quest level's; a part or car from a mail needs room for it; a sign-in
+// make-up costs gems; no third-party account is ever bound, as the sign-in stand-ins sign no one
+// in); the shop, the teams and friends and the rankings have their own files. Any other RequestX
+// gets ReturnX with the request's same-named fields copied and the result set to the game's
+// success code.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -410,8 +414,11 @@ namespace GameServerStandIn
 						result = BagFull;
 					else if (mail != null && Gives(mail, AwardType.Award_Vehicle) && account.Garage.carslot <= account.Garage.cars.Count)
 						result = GarageFull;
-					else
+					else if (mail != null)
+					{
 						account.Mails.Remove(mail);
+						server.Give(account, mail);
+					}
 					Send(new ReturnReadMail { mailid = id, result = result });
 				}
 				else if (p is RequestGetSignInInfo)
@@ -442,7 +449,9 @@ namespace GameServerStandIn
 						account.MadeUp++;
 					}
 					SignInAwards award = account.MonthAwards[account.SignedDays++];
-					Send(new ReturnSignIn { result = Success, flag = award.flag, id = award.id, acc = new Acc { id = award.id } });
+					Acc acc = new Acc { id = award.id };
+					server.Give(account, award.flag, award.id, 1, acc);
+					Send(new ReturnSignIn { result = Success, flag = award.flag, id = award.id, acc = acc });
 				}
 				else if (p is Q_FinishQuest)
 				{
@@ -465,6 +474,7 @@ namespace GameServerStandIn
 					{
 						foreach (TelsavanHuaiDeLWYAward award in awards)
 						{
+							server.Give(account, award);
 							if (award.award_type == (int)AwardType.Award_Acc)
 								r.accs.Add(new Acc { id = award.id });
 							else
@@ -507,6 +517,7 @@ namespace GameServerStandIn
 					{
 						r.result = Success;
 						r.awards.AddRange(awards);
+						awards.ForEach(award => server.Give(account, award));
 					}
 					Send(r);
 				}
@@ -526,6 +537,7 @@ namespace GameServerStandIn
 					{
 						host.Invited++;
 						account.UsedInvite = true;
+						server.Give(account, (int)AwardType.Award_Gem, int.Parse(server.SystemProperty(2)));
 					}
 					Send(new ReturnUseInvitationCode { result = result });
 				}
@@ -578,6 +590,35 @@ namespace GameServerStandIn
 				case RequestGtokenLogin _: return new ReturnGtokenLogin { result = Unbound };
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Gives a read mail's awards (types 0, 2 and 3): its '|'-joined "type:value" entries, a part's
+		/// properties after a '$' as '#'-joined "key:value".
+		/// </summary>
+		void Give(Account a, MH mail)
+		{
+			if (mail.mailtype != 0 && mail.mailtype != 2 && mail.mailtype != 3)
+				return;
+			foreach (string entry in mail.content.Split('|'))
+			{
+				string[] one = entry.Split('$');
+				string[] item = one[0].Split(':');
+				int type, value;
+				if (item.Length != 2 || !int.TryParse(item[0], out type) || !int.TryParse(item[1], out value))
+					continue;
+				Acc part = null;
+				if (one.Length > 1)
+					part = new Acc { id = value, property = one[1].Split('#').Select(e => e.Split(':')).ToDictionary(e => int.Parse(e[0]), e => float.Parse(e[1], CultureInfo.InvariantCulture)) };
+				Give(a, type, value, 1, part);
+			}
+		}
+
+		/// <summary>Gives an award of a list (a gift code's, a level's): num of gold, gems, AP, stamina or exp, else num of the item id, a part as its acc when it names one.</summary>
+		void Give(Account a, TelsavanHuaiDeLWYAward award)
+		{
+			bool amount = Array.IndexOf(new[] { AwardType.Award_Money, AwardType.Award_Gem, AwardType.Award_Ap, AwardType.Award_Sp, AwardType.Award_Exp }, (AwardType)award.award_type) >= 0;
+			Give(a, award.award_type, amount ? award.num : award.id, award.num, award.acc.id != 0 ? award.acc : null);
 		}
 
 		/// <summary>Whether the mail gives an award of the type (its content's "type:value" entries).</summary>

@@ -5,8 +5,8 @@
 // week's daily race, each map's best times and the event races' apart, the league, the boss (its
 // cooldown, a finished race's award of the boss's map, its reward boxes drawn from the config's
 // BossPrize) and the timed event races on offer. A ranking lists the accounts of this server, best
-// first: the fastest time, or in the league the highest score. What a race wins is the client's to
-// add, as in the shop.
+// first: the fastest time, or in the league the highest score. What a race, a sweep or a box wins
+// is added to the account (the exp to the car raced), as in the shop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,8 +35,9 @@ namespace GameServerStandIn
 			public Dictionary<int, float> EventTimes = new Dictionary<int, float>();
 			/// <summary>The daily race's record as ReturnDailyRankInfo carries it: 1 best time, 2 best score, 4 races, 5 wins, 7 races left.</summary>
 			public Dictionary<int, float> Daily = new Dictionary<int, float> { { 1, 0 }, { 2, 0 }, { 4, 0 }, { 5, 0 }, { 7, 0 } };
-			/// <summary>The map of the race last started (the daily race's as map id + 1000).</summary>
+			/// <summary>The map of the race last started (the daily race's as map id + 1000), and the car raced or swept: it gets the exp won.</summary>
 			public int RaceMap;
+			public int RaceCar;
 			/// <summary>The map stats a finish adds to, as GameUser.AddStat keys them (map id + 2000): sent with the garage.</summary>
 			public StatBean Stats = new StatBean();
 			/// <summary>The last record (RequestFinishMatch.data) of a race on each map.</summary>
@@ -92,6 +93,19 @@ namespace GameServerStandIn
 			return Enumerable.Range(0, count).Select(i => (int)prizes[Random.Shared.Next(prizes.Count)]["id"]).ToList();
 		}
 
+		/// <summary>Gives a map's award and the cards won (a jiangchi's type and value).</summary>
+		void Give(Account a, Dictionary<int, float> awards, List<int> cards)
+		{
+			foreach (KeyValuePair<int, float> award in awards)
+				Give(a, award.Key, (int)award.Value);
+			foreach (JToken card in cards.Select(id => Row(config["jiangchi"], id)))
+				Give(a, (int)card["type"], int.Parse((string)card["value"]));
+		}
+
+		/// <summary>A box's award as the boss's box screen keys it (gnet.AwardType): gold, gems, a chip, a car, a blueprint piece.</summary>
+		static readonly Dictionary<int, AwardType> BoxAwards = new Dictionary<int, AwardType> { { 11, AwardType.Award_Money }, { 12, AwardType.Award_Gem },
+			{ 13, AwardType.Award_Chip }, { 14, AwardType.Award_Vehicle }, { 24, AwardType.Award_Design } };
+
 		/// <summary>The last records on the map of the given players, '|'-joined as a start reply's data carries its rivals.</summary>
 		static string Rivals(int map, IEnumerable<Account> players)
 		{
@@ -107,6 +121,7 @@ namespace GameServerStandIn
 				{
 					// Against a player (uid), the player's last record on the map is raced.
 					a.RaceMap = r.flag == 2 ? r.mapid + 1000 : r.mapid;
+					a.RaceCar = r.vid;
 					ReturnStartMatch s = (ReturnStartMatch)Reply(p);
 					s.data = Rivals(r.mapid, accounts.Values.Where(x => x.Role.id == r.uid));
 					return s;
@@ -115,6 +130,7 @@ namespace GameServerStandIn
 				{
 					// Three others' last records on the map make the four-car race.
 					a.RaceMap = r.flag == 2 ? r.mapid + 1000 : r.mapid;
+					a.RaceCar = r.vid;
 					ReturnStart4Match s = (ReturnStart4Match)Reply(p);
 					s.data = Rivals(r.mapid, accounts.Values.Where(x => x != a).OrderBy(x => x.Role.id));
 					return s;
@@ -130,6 +146,7 @@ namespace GameServerStandIn
 					f.newrecord = Best(a.Times, a.RaceMap, r.time);
 					f.get = Cards(f.rate);
 					f.left = Cards(12 - f.rate);
+					Give(a, f.awards, f.get);
 					new GameUser { m_stat = a.Stats }.AddStat(map, r.result, r.score, r.time);
 					int stars;
 					a.MapStars.TryGetValue(map, out stars);
@@ -151,7 +168,10 @@ namespace GameServerStandIn
 				{
 					int stars;
 					a.MapStars.TryGetValue(r.mapid, out stars);
-					return new ReturnSweepMatch(Success, Award(r.mapid), Cards(stars), new List<Acc>());
+					a.RaceCar = r.vid;
+					ReturnSweepMatch s = new ReturnSweepMatch(Success, Award(r.mapid), Cards(stars), new List<Acc>());
+					Give(a, s.awards, s.get);
+					return s;
 				}
 				case RequestDailyRankInfo _:
 					return new ReturnDailyRankInfo(DailyMap, DailyCondition, DailyLimit, a.Daily, Ranks(DailyMap + 1000));
@@ -184,6 +204,8 @@ namespace GameServerStandIn
 					ReturnChallengeBossResult c = new ReturnChallengeBossResult { result = Success };
 					if (r.challengebossresult != 0)
 						c.awards = Award(r.mid);
+					a.RaceCar = r.vid;
+					Give(a, c.awards, new List<int>());
 					return c;
 				}
 				case RequestReduceCooling _:
@@ -193,6 +215,9 @@ namespace GameServerStandIn
 				{
 					JArray prizes = (JArray)config["BossPrize"];
 					JToken prize = prizes[Random.Shared.Next(prizes.Count)];
+					AwardType award;
+					if (BoxAwards.TryGetValue((int)prize["award"], out award))
+						Give(a, (int)award, (int)prize["value"]);
 					return new ReturnOpenAward { result = Success, award = (int)prize["award"], value = (int)prize["value"] };
 				}
 				case RequestGetActivityInfo _:

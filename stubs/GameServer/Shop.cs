@@ -1,9 +1,10 @@
 // Stand-in for the game server's shop: what a purchase costs (the price the request or the config
 // names, or the one the game's screen shows for it), charged from the role's money, gems or AP, and
-// refused with the game's code when the role lacks it. What is bought or won is the client's to add
-// (the car's durability, power and capacity, the bag's slots and the racers' grades are kept, as the
-// next price or login reads them). A draw gives a part or car of the config at random; the client
-// takes a draw's price itself, as its replies carry no balance. No bill is ever paid here: there is
+// refused with the game's code when the role lacks it. What is bought is kept (Give adds an award as
+// the game adds it to the player: gold, gems, AP, stamina, exp, chips, pieces, parts, cars), as are
+// the car's durability, power and capacity, the bag's slots and the racers' grades. A draw gives a
+// part or car of the config at random; the client takes a draw's price itself, as its replies carry
+// no balance, and keeps what it draws. No bill is ever paid here: there is
 // no store on this machine, so a bill for the HuaWei store is refused and every check of a bill
 // answers unpaid.
 using System;
@@ -101,15 +102,32 @@ namespace GameServerStandIn
 				case RequestChargeSp r:
 					// Stamina costs the gems of system property 9.
 					return new ReturnChargeSp { result = Charge(a, 0, int.Parse(SystemProperty(9))) };
+				case RequestGetEnergy r:
+				{
+					// A meal (config "Eat"): its stamina, for its gems.
+					JToken eat = Row(config["Eat"], r.id);
+					if (eat == null)
+						return new ReturnGetEnergy(NoItem);
+					int result = Charge(a, 0, (int)eat["gem"]);
+					if (result == Success)
+						Give(a, (int)AwardType.Award_Sp, (int)eat["sp"]);
+					return new ReturnGetEnergy(result);
+				}
 				case RequestBuyItem r:
 				{
-					// The store row's gold price, or else its gem price, for each one bought.
+					// The store row's gold price, or else its gem price, for each one bought; each part
+					// bought (an id below 10000) is kept, or the car (20000 on).
 					JToken row = Row(config["storeitem"], r.goodid);
 					if (row == null)
 						return new ReturnBuyItem { goodid = r.goodid, result = NoItem };
 					int price = (int)row["price"] * r.count;
 					int gem = price > 0 ? 0 : (int)row["gem"] * r.count;
-					return new ReturnBuyItem { goodid = r.goodid, count = r.count, paytype = (short)(price > 0 ? 0 : 1), price = price > 0 ? price : gem, result = Charge(a, price, gem) };
+					int result = Charge(a, price, gem);
+					if (result == Success && r.goodid / 10000 == 2)
+						Give(a, (int)AwardType.Award_Vehicle, r.goodid);
+					for (int i = 0; result == Success && r.goodid < 10000 && i < r.count; i++)
+						Give(a, (int)AwardType.Award_Acc, r.goodid);
+					return new ReturnBuyItem { goodid = r.goodid, count = r.count, paytype = (short)(price > 0 ? 0 : 1), price = price > 0 ? price : gem, result = result };
 				}
 				case RequestApStore r:
 					return new ReturnApStore { ap = a.Ap };
@@ -123,7 +141,9 @@ namespace GameServerStandIn
 						return new ReturnBuyApStore { id = r.placeid, result = NoAp };
 					a.Ap -= (int)row["apPrice"];
 					int item = (int)row["itemId"];
-					return new ReturnBuyApStore { id = r.placeid, item_type = (int)row["group"], item_id = item, acc = new Acc { id = item }, result = Success };
+					Acc acc = new Acc { id = item };
+					Give(a, (int)row["group"], item, 1, acc);
+					return new ReturnBuyApStore { id = r.placeid, item_type = (int)row["group"], item_id = item, acc = acc, result = Success };
 				}
 				case RequestEggsInfos r:
 					return new ReturnEggsInfos { result = Success, eggs = config["eggs"].ToObject<List<EggsInfos>>() };
@@ -155,6 +175,8 @@ namespace GameServerStandIn
 					// Gold at the gold shop's rate.
 					int gold = r.gem * (int)config["goldshop"]["gold"] / (int)config["goldshop"]["gem"];
 					int result = Charge(a, 0, r.gem);
+					if (result == Success)
+						Give(a, (int)AwardType.Award_Money, gold);
 					return new ReturnGoldGem { gem = r.gem, gold = gold, result = result };
 				}
 				case RequestNeedGem r:
@@ -162,7 +184,10 @@ namespace GameServerStandIn
 				case RequestGemBuyGold r:
 				{
 					int gem = (int)config["goldshop"]["gem"];
-					return new ReturnGemBuyGold { gem = gem, gold = (int)config["goldshop"]["gold"], nextgem = gem, result = Charge(a, 0, gem) };
+					int result = Charge(a, 0, gem);
+					if (result == Success)
+						Give(a, (int)AwardType.Award_Money, (int)config["goldshop"]["gold"]);
+					return new ReturnGemBuyGold { gem = gem, gold = (int)config["goldshop"]["gold"], nextgem = gem, result = result };
 				}
 				case RequestPromoteRole r:
 				{
@@ -211,6 +236,68 @@ namespace GameServerStandIn
 			a.Role.money -= money;
 			a.Role.gem -= gem;
 			return Success;
+		}
+
+		/// <summary>
+		/// Adds an award (the game's AwardType) to the role as the game adds it: an amount of gold,
+		/// gems, AP, stamina or exp (the car raced gets it, and its levels, config CarLevelExp), else
+		/// count of the chip or blueprint piece, or the part (as given, else new, with its full power
+		/// and endurance; none without a free slot) or car (with its default parts) of that id.
+		/// </summary>
+		void Give(Account a, int type, int value, int count = 1, Acc part = null)
+		{
+			switch ((AwardType)type)
+			{
+				case AwardType.Award_Money: a.Role.money += value; break;
+				case AwardType.Award_Gem: a.Role.gem += value; break;
+				case AwardType.Award_Ap: a.Ap += value; break;
+				case AwardType.Award_Sp: a.Role.sp += value; break;
+				case AwardType.Award_Chip: a.Items.chips[value] = a.Items.chips.GetValueOrDefault(value) + count; break;
+				case AwardType.Award_Design: a.Items.designs[value] = a.Items.designs.GetValueOrDefault(value) + count; break;
+				case AwardType.Award_Acc:
+					if (a.Garage.accslot.GetValueOrDefault(0) <= 0)
+						break;
+					a.Garage.accs.Add(++a.Garage.maxid, NewPart(part ?? new Acc { id = value }));
+					a.Garage.accslot[0]--;
+					break;
+				case AwardType.Award_Vehicle:
+				{
+					// Two of the default parts take no part slot, as the game counts them.
+					string[] parts = ((string)Row(config["car"], value)["defParts"]).Split('|');
+					Vehicle car = new Vehicle { id = value, level = 1 };
+					foreach (string id in parts)
+						car.accs.Add(++a.Garage.maxid, NewPart(new Acc { id = int.Parse(id) }));
+					a.Garage.cars.Add(++a.Garage.maxid, car);
+					a.Garage.accslot[0] -= (short)(parts.Length - 2);
+					break;
+				}
+				case AwardType.Award_Exp:
+				{
+					Vehicle car;
+					if (!a.Garage.cars.TryGetValue(a.RaceCar, out car))
+						break;
+					car.exp += value;
+					int need;
+					while ((need = (int?)config["CarLevelExp"].FirstOrDefault(l => (int)l["level"] == car.level)?["exp"] ?? 0) > 0 && car.exp >= need)
+					{
+						car.exp -= need;
+						car.level++;
+					}
+					break;
+				}
+			}
+		}
+
+		/// <summary>A part with no properties gets its full power and endurance, as a new one has.</summary>
+		Acc NewPart(Acc acc)
+		{
+			if (acc.property.Count > 0)
+				return acc;
+			if (Part(acc.id, "maxPower") > 0)
+				acc.property[1] = Part(acc.id, "maxPower");
+			if (Part(acc.id, "maxEndure") > 0)
+				acc.property[2] = Part(acc.id, "maxEndure");
+			return acc;
 		}
 
 		static JToken Row(JToken table, int id)

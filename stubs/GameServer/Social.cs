@@ -4,7 +4,8 @@
 // waiting, each worth this stand-in's gold), the team resource match (each player's tickets and
 // resources: a team's are its members', ranked among the teams holding any; the config's first map)
 // and the team store (the goods without an unlock condition are open; today's offers are goods of
-// the store, new ones for the gems of system property 77). A leader sees how many ask to join.
+// the store, new ones for the gems of system property 77; what is bought there is charged and kept).
+// A team costs its price; a leader sees how many ask to join.
 using System;
 using System.Collections.Generic;
 using GNET.IO;
@@ -100,7 +101,11 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestCreateCarTeam)
 				{
+					// A team costs the gold of system property 55 and the gems of 56.
 					RequestCreateCarTeam c = (RequestCreateCarTeam)p;
+					int result = Charge(account, int.Parse(SystemProperty(55)), int.Parse(SystemProperty(56)));
+					if (result != Success)
+						return new ReturnCreateCarTeam { result = result };
 					Team t = new Team { Id = ++lastTeamId, Name = c.teamname, Image = c.teamimage };
 					teams.Add(t);
 					Join(t, account);
@@ -291,12 +296,17 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestBuyCommodity)
 				{
-					// A part bought comes with the reply.
+					// The goods' gold and gems are charged, and the goods (itemType, as an award type)
+					// kept; a part bought comes with the reply.
 					ReturnBuyCommodity r = (ReturnBuyCommodity)Reply(p);
-					foreach (JObject g in config["TeamStoreAll"])
+					JToken g = Row(config["TeamStoreAll"], r.commodityid);
+					if (g == null)
+						r.result = NoItem;
+					else if ((r.result = Charge(account, (int)g["money"], (int)g["gem"])) == Success)
 					{
-						if ((int)g["id"] == r.commodityid && (int)g["itemType"] == 2)
+						if ((int)g["itemType"] == (int)AwardType.Award_Acc)
 							r.acc.id = (int)g["itemId"];
+						Give(account, (int)g["itemType"], (int)g["itemId"], 1, r.acc);
 					}
 					return r;
 				}
@@ -391,6 +401,7 @@ namespace GameServerStandIn
 					if (a == null || !account.GiftsFrom.TryGetValue(a, out gifts) || gifts <= 0)
 						return new ReturnAcceptGift { result = NoItem };
 					account.GiftsFrom[a] = gifts - 1;
+					Give(account, (int)AwardType.Award_Money, GiftGold);
 					return new ReturnAcceptGift { result = Success, goodtype = (int)AwardType.Award_Money, count = GiftGold };
 				}
 			}
