@@ -151,6 +151,7 @@ public class SaoDangSuccess : MonoBehaviour
         {
             int getItem = rsm.get[m];
             Debug.LogError("!!!getitem = " +getItem);
+            NGUITools.SetActive(accsGO[i].gameObject, true);
 			NGUITools.SetActive(accsGO[i].transform.Find("suipian").gameObject,false);
 			switch(int.Parse(FanpaiDB.GetType(getItem))){
 			case 1:

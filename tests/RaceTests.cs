@@ -294,7 +294,9 @@ public class RaceTests
 			Assert.True(panel.activeInHierarchy);
 			Assert.Equal("0", panel.transform.Find("saodancishu").GetComponent<UILabel>().text);
 
-			// No sweep left: one is offered for gems, bought, and spent at once.
+			// No sweep left: one is offered for gems, bought, and spent at once (the slots an
+			// earlier sweep of fewer prizes hid are shown again).
+			done.accsGO[2].SetActive(false);
 			sweep.requestSD();
 			Assert.Equal(ServerCodeDB.GetCodeInfo(1009, RequestSaoDang.sweepGem), TestGame.Tip);
 			TestGame.Confirm();
@@ -306,7 +308,7 @@ public class RaceTests
 			JObject track = BaseDB.GetDataById<JObject>(1, MapDB.data);
 			Assert.Equal((string)track["money"], done.moneyLabel.text);
 			Assert.Equal((string)track["exp"], done.expLabel.text);
-			Assert.All(done.accsGO, item => Assert.NotEmpty(item.transform.Find("item").GetComponent<UISprite>().spriteName));
+			Assert.All(done.accsGO, item => Assert.True(item.activeSelf && item.transform.Find("item").GetComponent<UISprite>().spriteName != ""));
 			int gems = done.accsGO.Where(item => item.transform.Find("item").GetComponent<UISprite>().spriteName == ServerCodeDB.GetCodeInfo(1))
 				.Sum(item => int.Parse(item.transform.Find("itemnumber").GetComponent<UILabel>().text));
 			Assert.Equal(15 - RequestSaoDang.sweepGem + gems, user.Gem);
