@@ -54,6 +54,7 @@ public class LeagueTests : IDisposable
 		Singleton<GameUser>.Instance.fanpaiCards.Clear();
 		bossFanpai.t = null;
 		MainStart.tipPanel.gameObject.SetActive(false);
+		Engine.prefabs.Remove("part_101");
 		CleanUp();
 	}
 
@@ -169,12 +170,14 @@ public class LeagueTests : IDisposable
 	[Fact]
 	public void J19LeaderboardAndAnotherPlayersCar()
 	{
-		// The rival's last race on track 1: its record, as the race sent it, but for the car's
-		// parts, whose art the blank bundles lack (a race builds no car without it).
+		// The rival's last race on track 1: its record, as the race sent it (its car's parts, the
+		// driver and the driver's skills).
 		GameServer.Account rival = TestGame.Server.AddAccount("j19rival", "pw", "j19rival");
 		rival.Times[1] = 41.5f;
-		rival.Garage.cars.Values.First().id = 2;
-		MatchRecord raced = new MatchRecord { userName = "j19rival", carId = 2, carModel = new CarModel() };
+		Vehicle car = rival.Garage.cars.Values.First();
+		car.id = 2;
+		MatchRecord raced = new MatchRecord { userName = "j19rival", carId = 2, carModel = new CarModel(), roleid = 1, roleLv = 1,
+			carInfo = string.Join("|", car.accs.Values.Select(p => p.id)), skills = RoleDB.GetRole(1).skills };
 		rival.Records[1] = StringHelper.Compress(Newtonsoft.Json.JsonConvert.SerializeObject(raced));
 		// The player's track 1 stats (GameUser.AddStat's map id + 2000): 3 wins of 5 races.
 		using (RaceHost race = new RaceHost("j19ranks", a => { a.Times[1] = 45.25f; a.Stats.stats[2001] = "1|3|5|900|45.25"; }))
@@ -217,7 +220,9 @@ public class LeagueTests : IDisposable
 			Assert.True(display.transform.Find("jiahaoyou").gameObject.activeSelf);
 			Inactive<zuchebackbuttonEvents>().OnClick();
 
-			// ...or challenge the rival's time on this track: the race starts with the rival in it.
+			// ...or challenge the rival's time on this track: the race starts with the rival's car
+			// in it, its body from the chassis's (part 101's) model.
+			Engine.prefabs["part_101"] = () => RaceHost.Body(new GameObject("part_101"));
 			row.Find("info/tiaozhan").SendMessage("OnClick");
 			RequestStartMatch challenge = Sent<RequestStartMatch>(me);
 			Assert.Equal(rival.Role.id, challenge.uid);
@@ -226,6 +231,9 @@ public class LeagueTests : IDisposable
 			race.WaitForTheStart();
 			Assert.Equal("j19rival", race.Panel("names/other/name").GetComponent<UILabel>().text);
 			Assert.True(race.Panel("names/other").gameObject.activeSelf);
+			RacerCar other = race.Match.GetOtherCars().Single();
+			Assert.Equal("j19rival", other.record.userName);
+			Assert.False(other.car.GetComponent<RaceCar>().myCar);
 		}
 	}
 

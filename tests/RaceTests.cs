@@ -63,6 +63,10 @@ public class RaceTests
 			race.ShowMaps().transform.Find("sv/grid/1/map").SendMessage("OnClick");
 			race.WaitForTheStart();
 			RaceCar car = race.MyCar;
+			// The countdown has run: the intro camera took over from the loading screen, and the car
+			// has its sound.
+			Assert.False(GameMatch.game_ui.transform.Find("MapLoading").gameObject.activeSelf);
+			Assert.NotNull(car.GetComponentInChildren<SoundController>());
 			DirectFixed wheels = race.HoldOnTheRoad();
 			TestGame.Frames(5);
 			// On the straight the engine pushes: the car's acceleration less the straight's drag.
@@ -356,8 +360,9 @@ public class RaceTests
 /// <summary>
 /// The host's part of a race: a player who has finished the guide, the map screen's content, the
 /// race's two levels (the game UI, "GameScene", and the track, "Main") and the car's body; the
-/// bundles come from the config server (the package's assets here). Dispose quits the race the way
-/// the game does (back to the login scene) and puts back what the race changed.
+/// bundles come from the config server (the package's assets here), the intro camera's and the car
+/// sound's content from the host (Engine.prefabs). Dispose quits the race the way the game does
+/// (back to the login scene) and puts back what the race changed.
 /// </summary>
 public class RaceHost : IDisposable
 {
@@ -394,6 +399,14 @@ public class RaceHost : IDisposable
 		Utils.UrlHead = Utils.WWWHeader;
 		Engine.levels["GameScene"] = BuildGameUI;
 		Engine.levels["Main"] = BuildTrack;
+		// The race's bundles' main assets: the intro camera and the car's sound.
+		Engine.prefabs["SceneCamera"] = () =>
+		{
+			GameObject go = new GameObject("SceneCamera");
+			TestGame.Child(go, "Camera").AddComponent<Camera>();
+			return go;
+		};
+		Engine.prefabs["CarSfx"] = () => new GameObject("CarSfx").AddComponent<SoundController>().gameObject;
 		BuildCar(user.DisplayVehicle);
 	}
 
@@ -667,12 +680,17 @@ public class RaceHost : IDisposable
 
 	/// <summary>
 	/// The racing car's body (the chassis the game loaded, blank as its art is not here; else a child
-	/// of the player's car): wheels, pulleys, the effects' holders.
+	/// of the player's car).
 	/// </summary>
 	public static void BuildCar(VehicleModel car)
 	{
 		Transform holder = car.m_holder.transform;
-		GameObject body = holder.childCount > 0 ? holder.GetChild(0).gameObject : TestGame.Child(car.m_holder, "body");
+		Body(holder.childCount > 0 ? holder.GetChild(0).gameObject : TestGame.Child(car.m_holder, "body"));
+	}
+
+	/// <summary>A car's body (the player's, or a chassis's model): its rigidbody, wheels, pulleys, the effects' holders.</summary>
+	public static GameObject Body(GameObject body)
+	{
 		body.AddComponent<Rigidbody>();
 		foreach (string w in new[] { "FL", "FR", "BL", "BR" })
 		{
@@ -686,6 +704,7 @@ public class RaceHost : IDisposable
 		TestGame.Child(body, "HitRay");
 		TestGame.Child(body, "GMFX");
 		TestGame.Child(body, "PlayerFX");
+		return body;
 	}
 
 	/// <summary>

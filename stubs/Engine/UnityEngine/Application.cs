@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Application, AsyncOperation, RuntimePlatform, PlayerPrefs (a JSON file under
 // persistentDataPath), Resources and AssetBundle (no art exists here: an asset loads as a blank placeholder,
-// a prefab as the host hands it in through Engine.prefabs). A level holds what the host hands in through
+// a prefab (from Resources or a bundle by its name, a bundle's main asset by the bundle's file name) as
+// the host hands it in through Engine.prefabs). A level holds what the host hands in through
 // Engine.levels: loading one destroys the roots not kept by DontDestroyOnLoad (unless additive).
 using System;
 using System.Collections.Generic;
@@ -229,12 +230,13 @@ namespace UnityEngine
 		}
 	}
 
-	// A downloaded bundle: its art is not here, so each asset asked for by name is a blank placeholder,
-	// and it lists none.
+	// A downloaded bundle, named after its file: its art is not here, so an asset asked for by name, and
+	// its main asset under the bundle's name, load as Resources.Load loads them (the prefab the host
+	// handed in, else a blank placeholder); it lists none.
 	public sealed class AssetBundle : Object
 	{
-		public Object mainAsset { get { return null; } }
-		public Object Load(string name, Type type) { return Resources.Placeholder(name, type); }
+		public Object mainAsset { get { return Load(name, typeof(GameObject)); } }
+		public Object Load(string name, Type type) { return Resources.Load(name, type); }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { Engine.DestroyNow(this); }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.WWW: fetches http(s):// with HttpClient and file:// from disk on a
 // background task; jar: urls (inside an Android package) fail as a missing file. Textures, clips and
-// asset bundles are blank placeholders (no art exists here).
+// asset bundles (named after the file) are blank placeholders (no art exists here).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -92,7 +92,7 @@ namespace UnityEngine
 		public Texture2D texture { get { return new Texture2D(8, 8); } }
 		public AudioClip audioClip { get { return GetAudioClip(true); } }
 		public AudioClip GetAudioClip(bool threeD) { return new AudioClip(); }
-		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle()) : null; } }
+		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(m_Url) }) : null; } }
 		AssetBundle bundle;
 
 		public void Dispose()
