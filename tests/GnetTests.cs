@@ -125,6 +125,14 @@ public class GnetTests
 		server.SetParameter(key);
 		byte[] f1 = Frame(new ReturnLogin(50000, 1L, "u")), f2 = Frame(new ReturnResponse(50000));
 		byte[] c1 = server.Update(new Octets(f1)).getBytes(), c2 = server.Update(new Octets(f2)).getBytes();
+		// The game's link, when a test logged in before, reads with the same helper: it is closed,
+		// and what it delivered handled, first, as a log-out does.
+		if (TestGame.Server != null)
+		{
+			MainStart.Shutdown(false, true);
+			Assert.True(TestGame.Pump(() => !Net.Instance.IsConnected), "the link did not close");
+			TestGame.Frames(2);
+		}
 		StreamContractHelper helper = StreamContractHelper.Instance;
 		helper.Reset();
 		helper.InitIputSecurity(key);
