@@ -74,7 +74,7 @@ public class ApStoreDB : BaseDB
                         break;
                 }
                 apStoreListTemp.Add(apStore);
-                // A page closes when i reaches j. Items after the last closed page are not added.
+                // A page closes when i reaches j. Items after the last closed page form a final partial page.
                 // Because j starts at 0, a first item of another type closes a page by itself.
                 if (i >= j)
                 {
@@ -82,6 +82,10 @@ public class ApStoreDB : BaseDB
                     apStoreList.Add(apStoreListTemp);
                     apStoreListTemp = new List<ApStore>();
                 }
+            }
+            if (apStoreListTemp.Count > 0)
+            {
+                apStoreList.Add(apStoreListTemp);
             }
 
         }

@@ -159,7 +159,7 @@ public class DataTests
 		{
 			Assert.NotNull(CarPartDB.GetPart((int)item["id"]));
 		}
-		// Every AP store item lands on a full page (a part-filled last page is not shown) of one
+		// Every AP store item lands on a page (the last of a type may be part-filled) of one
 		// type, as ApStoreGrid.Build fills a page to its type's size; a type-11 page holds cars, a
 		// type-13 page a car in cell 0 and parts with their detail in the others (setView).
 		int shown = 0;
