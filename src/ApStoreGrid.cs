@@ -189,7 +189,7 @@ public class ApStoreGrid : MonoBehaviour
 
     /// <summary>
     /// Builds page _page from the store list; only part cells are filled, and a new hidden page
-    /// starts every 9 items.
+    /// starts every PAGE_COUNT items.
     /// </summary>
     public IEnumerator BuildPage(int _page)
     {
@@ -199,9 +199,8 @@ public class ApStoreGrid : MonoBehaviour
         GameObject newpage = NGUITools.AddChild(gameObject, this.getPrefab(itemType));
         newpage.transform.localPosition = new Vector3((float)(_page * 930), 0f, 0f);
         newpage.name = _page.ToString();
-        // Skips the first PAGE_COUNT*_page entries of this page's list, e.g. 18 for page 2 with 9
-        // per page.
-        int min = PAGE_COUNT * _page;
+        // Each page has its own list, so entries are taken from the start of that list.
+        int min = 0;
         int max = PAGE_COUNT * (_page + 5);
         int sidx = -1;
         int idx = 0;
@@ -216,7 +215,7 @@ public class ApStoreGrid : MonoBehaviour
             si = item2;
             if (si != null)
             {
-                if (idx > 0 && idx % 9 == 0)
+                if (idx > 0 && idx >= PAGE_COUNT)
                 {
                     ++_page;
                     newpage = NGUITools.AddChild(gameObject, this.getPrefab(itemType));
@@ -259,6 +258,7 @@ public class ApStoreGrid : MonoBehaviour
         obj2.transform.localPosition = new Vector3((float)(i * 930), 0f, 0f);
         obj2.name = i.ToString();
         int idx = 0;
+        bool newList = false;
         foreach (List<ApStore> list in ApStoreDB.apStoreDataToList(false))
         {
             foreach (ApStore store in list)
@@ -275,9 +275,9 @@ public class ApStoreGrid : MonoBehaviour
                 }
                 itemType = store.mApStoreItem.itemType;
                 this.PAGE_COUNT = this.getItemMaxCount(itemType);
-                // A full page starts the next one; capacity comes from the item type, e.g. 2 cars
+                // A new list or a full page starts the next one; capacity comes from the item type, e.g. 2 cars
                 // per page or 9 parts.
-                if (idx >= getItemMaxCount(itemType))
+                if (newList || idx >= getItemMaxCount(itemType))
                 {
                     if (i > 1)
                     {
@@ -292,6 +292,7 @@ public class ApStoreGrid : MonoBehaviour
                     obj2.transform.localPosition = new Vector3((float)(i * 930), 0f, 0f);
                     obj2.name = i.ToString();
                     idx = 0;
+                    newList = false;
                 }
                 setView(store, idx++, i);
                 if (i > 1)
@@ -299,6 +300,11 @@ public class ApStoreGrid : MonoBehaviour
                     obj2.SetActive(false);
                 }
             }
+            if (i > 5)
+            {
+                break;
+            }
+            newList = true;
         }
         // Page total is the number of lists, which may exceed the pages actually built.
         pages = ApStoreDB.apStoreDataToList(false).Count;
@@ -410,7 +416,10 @@ public class ApStoreGrid : MonoBehaviour
                     sprite.spriteName = item;
                     FuckUtils.FetchControl<UILabel>(transform, "jiage").text = apStore.mApStoreItem.apPrice + string.Empty;
                     transform.GetComponent<ApStoreItemOnClick>().mApStore = apStore;
-                    FuckUtils.FetchControl<UISprite>(transform, "tiao").spriteName = ChipDB.GetSprintName(apStore.mApStorePartDetail.partLevel);
+                    if (apStore.mApStorePartDetail != null)
+                    {
+                        FuckUtils.FetchControl<UISprite>(transform, "tiao").spriteName = ChipDB.GetSprintName(apStore.mApStorePartDetail.partLevel);
+                    }
                     FuckUtils.FetchControl<UILabel>(transform, "leibie").text = CarPartDB.GetPartType(part.partType);
                     transform.GetComponent<ApStoreItemOnClick>().mApStore = apStore;
                     break;

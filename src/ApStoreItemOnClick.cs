@@ -124,8 +124,9 @@ public class ApStoreItemOnClick : MonoBehaviour
             NGUITools.SetActive(jiashuxing.gameObject, true);
         }
         // The level badge and development value come from mApStorePartDetail, not from the part
-        // record, so that detail has to be set before this runs.
-        FuckUtils.FetchControl<UISprite>(scdetailpanelAP, "ietm/dengjibiaoqian").spriteName = ChipDB.GetSprintName(mApStore.mApStorePartDetail.partLevel);
+        // record; an entry without that detail shows neither.
+        if (mApStore.mApStorePartDetail != null)
+            FuckUtils.FetchControl<UISprite>(scdetailpanelAP, "ietm/dengjibiaoqian").spriteName = ChipDB.GetSprintName(mApStore.mApStorePartDetail.partLevel);
         FuckUtils.FetchControl<UILabel>(scdetailpanelAP, "ietm/leibie").text = CarPartDB.GetPartType(part.partType);
         FuckUtils.FetchControl<UILabel>(scdetailpanelAP, "ietm/cp").text = "CP:" + part.spendCP.ToString();
         UISprite img = FuckUtils.FetchControl<UISprite>(scdetailpanelAP, "ietm/itembg/itemimg");
@@ -133,7 +134,8 @@ public class ApStoreItemOnClick : MonoBehaviour
         img.atlas = FuckUtils.GetAtlasByCarpartType(part.partType);
         img.spriteName = AssetDB.GetCarpartUrl(part.imgAsset, part.assetType);
         Debug.Log("url:" + AssetDB.GetCarpartUrl(part.imgAsset, part.assetType));
-        FuckUtils.setKaifazhi(scdetailpanelAP.Find("ietm"), null, 0, mApStore.mApStorePartDetail.partLevel );
+        if (mApStore.mApStorePartDetail != null)
+            FuckUtils.setKaifazhi(scdetailpanelAP.Find("ietm"), null, 0, mApStore.mApStorePartDetail.partLevel );
 
         // The panel's buy button is pointed at the same store entry. Its click then takes the
         // "goumai" branch in buy() and buys this item.
