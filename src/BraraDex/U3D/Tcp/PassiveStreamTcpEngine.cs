@@ -70,6 +70,7 @@ namespace BraraDex.U3D.Tcp
                 else if (!Disposed)
                 {
                     netLogger.Log(e, "QKEngine.U3D.Tcp.Passive.PassiveStreamTcpEngine.ReceiveCallback", ErrorLevel.High);
+                    Dispose(networkStream, false);
                 }
             }
         }
