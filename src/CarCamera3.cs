@@ -26,7 +26,7 @@ public class CarCamera3 : MonoBehaviour
         q.y = 0;
         cameraTf.position = dest + q + Vector3.up * height;
 
-        Vector3 carFNUp = dest + Vector3.forward * carFront;
+        Vector3 carFNUp = dest + target.TransformDirection(Vector3.forward) * carFront;
         cameraTf.LookAt(carFNUp);
     }
 
@@ -76,7 +76,7 @@ public class CarCamera3 : MonoBehaviour
         q.y = 0;
         cameraTf.position = Vector3.Lerp(cameraTf.position, dest + q + Vector3.up * height, 1);
 
-        Vector3 carFNUp = Vector3.Lerp(target.position, dest + new Vector3(0, 0, carFront), rates);
+        Vector3 carFNUp = Vector3.Lerp(target.position, dest + target.TransformDirection(Vector3.forward) * carFront, rates);
         cameraTf.LookAt(carFNUp);
     }
 } 
