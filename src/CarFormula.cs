@@ -92,7 +92,7 @@ public class CarFormula : BaseGame
         }
         else
         {
-            carEngine.a = raceCar.a = A / rate;
+            carEngine.a = raceCar.a = A;
         }
     }
 
@@ -114,7 +114,7 @@ public class CarFormula : BaseGame
         }
         else
         {
-            carEngine.a = raceCar.a = Result / rate;
+            carEngine.a = raceCar.a = Result;
         }
     }
 
@@ -316,7 +316,7 @@ public class CarFormula : BaseGame
         }
         else
         {
-            carEngine.a = raceCar.a = Result / rate;
+            carEngine.a = raceCar.a = Result;
         }
     }
 
@@ -334,7 +334,7 @@ public class CarFormula : BaseGame
         }
         else
         {
-            carEngine.a = raceCar.a = Result / rate;
+            carEngine.a = raceCar.a = Result;
         }
     }
 

@@ -60,6 +60,8 @@ public class RaceTests
 		{
 			GameUser user = Singleton<GameUser>.Instance;
 			int money = user.Money;
+			// At time scale 1 the race's rate is 1 / 3.3.
+			Time.timeScale = 1;
 			race.ShowMaps().transform.Find("sv/grid/1/map").SendMessage("OnClick");
 			race.WaitForTheStart();
 			RaceCar car = race.MyCar;
@@ -72,6 +74,11 @@ public class RaceTests
 			// On the straight the engine pushes: the car's acceleration less the straight's drag.
 			Assert.True(car.a > 0);
 			Assert.Equal(car.a, car.GetComponent<CarEngine>().a);
+			// The push is divided by the rate once, so it is at most a standing start's push, less
+			// the least drag, over the rate.
+			CarFormula formula = car.GetComponent<CarFormula>();
+			float push = 3.3f * 8.33f / 8 * formula.aFactor + formula.aFactor * 100 / (2 * car.excelMass) + 200 / car.excelMass;
+			Assert.True(car.a <= (push + 0.003f * formula.linearStability) * 3.3f, "acceleration " + car.a);
 
 			race.CrossTheLastLine(wheels);
 			GameResult result = race.WaitForTheResult();
