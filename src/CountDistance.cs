@@ -199,7 +199,7 @@ public class CountDistance : BaseGame
         else
         {
             int roadIndex = System.Convert.ToInt32(bm.name.Substring(1, 1));
-            int distance1 = RoadInfo.singleTrackCount[roadIndex - 1] - bmTrackIndex + 1;
+            int distance1 = RoadInfo.singleTrackCount[roadIndex - 1] - bmTrackIndex;
             int distance2 = roadInfo.GetTrackIndex(em) + 1;
             trackIndexCount = distance1 + distance2;
         }
