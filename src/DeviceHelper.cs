@@ -73,7 +73,7 @@ public class DeviceHelper : MonoBehaviour
     {
         if (ds.target)
         {
-            ds.GetComponent<MeshRenderer>().enabled = ds.GetComponent<MeshCollider>().enabled = true;
+            ds.target.GetComponent<MeshRenderer>().enabled = ds.target.GetComponent<MeshCollider>().enabled = true;
         }
     }
 
