@@ -126,6 +126,7 @@ public class DuihuanXuanzeView : MonoBehaviour
                         if (i >= list.Count)
                         {
                             listItem[i].Hide();
+                            listItem[i].ResetToggle();
                         }
                         else
                         {
