@@ -41,6 +41,7 @@ public class FBManager :Singleton<FBManager> {
 				if(result.Error != null)
 				{
 					Debug.Log ("Tonken is bad.");
+					checkCall = null;
 					FaceBookConnect();
 				}
 				else
@@ -48,8 +49,8 @@ public class FBManager :Singleton<FBManager> {
 					Debug.Log ("Tonken is OK.");
 					if(checkCall != null)
 						checkCall();
-					// Cleared only on the success path; when the token is bad, checkCall stays set
-					// and is not invoked by the login that follows.
+					// Cleared on both paths; when the token is bad, checkCall is dropped and is not
+					// invoked by the login that follows.
 					checkCall = null;
 				}
 			}, null);
