@@ -376,6 +376,7 @@ public class GameMatch : MonoBehaviour
 	/// </summary>
 	public void ReConnect()
 	{
+		exceptionCount=0;
 		Net.Instance.CanReconnect = true;
 		waiting.active=true;
 		if(isBoss)
@@ -2034,9 +2035,8 @@ public class GameMatch : MonoBehaviour
 			{
 				if(!rc.replayDataRecord)
 				{
-					// Only stops the loop, so rivals later in the list are not advanced on this
-					// tick either.
-					break;
+					// Skips this rival only; rivals later in the list are still advanced.
+					continue;
 				}
 				
 				// Past the last sample the rival is pinned to its final recorded pose and made
@@ -2047,7 +2047,7 @@ public class GameMatch : MonoBehaviour
 					rc.replayDataRecord=false;
 					
 					LastPoint (rc.car, rc.record.datas [rc.record.datas.Count - 1]);
-					break;
+					continue;
 				}
 				
 				MatchRecord otherRecordData=rc.record;
