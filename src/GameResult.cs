@@ -169,7 +169,7 @@ public class GameResult : MonoBehaviour
         //4车道显示
         if (model.isFourCar)
         {
-            // The four-car panel is only ever turned on here, never turned off.
+            // The four-car panel is turned on here and turned off for two-car races.
             FuckUtils.FetchControl<UIPanel>(this.transform,"4che").gameObject.SetActive(true);
             firstNameIn4.text = model.firstName;
             firstTimeIn4.text = model.first;
@@ -180,6 +180,10 @@ public class GameResult : MonoBehaviour
             forthNameIn4.text = model.forthName;
             forthTimeIn4.text = model.forth;
         }
+        else
+        {
+            FuckUtils.FetchControl<UIPanel>(this.transform,"4che").gameObject.SetActive(false);
+        }
         
 
         scoreLab.text = Mathf.RoundToInt(model.score).ToString();
@@ -188,6 +192,9 @@ public class GameResult : MonoBehaviour
         mapNameLab.text = MapDB.GetMap(model.mapId).name;
         // starNum 0 hides the rating and the gold label; 1 and 2 hide the higher stars; 3 or more
         // shows all stars.
+        FuckUtils.FetchControl<UISprite>(this.transform, "center/pingjia").gameObject.SetActive(true);
+        star2.gameObject.SetActive(true);
+        star3.gameObject.SetActive(true);
         switch (Singleton<GameUser>.Instance.starNum)
         {
             case 0:
