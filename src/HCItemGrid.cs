@@ -183,10 +183,6 @@ using System.Collections.Generic;
 				foreach(KeyValuePair<int, AccEntity> entity in carpart.Value)
 				{
 					AccEntity ae = entity.Value;
-					// The first equipped part seen ends the whole build of this page, leaving its
-					// remaining slots unfilled.
-					if(ae.m_equiped)
-						return;
 					
 					if(itemIndex >= page_first && itemIndex < page_last)
 					{
@@ -323,7 +319,7 @@ using System.Collections.Generic;
 			}
 
 			page = 0;
-			if(page >= pageSum)
+			if(pageSum > 0 && page >= pageSum)
 			{
 				page = pageSum - 1;
 				Transform trans = transform.GetChild(page);

@@ -240,6 +240,9 @@ public class GarageTests : IDisposable
 		Assert.False(user.GetVehicles.accs.ContainsKey(gear) || user.GetVehicles.accs.ContainsKey(armour));
 		Assert.False(account.Garage.accs.ContainsKey(gear) || account.Garage.accs.ContainsKey(armour));
 		Assert.Null(Cell<HCPartItemEvents>(grid, gear));
+		// No part is left, so the grid keeps no page.
+		Assert.Equal(0, grid.page);
+		Assert.Equal(0, grid.transform.childCount);
 
 		// Confirming closes the reward and frees the screen.
 		hc.QueRen();
