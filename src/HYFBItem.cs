@@ -36,9 +36,9 @@ public class HYFBItem : MonoBehaviour
 		// 1970, then shifted to local time before its day is taken.
 		dateTime = dateTime.AddSeconds((double)this.data.lastsendday).ToLocalTime();
 		Debug.Log("lastsendday:" + dateTime.Day);
-		// Only the day of the month is compared, not month or year, so a last send on the same day
-		// number of an earlier month also hides the button.
-		if (!HYFBItem.songxin_state || DateTime.Now.Day == dateTime.Day)
+		// The full calendar date is compared, so only a last send made today
+		// hides the button.
+		if (!HYFBItem.songxin_state || DateTime.Now.Date == dateTime.Date)
 		{
 			this.gift.gameObject.SetActive(false);
 		}

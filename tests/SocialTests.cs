@@ -41,7 +41,7 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void J41AFriendAskedAcceptedGivenAGiftAndDropped()
 	{
-		TestGame.Server.AddAccount("j41b", "pw", "j41b");
+		GameServer.Account b = TestGame.Server.AddAccount("j41b", "pw", "j41b");
 		// A is in the league's third phase with 250 points, and has bought no racer.
 		LogIn("j41a", a => { a.Phase = 2; a.Scores = 250; });
 		SheJiaoPanel panel = FriendsScreen();
@@ -83,6 +83,12 @@ public class SocialTests : IDisposable
 		panel.ShowGameFriend();
 		Assert.True(TestGame.Pump(() => rows.childCount == 1 && rows.GetChild(0) != given), "tip: " + TestGame.Tip);
 		Assert.False(rows.GetChild(0).Find("songxin").gameObject.activeSelf);
+		// A gift given on this day of the month, but in another month, leaves the give button.
+		b.GaveAt[b.Friends[0]] = new DateTimeOffset(new DateTime(2000, 1, DateTime.Now.Day, 12, 0, 0)).ToUnixTimeSeconds();
+		given = rows.GetChild(0);
+		panel.ShowGameFriend();
+		Assert.True(TestGame.Pump(() => rows.childCount == 1 && rows.GetChild(0) != given), "tip: " + TestGame.Tip);
+		Assert.True(rows.GetChild(0).Find("songxin").gameObject.activeSelf);
 
 		// A finds B among friends with a gift waiting, takes it (the gift's gold), then drops B.
 		GameUser user = Enter("j41a");
