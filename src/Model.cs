@@ -25,13 +25,18 @@ public class Model
 			if (field != null)
 			{
 				object value = field.GetValue(data);
-				// The target list must already exist; it is cleared and refilled. Strings and
+				// The target list is created when null, otherwise cleared and refilled. Strings and
 				// value types are copied as they are. Other element types get a new instance from
 				// their parameterless constructor, filled recursively.
-				if (value is IList)
+				if (value is IList && item.FieldType.IsGenericType)
 				{
 					IList vlist = (IList)value;
 					IList flist = (IList)item.GetValue(target);
+					if (flist == null)
+					{
+						flist = (IList)Activator.CreateInstance(item.FieldType);
+						item.SetValue(target, flist);
+					}
 					Type type = flist.GetType().GetGenericArguments()[0];
 					flist.Clear();
 					foreach (object vitem in vlist)
@@ -49,19 +54,26 @@ public class Model
 						flist.Add(fitem);
 					}
 				}
-				else if (value is Array)
+				else if (value is Array && item.FieldType.IsArray)
 				{
 					Array varray = (Array)value;
-					Array farray = (Array)item.GetValue(target);
-					Type type = farray.GetType().GetGenericArguments()[0];
+					Type type = item.FieldType.GetElementType();
 					ArrayList arr = new ArrayList();
 					foreach (object vitem in varray)
 					{
-						object fitem = Activator.CreateInstance(type);
-						FillData(vitem, fitem);
+						object fitem = vitem;
+						if (!(type.IsValueType || type == typeof(string)))
+						{
+							fitem = Activator.CreateInstance(type);
+							FillData(vitem, fitem);
+						}
 						arr.Add(fitem);
 					}
-					farray = arr.ToArray(type);
+					item.SetValue(target, arr.ToArray(type));
+				}
+				else if (value is Newtonsoft.Json.Linq.JToken && item.FieldType.IsInstanceOfType(value))
+				{
+					item.SetValue(target, value);
 				}
 				else if (value is IDictionary)
 				{
@@ -112,9 +124,15 @@ public class Model
 				}
 				else	
 				{
-					// Nested objects are filled into the target's existing instance, which must be
-					// non-null.
-					FillData(value, item.GetValue(target));
+					// Nested objects are filled into the target's existing instance, which is
+					// created when null.
+					object nested = item.GetValue(target);
+					if (nested == null && value != null)
+					{
+						nested = Activator.CreateInstance(item.FieldType);
+						item.SetValue(target, nested);
+					}
+					FillData(value, nested);
 				}
 			}
 		}
