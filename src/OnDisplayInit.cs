@@ -99,8 +99,11 @@ public class OnDisplayInit : MonoBehaviour
         //分数
         int count = 1;
         // TryGetValue sets count to 0 when the role has no entry, so the check below shows at
-        // least 1. tmp_role is used here even when the null check above found it null.
-        Singleton<GameUser>.Instance.m_gift.gifts.TryGetValue(tmp_role.id, out count);
+        // least 1. Without a role, count keeps its initial 1.
+        if (tmp_role != null)
+        {
+            Singleton<GameUser>.Instance.m_gift.gifts.TryGetValue(tmp_role.id, out count);
+        }
         if (count == 0)
         {
             count = 1;
