@@ -109,6 +109,7 @@ public class OnFanpaiInit : MonoBehaviour
         UIPanel cp = GameObject.Find("fanpaipanel").GetComponent<UIPanel>();
         if (cp != null)
         {
+            cards.Clear();
             for (int i = 1; i <= 12; i++)
             {
                 string p = "pai" + i;
@@ -117,7 +118,7 @@ public class OnFanpaiInit : MonoBehaviour
                 string tag = "pai" + i + "/0/lvsebiaoqian";
                 UISprite tagUI = cp.gameObject.FetchControl<UISprite>(tag);
                 // Clears leftover tags and fragment labels from the last time the screen was
-                // shown. The cards list is appended to on every enable and never cleared here.
+                // shown. The cards list is cleared and rebuilt on every enable.
                 if (tagUI != null) tagUI.spriteName = null;
                 cp.gameObject.FetchControl<UILabel>("pai" + i + "/suipian").gameObject.SetActive(false);
             }
