@@ -65,7 +65,9 @@ public class BluePrintControl : MonoBehaviour
     /// </summary>
     public bool PiecesGou()
     {
-        List<BlueprintPieces> lp = BlueprintPiecesDB.GetBlueprintPieces(false)[mBlueprint.id];
+        List<BlueprintPieces> lp;
+        if (!BlueprintPiecesDB.GetBlueprintPieces(false).TryGetValue(mBlueprint.id, out lp))
+            return false;
         bool isEnoughPieces = true;
         foreach (BlueprintPieces piece in lp)
         {
