@@ -17,8 +17,8 @@ public class QianghuaItemGrid : MonoBehaviour
     public int nextPageThreshold = 50;
     public int page;
     /// <summary>
-    /// Counts every added part, including equipped or level 0 ones that BuildPage skips, so paging
-    /// here can see more pages than flushGridVal builds.
+    /// Counts every added part, including equipped or level 0 ones that BuildPage skips; paging
+    /// clamps its page count to the pages flushGridVal built.
     /// </summary>
     private int count = 0;
     private UIScrollView mScrollView;
@@ -89,6 +89,7 @@ public class QianghuaItemGrid : MonoBehaviour
                     {
                         // Ceiling division: 25 parts give 2 full pages plus 1 partial, so 3 pages.
                         int pagecount = (count / PAGE_COUNT) + (count % PAGE_COUNT == 0 ? 0 : 1);
+                        pagecount = Mathf.Min(pagecount, transform.childCount);
                         // Going back hides the page two ahead and shows the one behind, keeping a
                         // window of pages around the current one active.
                         int index = page + 2;
@@ -108,6 +109,7 @@ public class QianghuaItemGrid : MonoBehaviour
                 {
                     page++;
                     int pagecount = (count / PAGE_COUNT) + (count % PAGE_COUNT == 0 ? 0 : 1);
+                    pagecount = Mathf.Min(pagecount, transform.childCount);
                     // Clamps to the last page; when count is 0 this gives page -1.
                     if (page >= pagecount - 1)
                         page = pagecount - 1;
