@@ -139,6 +139,7 @@ public class ResourceManager : MonoBehaviour
 				{
 					if (r.www.progress == 1.0f && r.www.isDone){
 						prepLoad.Remove(r.url);
+						wwwCache[r.url] = r;
 						return ReturnAssetByType<T>(r);
 					}	
 					if (r.www.error != null )
