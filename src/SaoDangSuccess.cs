@@ -126,7 +126,7 @@ public class SaoDangSuccess : MonoBehaviour
         // from there, and the rest are hidden.
         int i = 0;
         // Reward slots are limited to 3, the size expected of accsGO.
-        for (; i < 3&&i<rsm.getacc.Count; i++)
+        for (; i < 3&&rsm.getacc != null&&i<rsm.getacc.Count; i++)
         {
             gnet.Acc acc = rsm.getacc[i];
             Debug.LogError("!!!acc = " + acc);
@@ -147,7 +147,7 @@ public class SaoDangSuccess : MonoBehaviour
         }
 		// The condition tests i, not m, so it stops when the slots are full; unknown types do not
 		// advance i and take no slot.
-		for (int m = 0; i < 3 && m < rsm.get.Count; m++)
+		for (int m = 0; i < 3 && rsm.get != null && m < rsm.get.Count; m++)
         {
             int getItem = rsm.get[m];
             Debug.LogError("!!!getitem = " +getItem);
