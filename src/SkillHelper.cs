@@ -258,8 +258,8 @@ public class SkillHelper :BaseGame
 
 	private void GetGoldByDistance(float val)
 	{
-		// Divides by the level value, so a larger value adds less; a zero value gives infinity.
-		ScoreCheck.allScore += 40f/val;
+		// Scales with the level value, so a larger value adds more.
+		ScoreCheck.allScore += 40f*val;
 	}
 
 	private void setScorePara(float para)
@@ -425,10 +425,10 @@ public class SkillHelper :BaseGame
 		float maxCarSpeed = (float)Math.Round ((Mathf.Ceil(raceCar.topSpeedHour)), 1);  //最高时速
 
 		value = MinusHandler (value);
-		// The threshold is top speed times 100, not top speed.
-		if (raceCar.instantSpeed * value > (float)Math.Round (maxCarSpeed * 100, 2)) {
+		// The boosted speed is held to the top speed.
+		if (raceCar.instantSpeed * (1 + value) > maxCarSpeed) {
 
-			value = getCurSpeedMu(raceCar.instantSpeed, maxCarSpeed);
+			value = getCurSpeedMu(raceCar.instantSpeed, maxCarSpeed) - 1;
 		} 
 
 		 rigidbody.velocity *= 1 + value;
