@@ -9,6 +9,10 @@ public class SkillTouch : MonoBehaviour
 
     public void OnPress(bool isDown)
     {
+        if (!isDown)
+        {
+            return;
+        }
         if (Singleton<GameUser>.Instance.taskid == 0 && GameMatch.game_ui.transform.Find("NewBee/EP12-1").gameObject.active)
         {
             GameMatch.game_ui.transform.Find("NewBee/EP12-1").gameObject.SetActive(false);
