@@ -392,12 +392,12 @@ public class Utils
 		Transform t = parent;
 		while(t && t.name != "VehicleSpot")
 		{
+			liWidth *= t.localScale.x;
 			liWidth += t.localPosition.x;
-			liWidth *= t.parent.localScale.x;
+			liHeight *= t.localScale.y;
 			liHeight += t.localPosition.y;
-			liHeight *= t.parent.localScale.y;
+			liDepth *= t.localScale.z;
 			liDepth += t.localPosition.z;
-			liDepth *= t.parent.localScale.z;
 			
 			t = t.parent;
 		}
