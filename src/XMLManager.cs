@@ -116,8 +116,9 @@ public class XMLManager
         // Convert.ToUInt32 throws on non-numeric, negative or too-large Type values.
         uint id = Convert.ToUInt32(type);
 
-        // Only the asset list is registered for this id here; no head URL is added in this step.
+        // The same id keys both the asset list and its full URL.
         AssetDB.AddAsset(id, assetArray);
+        AssetDB.AddHead(id, Utils.UrlHead + headUrl);
 
 
         JObject apStoreXml = dataJson["apStore"] as JObject;
