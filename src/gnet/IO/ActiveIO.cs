@@ -56,7 +56,7 @@ namespace GNET.IO
             // The StreamIO gets a clone, so the session passed to Open is not the one that carries
             // traffic.
             NetSession session = (NetSession)this.assoc_session.Clone(); 
-            this.assoc_session.setPeerAddress((IPEndPoint)channel.RemoteEndPoint);
+            session.setPeerAddress((IPEndPoint)channel.RemoteEndPoint);
             PollIO.register(new StreamIO(channel, session), true, false);
 		}
 		
