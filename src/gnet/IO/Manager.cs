@@ -16,6 +16,13 @@ namespace GNET.IO
 		private readonly HashSet<Session> set=new HashSet<Session>();
 		object ilock=new object();
 
+		private bool HasSession(Session session)
+		{
+			lock(ilock){
+				return set.Contains(session);
+			}
+		}
+
 		protected Manager()
 		{
 		}
@@ -72,7 +79,7 @@ namespace GNET.IO
         
 		public bool SetISecurity(Session session,String type,Common.Octets key)
 		{
-			if(!set.Contains(session))
+			if(!HasSession(session))
 				return false;
 			session.SetISecurity(type,key);
 			return true;
@@ -80,7 +87,7 @@ namespace GNET.IO
         
 		public bool SetOSecurity(Session session,String type,Common.Octets key)
 		{
-			if(!set.Contains(session))
+			if(!HasSession(session))
 				return false;
 			session.SetOSecurity(type,key);
 			return true;
@@ -97,14 +104,14 @@ namespace GNET.IO
             if(!GameMatch.isRacing && Utils.LogOnNewDay()){
                 MainStart.Shutdown(true, true);
             }
-            if (!set.Contains(session))
+            if (!HasSession(session))
                 return false;
             return session.Send(protocol);
 		}
 		
 		public bool Close(Session session)
 		{
-			if(!set.Contains(session))
+			if(!HasSession(session))
 				return false;
 			session.Close();
 			return true;
@@ -112,7 +119,7 @@ namespace GNET.IO
 		
 		public bool ChangeState(Session session,String name)
 		{
-			if(!set.Contains(session))
+			if(!HasSession(session))
 				return false;
 			session.ChangeState(name);
 			return true;
