@@ -59,7 +59,10 @@ namespace GNET.IO
                             {
                                 while (true)
                                 {
-                                    r.run();
+                                    Runnable next;
+                                    lock (private_tasks)
+                                        next = private_tasks.Last.Value;
+                                    next.run();
                                     lock (private_tasks)
                                     {
                                         private_tasks.RemoveLast();
@@ -192,9 +195,9 @@ namespace GNET.IO
 
         internal Boolean Send(Protocol protocol)
         {
-            Boolean empty = (os.Count == 0);
             lock (ilock)
             {
+                Boolean empty = (os.Count == 0);
                 OctetsStream _os = new OctetsStream();
                 protocol.Encode(_os);
                 if (protocol.SizePolicy(_os.size()))
