@@ -211,7 +211,8 @@ namespace GNET.IO
         protected virtual void OnClose()
         {
             Debug.Log("-----------====================== ----------- socket PollIO guanbi ");
-            channel.Shutdown(SocketShutdown.Both);
+            try { channel.Shutdown(SocketShutdown.Both); }
+            catch (Exception e) { Console.WriteLine(e.Message); }
             channel.Close();
         }
 
@@ -267,7 +268,8 @@ namespace GNET.IO
                     awlist.Remove(channel);
                     iomap.Remove(channel);
                     Debug.Log("~~~~~ POLLCLOSE:");
-                    io.OnClose();
+                    try { io.OnClose(); }
+                    catch (Exception e) { Console.WriteLine(e.StackTrace); Console.WriteLine(e.Message); }
                     continue;
                 }
                 if (ioevent.POLLIN)
