@@ -50,8 +50,7 @@ namespace gnet {
 		}
 		
 		public override void Process(Manager manager, Session session) {
-			// Loading is cleared only on success here, unlike the other handlers, so an error
-			// reply leaves the loading state as it was.
+			// Loading is cleared here on success; ShowError clears it on an error reply.
 			if (result == 50000) {
 				MainStart.Loading (false);
 				Debug.Log ("ReturnGetSignInInfo. "+signinflag);
