@@ -117,6 +117,8 @@ namespace gnet
 	    {
 		    if (_o1_ == this)
 			    return true;
+		    if (_o1_ == null)
+			    return false;
 		    // Only an object of exactly the same runtime type can be equal; a subclass instance
 		    // with identical fields compares unequal.
 		    if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
