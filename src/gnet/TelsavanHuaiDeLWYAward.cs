@@ -58,7 +58,7 @@ namespace gnet
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
             // Requires an exact type match. acc is compared through Acc.Equals.
-            if (Object.ReferenceEquals(_o1_.GetType(), typeof(TelsavanHuaiDeLWYAward))) {
+            if (_o1_ != null && Object.ReferenceEquals(_o1_.GetType(), typeof(TelsavanHuaiDeLWYAward))) {
                 TelsavanHuaiDeLWYAward _o2_ = (TelsavanHuaiDeLWYAward)_o1_;
                 if (award_type != _o2_.award_type) return false;
                 if (id != _o2_.id) return false;
