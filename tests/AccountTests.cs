@@ -9,17 +9,17 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The account and the hub around it (J4-J12): Facebook and English (GoPlay) logins against
+/// The account and the hub around it: Facebook and English (GoPlay) logins against
 /// sign-in stand-ins that answer not signed in and a server that binds no Facebook account, the
 /// reconnect after a dropped link, logging out and in as another player, the options (sound,
 /// effects, language, localized labels), the notices (notice on enter, marquee, logon award, the
 /// device's notifications), gift codes, invitation codes, and the main screen's menu, world map
-/// and back button. Also the English sign-up (J3), which logs in with the account typed on its own
+/// and back button. Also the English sign-up, which logs in with the account typed on its own
 /// panel.
 /// </summary>
 public class AccountTests
 {
-	// ---- J3: the English sign-up ----
+	// ---- the English sign-up ----
 
 	[Fact]
 	public void EnglishSignUpLogsInAsTheAccountTyped()
@@ -46,7 +46,7 @@ public class AccountTests
 		Assert.Equal("pw3", Utils.GetPasswd());
 	}
 
-	// ---- J4, J5: logins through sign-in services that answer not signed in ----
+	// ---- logins through sign-in services that answer not signed in ----
 
 	[Fact]
 	public void FacebookNotSignedInAndNoAccountBound()
@@ -106,7 +106,7 @@ public class AccountTests
 		Assert.False(Net.Instance.IsConnected);
 	}
 
-	// ---- J6: reconnect ----
+	// ---- reconnect ----
 
 	[Fact]
 	public void DroppedLinkReconnectsAndSendsTheQueuedRequest()
@@ -125,7 +125,7 @@ public class AccountTests
 		Assert.False(MainStart.loadPanel.gameObject.activeSelf);
 	}
 
-	// ---- J7: log out, log in as another ----
+	// ---- log out, log in as another ----
 
 	[Fact]
 	public void LogOutThenLogInAsAnotherPlayer()
@@ -154,7 +154,7 @@ public class AccountTests
 		Assert.Single(user.m_vehicles.cars);
 	}
 
-	// ---- J8: options ----
+	// ---- options ----
 
 	[Fact]
 	public void MusicAndEffectsSwitchOffAndStayOffAndLabelsAreLocalized()
@@ -266,7 +266,7 @@ public class AccountTests
 		}
 	}
 
-	// ---- J9: notices ----
+	// ---- notices ----
 
 	[Fact]
 	public void NoticeMarqueeAndLogonAwardShowAtLogin()
@@ -350,13 +350,13 @@ public class AccountTests
 		}
 	}
 
-	// ---- J10: gift code ----
+	// ---- gift code ----
 
 	[Fact]
 	public void GiftCodeGivesItsAwardsAndShowsThem()
 	{
 		TestGame.Start();
-		TestGame.Server.CDKeys["J10GIFT"] = new List<TelsavanHuaiDeLWYAward>
+		TestGame.Server.CDKeys["GIFTCODE"] = new List<TelsavanHuaiDeLWYAward>
 		{
 			new TelsavanHuaiDeLWYAward { award_type = 1, num = 500 },
 			new TelsavanHuaiDeLWYAward { award_type = 7, num = 20 },
@@ -377,7 +377,7 @@ public class AccountTests
 		grid.AddComponent<BuildShowItemsGrid>().itemsPrefab = row;
 		GameObject option = GameStart.optionPanel.gameObject;
 		UILabel code = TestGame.Child(option, "duihuan/input/Label").AddComponent<UILabel>();
-		code.text = "J10GIFT";
+		code.text = "GIFTCODE";
 		GameObject ok = TestGame.Child(option, "duihuan/queding");
 		ok.AddComponent<SendCDK>().cdkLab = code;
 		GameStart.TransmitDlg(GameStart.optionPanel);
@@ -393,7 +393,7 @@ public class AccountTests
 			Assert.Equal("宝石", shown.Find("1/itemimg").GetComponent<UISprite>().spriteName);
 			Assert.Equal("20", shown.Find("1/number").GetComponent<UILabel>().text);
 			Assert.False(shown.Find("2").gameObject.activeSelf);
-			Assert.False(TestGame.Server.CDKeys.ContainsKey("J10GIFT"));
+			Assert.False(TestGame.Server.CDKeys.ContainsKey("GIFTCODE"));
 		}
 		finally
 		{
@@ -405,7 +405,7 @@ public class AccountTests
 		}
 	}
 
-	// ---- J11: invitation code ----
+	// ---- invitation code ----
 
 	[Fact]
 	public void InvitationCodeShownAtLoginAndAFriendsCodeGivesGems()
@@ -455,7 +455,7 @@ public class AccountTests
 		}
 	}
 
-	// ---- J12: main screen, menu, world map ----
+	// ---- main screen, menu, world map ----
 
 	[Fact]
 	public void MainScreenMenuWorldMapAndBack()

@@ -8,7 +8,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// The garage (J23-J31): viewing, switching and deleting cars, fitting and discarding parts,
+/// The garage: viewing, switching and deleting cars, fitting and discarding parts,
 /// strengthening parts with chips and clearing them, recycling, blueprints and their pieces, the
 /// first-charge rewards and the racers, each through its screen's handlers against the game server
 /// stand-in. Each test builds the widgets of its screen that the handlers it calls read.
@@ -26,7 +26,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J23ViewSwitchAndDeleteACar()
+	public void ViewSwitchAndDeleteACar()
 	{
 		GameUser user = LogIn("j23cars", a => AddCar(a, 2, 101, 102, 103, 104, 105, 106));
 		Assert.Equal(2, user.m_vehiclemodels.Count);
@@ -80,7 +80,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J24FitRemoveAndDiscardAPart()
+	public void FitRemoveAndDiscardAPart()
 	{
 		GameServer.Account account = null;
 		int spare = 0;
@@ -130,7 +130,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J25StrengthenAPartWithAChip()
+	public void StrengthenAPartWithAChip()
 	{
 		int part = 0;
 		GameUser user = LogIn("j25chips", a =>
@@ -176,7 +176,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J26RemoveTheChipsOfAPart()
+	public void RemoveTheChipsOfAPart()
 	{
 		int part = 0;
 		GameUser user = LogIn("j26chips", a =>
@@ -206,7 +206,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J27RecycleParts()
+	public void RecycleParts()
 	{
 		int gear = 0, armour = 0;
 		GameServer.Account account = null;
@@ -252,7 +252,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J28MakeACarFromItsBlueprint()
+	public void MakeACarFromItsBlueprint()
 	{
 		GameUser user = LogIn("j28blueprint", a =>
 		{
@@ -284,7 +284,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J28ABlueprintTakesAsManyOfEachPieceAsItLists()
+	public void ABlueprintTakesAsManyOfEachPieceAsItLists()
 	{
 		GameServer.Account account = null;
 		GameUser user = LogIn("j28short", a =>
@@ -308,7 +308,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J29ExchangeFivePiecesForAnother()
+	public void ExchangeFivePiecesForAnother()
 	{
 		GameUser user = LogIn("j29exchange", a => a.Items.designs[301] = 10);
 		Engine.prefabs["duihuanitem"] = DuihuanMenuItemWidgets;
@@ -359,7 +359,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J30PiecesBlueprintListAndFirstChargeRewards()
+	public void PiecesBlueprintListAndFirstChargeRewards()
 	{
 		GameUser user = LogIn("j30pieces", a => a.Items.designs[302] = 2);
 
@@ -400,7 +400,7 @@ public class GarageTests : IDisposable
 	}
 
 	[Fact]
-	public void J31BuyRecruitLevelUpAndChooseRacers()
+	public void BuyRecruitLevelUpAndChooseRacers()
 	{
 		GameServer.Account account = null;
 		GameUser user = LogIn("j31racers", a =>

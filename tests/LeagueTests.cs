@@ -11,7 +11,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// Racing against the others (J18-J22): the daily race, its rank and the weekly award, the map
+/// Racing against the others: the daily race, its rank and the weekly award, the map
 /// leaderboards and another player's car, the league, the boss and its reward boxes, the timed
 /// event race, each through its screen's handlers against the game server stand-in, whose
 /// rankings list the accounts of the server. Each test builds the widgets its handlers read; the
@@ -59,7 +59,7 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
-	public void J18DailyRaceItsRankAndTheWeeklyAward()
+	public void DailyRaceItsRankAndTheWeeklyAward()
 	{
 		int daily = TestGame.Server.DailyMap + 1000;
 		TestGame.Server.AddAccount("j18rival", "pw", "j18rival").Times[daily] = 60.25f;
@@ -147,7 +147,7 @@ public class LeagueTests : IDisposable
 	/// not take): its records and ranks fill the screen, its CP cap is the race's condition.
 	/// </summary>
 	[Fact]
-	public void J18WeekRankFillsTheDailyScreen()
+	public void WeekRankFillsTheDailyScreen()
 	{
 		LogIn("j18week", null);
 		GameObject risai = RisaiScreen();
@@ -168,7 +168,7 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
-	public void J19LeaderboardAndAnotherPlayersCar()
+	public void LeaderboardAndAnotherPlayersCar()
 	{
 		// The rival's last race on track 1: its record, as the race sent it (its car's parts, the
 		// driver and the driver's skills).
@@ -239,7 +239,7 @@ public class LeagueTests : IDisposable
 
 	/// <summary>The leaderboard's scrolling list (CycleGrid) gets the ranks it asked for.</summary>
 	[Fact]
-	public void J19ScrollingLeaderboardGetsItsRanks()
+	public void ScrollingLeaderboardGetsItsRanks()
 	{
 		TestGame.Server.AddAccount("j19cyclerival", "pw", "j19cyclerival").Times[902] = 30;
 		LogIn("j19cycle", a => a.Times[902] = 31);
@@ -261,7 +261,7 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
-	public void J20LeagueRankAndMode()
+	public void LeagueRankAndMode()
 	{
 		GameServer.Account rival = TestGame.Server.AddAccount("j20rival", "pw", "j20rival");
 		rival.Phase = 1;
@@ -318,7 +318,7 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
-	public void J21BossChallengeAndRewardBoxes()
+	public void BossChallengeAndRewardBoxes()
 	{
 		GameServer.Account me = null;
 		GameUser user = LogIn("j21boss", a =>
@@ -426,7 +426,7 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
-	public void J22TimedEventRace()
+	public void TimedEventRace()
 	{
 		DateTime now = DateTime.Now;
 		ActivityAward ev = new ActivityAward

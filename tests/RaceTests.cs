@@ -10,8 +10,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Racing: choosing a track and starting (J13), driving a race to its result (J14), pausing and
-/// quitting (J15), the result and the card flip (J16), sweeping a track (J17). The race's scenes
+/// Racing: choosing a track and starting, driving a race to its result, pausing and
+/// quitting, the result and the card flip, sweeping a track. The race's scenes
 /// are not written: RaceHost gives the race's levels (the game UI, a one-piece straight track) the
 /// objects the race's classes look up, and the player's car its body (the car's art comes from
 /// blank bundles). There is no physics: where a car's wheels would hold it on the road, the test

@@ -7,7 +7,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// The rewards around the hub (J48 to J54): mail and its awards, the monthly sign-in, daily tasks
+/// The rewards around the hub: mail and its awards, the monthly sign-in, daily tasks
 /// and activity points, meals for energy, achievements, the new player's guide, and the web pay,
 /// links and share. Each runs from the handler the UI kit calls, through the game's network stack
 /// to the game server stand-in and back to what the game stores and shows.

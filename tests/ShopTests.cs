@@ -8,7 +8,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// Spending in the garage and the shop (J32-J40): repair, CP, bag slots, stamina and battery, the
+/// Spending in the garage and the shop: repair, CP, bag slots, stamina and battery, the
 /// store, the AP store, the part and car draws, gold for gems, buying gems (unpaid: no store on this
 /// machine), VIP. Each purchase goes through the game's button to the game server stand-in, which
 /// charges the role and answers; the test checks what the player then has and is shown.

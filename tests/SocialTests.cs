@@ -6,7 +6,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// Friends and gifts, chat, and teams (J41-J47): a friend asked, accepted, given a gift and
+/// Friends and gifts, chat, and teams: a friend asked, accepted, given a gift and
 /// dropped; a chat message sent and read back; a team made, found, asked to join and left; its
 /// leader taking in and putting out a member and setting its notice; its rankings and their awards;
 /// its resource match up to the start; its store. Each through its screen's handlers against the
@@ -39,7 +39,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J41AFriendAskedAcceptedGivenAGiftAndDropped()
+	public void AFriendAskedAcceptedGivenAGiftAndDropped()
 	{
 		GameServer.Account b = TestGame.Server.AddAccount("j41b", "pw", "j41b");
 		// A is in the league's third phase with 250 points, and has bought no racer.
@@ -107,7 +107,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J42AChatMessageShowsInTheNextRead()
+	public void AChatMessageShowsInTheNextRead()
 	{
 		LogIn("j42chat");
 		GameObject chat = ChatScreen();
@@ -135,7 +135,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J43ATeamMadeFoundAskedAndLeft()
+	public void ATeamMadeFoundAskedAndLeft()
 	{
 		string name = "j43 " + Guid.NewGuid().ToString("N").Substring(0, 8);
 		GameUser user = LogIn("j43lead", a => { a.Role.money = 1000; a.Role.gem = 50; });
@@ -192,7 +192,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J44TheLeaderTakesInAndPutsOutAMemberAndSetsTheNotice()
+	public void TheLeaderTakesInAndPutsOutAMemberAndSetsTheNotice()
 	{
 		int team = NewTeam("j44lead").myTeamInfo.teamid;
 		LogIn("j44join");
@@ -268,7 +268,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J45TheTeamsRankingItsMembersAndTheAwards()
+	public void TheTeamsRankingItsMembersAndTheAwards()
 	{
 		GameUser user = NewTeam("j45lead");
 		GameObject cdm = TeamScreen();
@@ -335,7 +335,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J46TheResourceMatchAgainstAnotherTeamsPlayer()
+	public void TheResourceMatchAgainstAnotherTeamsPlayer()
 	{
 		GameUser rival = NewTeam("j46rival");
 		string rivalTeam = rival.myTeamInfo.teamname;
@@ -412,7 +412,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void J47TheTeamStoreListsItsGoodsAndSellsOne()
+	public void TheTeamStoreListsItsGoodsAndSellsOne()
 	{
 		GameServer.Account account = null;
 		GameUser user = NewTeam("j47lead", a => { a.Role.money = 1100; a.Role.gem = 70; account = a; });

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The start (J1), logging in (J2) and signing up (J3), through the game's own network stack
+/// The start, logging in and signing up, through the game's own network stack
 /// against the game server stand-in: the handshake, RC4 both ways, the batch after login.
 /// </summary>
 public class StartTests
