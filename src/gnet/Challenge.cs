@@ -88,6 +88,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(Challenge)))
 			{
 				Challenge _o_ = (Challenge)_o1_;

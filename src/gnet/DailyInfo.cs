@@ -64,6 +64,7 @@ namespace gnet
         /// </summary>
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(DailyInfo))) {
                 DailyInfo _o2_ = (DailyInfo)_o1_;
                 if (!title.Equals(_o2_.title)) return false;

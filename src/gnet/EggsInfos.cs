@@ -71,6 +71,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             // Requires an exact type match. Time strings compare ordinally, so the same moment
             // written two different ways counts as different.
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(EggsInfos))) {

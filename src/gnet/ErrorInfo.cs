@@ -99,6 +99,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(ErrorInfo)))
 			{
 				ErrorInfo _o_ = (ErrorInfo)_o1_;

@@ -92,6 +92,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             // Every field takes part, counters included, so two records with the same frienduid
             // differ once friendpoint or any counter changes.
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(FriendInfo))) {

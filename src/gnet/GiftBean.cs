@@ -51,6 +51,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(GiftBean))) {
                 GiftBean _o2_ = (GiftBean)_o1_;
                 if (!gifts.Equals(_o2_.gifts)) return false;

@@ -87,6 +87,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(GtokenKeyExchange)))
 			{
 				GtokenKeyExchange _o_ = (GtokenKeyExchange)_o1_;

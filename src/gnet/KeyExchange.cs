@@ -87,6 +87,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(KeyExchange)))
 			{
 				KeyExchange _o_ = (KeyExchange)_o1_;

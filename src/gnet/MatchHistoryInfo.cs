@@ -54,6 +54,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             // Requires an exact type match. Names compare ordinally and case-sensitively, so
             // "Team" and "team" differ.
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(MatchHistoryInfo))) {

@@ -52,6 +52,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(MatchUser))) {
                 MatchUser _o2_ = (MatchUser)_o1_;
                 if (uid != _o2_.uid) return false;

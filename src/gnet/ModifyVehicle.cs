@@ -106,6 +106,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(ModifyVehicle)))
 			{
 				ModifyVehicle _o_ = (ModifyVehicle)_o1_;

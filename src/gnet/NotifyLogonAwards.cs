@@ -110,6 +110,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(NotifyLogonAwards)))
 			{
 				NotifyLogonAwards _o_ = (NotifyLogonAwards)_o1_;

@@ -92,6 +92,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(NotifySystemMessage)))
 			{
 				NotifySystemMessage _o_ = (NotifySystemMessage)_o1_;

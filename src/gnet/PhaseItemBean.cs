@@ -60,6 +60,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(PhaseItemBean))) {
                 PhaseItemBean _o2_ = (PhaseItemBean)_o1_;
                 if (id != _o2_.id) return false;

@@ -91,6 +91,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(Q_FinishQuest)))
 			{
 				Q_FinishQuest _o_ = (Q_FinishQuest)_o1_;

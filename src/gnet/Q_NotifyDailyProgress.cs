@@ -97,6 +97,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 			   return true;
+			if (_o1_ == null)
+			   return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(Q_NotifyDailyProgress)))
 			{
 				Q_NotifyDailyProgress _o_ = (Q_NotifyDailyProgress)_o1_;

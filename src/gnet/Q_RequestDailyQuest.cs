@@ -60,6 +60,8 @@ public class Q_RequestDailyQuest : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(Q_RequestDailyQuest)) ) {
 			Q_RequestDailyQuest _o_ = (Q_RequestDailyQuest)_o1_;

@@ -63,6 +63,8 @@ public class Q_ReturnDailyQuest : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(Q_ReturnDailyQuest)) ) {
 			Q_ReturnDailyQuest _o_ = (Q_ReturnDailyQuest)_o1_;

@@ -75,6 +75,8 @@ public class Q_ReturnFinishQuest : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(Q_ReturnFinishQuest)) ) {
 			Q_ReturnFinishQuest _o_ = (Q_ReturnFinishQuest)_o1_;

@@ -63,6 +63,8 @@ public class Q_ReturnQuests : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(Q_ReturnQuests)) ) {
 			Q_ReturnQuests _o_ = (Q_ReturnQuests)_o1_;

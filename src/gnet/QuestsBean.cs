@@ -103,6 +103,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(QuestsBean))) {
                 QuestsBean _o2_ = (QuestsBean)_o1_;
                 if (!task_untag.SetEquals(_o2_.task_untag)) return false;

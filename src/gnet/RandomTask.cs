@@ -50,6 +50,7 @@ namespace gnet
 
         public override bool Equals(object _o1_) {
             if (_o1_ == this) return true;
+            if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(RandomTask))) {
                 RandomTask _o2_ = (RandomTask)_o1_;
                 if (day != _o2_.day) return false;

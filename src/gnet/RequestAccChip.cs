@@ -59,6 +59,8 @@ public class RequestAccChip : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAccChip)) ) {
 			RequestAccChip _o_ = (RequestAccChip)_o1_;

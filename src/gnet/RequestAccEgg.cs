@@ -56,6 +56,8 @@ public class RequestAccEgg : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAccEgg)) ) {
 			RequestAccEgg _o_ = (RequestAccEgg)_o1_;

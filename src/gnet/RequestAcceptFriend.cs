@@ -61,6 +61,8 @@ public class RequestAcceptFriend : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAcceptFriend)) ) {
 			RequestAcceptFriend _o_ = (RequestAcceptFriend)_o1_;

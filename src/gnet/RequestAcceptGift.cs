@@ -56,6 +56,8 @@ public class RequestAcceptGift : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAcceptGift)) ) {
 			RequestAcceptGift _o_ = (RequestAcceptGift)_o1_;

@@ -67,6 +67,8 @@ public class RequestAcceptTeamMem : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAcceptTeamMem)) ) {
 			RequestAcceptTeamMem _o_ = (RequestAcceptTeamMem)_o1_;

@@ -63,6 +63,8 @@ public class RequestActionRank : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestActionRank)) ) {
 			RequestActionRank _o_ = (RequestActionRank)_o1_;

@@ -57,6 +57,8 @@ public class RequestAddCarTeam : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAddCarTeam)) ) {
 			RequestAddCarTeam _o_ = (RequestAddCarTeam)_o1_;

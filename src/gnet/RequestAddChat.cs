@@ -72,6 +72,8 @@ public class RequestAddChat : GNET.IO.Protocol {
 	public override bool Equals( Object _o1_ ) { 
 		if (_o1_ == this)
 			return true;
+		if (_o1_ == null)
+			return false;
 		
 		if ( _o1_.GetType( ).Equals(typeof(RequestAddChat)) ) {
 			RequestAddChat _o_ = (RequestAddChat)_o1_;

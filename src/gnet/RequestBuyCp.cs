@@ -68,6 +68,7 @@ namespace gnet
 		public override bool Equals(object _o1_) 
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(global::gnet.RequestBuyCp)))
 			{
 				global::gnet.RequestBuyCp _o_ = (global::gnet.RequestBuyCp)_o1_;

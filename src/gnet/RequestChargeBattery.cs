@@ -66,8 +66,8 @@ namespace gnet
 
 		public override bool Equals(Object _o1_)
 		{
-			// A null argument throws here, since GetType is called on it.
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			if (_o1_.GetType() == typeof(RequestChargeBattery))
 			{

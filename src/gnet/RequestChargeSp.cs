@@ -67,6 +67,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// Exact type match, so a subclass never compares equal to this class.
 			if (_o1_.GetType() == typeof(RequestChargeSp))

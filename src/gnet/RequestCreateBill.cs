@@ -58,6 +58,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// All instances compare equal, and every hash is 0.
 			if (_o1_.GetType() == typeof(RequestCreateBill))

@@ -59,6 +59,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// Any two instances of this exact class are equal and share hash 0.
 			if (_o1_.GetType() == typeof(RequestDailyRankInfo))

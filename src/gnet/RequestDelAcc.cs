@@ -77,6 +77,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			if (_o1_.GetType() == typeof(RequestDelAcc))
 			{

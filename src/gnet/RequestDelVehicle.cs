@@ -67,8 +67,9 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
-			// Exact type check: a subclass is never equal. A null argument throws.
+			// Exact type check: a subclass is never equal.
 			if (_o1_.GetType() == typeof(RequestDelVehicle))
 			{
 				RequestDelVehicle _o_ = (RequestDelVehicle) _o1_;

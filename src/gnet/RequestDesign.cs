@@ -66,8 +66,9 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
-			// Equal only when the exact class and id match; a null argument throws at GetType.
+			// Equal only when the exact class and id match.
 			if (_o1_.GetType() == typeof(RequestDesign))
 			{
 				RequestDesign _o_ = (RequestDesign) _o1_;

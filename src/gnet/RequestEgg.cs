@@ -66,8 +66,9 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
-			// Exact type match with the same egg_type; a null argument throws.
+			// Exact type match with the same egg_type.
 			if (_o1_.GetType() == typeof(RequestEgg))
 			{
 				RequestEgg _o_ = (RequestEgg) _o1_;

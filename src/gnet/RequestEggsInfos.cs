@@ -58,6 +58,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// Every instance is equal to every other, with hash 0.
 			if (_o1_.GetType() == typeof(RequestEggsInfos))

@@ -65,6 +65,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetEnergy)))
 			{

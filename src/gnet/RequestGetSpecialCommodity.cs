@@ -56,8 +56,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // Only the exact type matches, never a subclass. A null argument throws here instead
-            // of returning false.
+            if (_o1_ == null) return false;
+            // Only the exact type matches, never a subclass.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetSpecialCommodity)))
             {
                 RequestGetSpecialCommodity _o_ = (RequestGetSpecialCommodity)_o1_;

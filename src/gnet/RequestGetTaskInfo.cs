@@ -46,8 +46,9 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
+            if (_o1_ == null) return false;
             // With no fields, any two instances of exactly this type are equal. That matches the
-            // constant hash of 0. A null argument throws.
+            // constant hash of 0.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetTaskInfo)))
             {
                 return true;

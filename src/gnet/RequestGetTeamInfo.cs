@@ -53,7 +53,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // Exact type match only. A null argument throws rather than returning false.
+            if (_o1_ == null) return false;
+            // Exact type match only.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetTeamInfo)))
             {
                 RequestGetTeamInfo _o_ = (RequestGetTeamInfo)_o1_;

@@ -46,8 +46,9 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
+            if (_o1_ == null) return false;
             // Every instance of exactly this type is equal, which is consistent with the hash
-            // always being 0. A null argument throws.
+            // always being 0.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetTeamLv)))
             {
                 return true;

@@ -46,8 +46,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // Any two instances of exactly this type are equal, which matches the constant hash. A
-            // null argument throws.
+            if (_o1_ == null) return false;
+            // Any two instances of exactly this type are equal, which matches the constant hash.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetTeamRed)))
             {
                 return true;

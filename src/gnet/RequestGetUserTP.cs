@@ -46,8 +46,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // All instances of exactly this type compare equal, consistent with the hash of 0. A
-            // null argument throws.
+            if (_o1_ == null) return false;
+            // All instances of exactly this type compare equal, consistent with the hash of 0.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetUserTP)))
             {
                 return true;

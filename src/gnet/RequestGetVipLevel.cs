@@ -46,8 +46,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // Every instance of exactly this type is equal, matching the constant hash. A null
-            // argument throws.
+            if (_o1_ == null) return false;
+            // Every instance of exactly this type is equal, matching the constant hash.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGetVipLevel)))
             {
                 return true;

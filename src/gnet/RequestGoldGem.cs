@@ -52,7 +52,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // Exact type match only. A null argument throws.
+            if (_o1_ == null) return false;
+            // Exact type match only.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGoldGem)))
             {
                 RequestGoldGem _o_ = (RequestGoldGem)_o1_;

@@ -76,8 +76,9 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
+            if (_o1_ == null) return false;
             // Exact type match only. The fields are compared in order, and the strings with
-            // ordinal Equals. A null argument throws.
+            // ordinal Equals.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGooglePlayVerify)))
             {
                 RequestGooglePlayVerify _o_ = (RequestGooglePlayVerify)_o1_;

@@ -46,8 +46,8 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
-            // Any two instances of exactly this type are equal, matching the constant hash of 0. A
-            // null argument throws.
+            if (_o1_ == null) return false;
+            // Any two instances of exactly this type are equal, matching the constant hash of 0.
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGtokenKeyExchange)))
             {
                 return true;

@@ -71,6 +71,7 @@ namespace gnet
         public override bool Equals(System.Object _o1_)
         {
             if (_o1_ == (System.Object)this) return true;
+            if (_o1_ == null) return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(RequestGtokenLogin)))
             {
                 RequestGtokenLogin _o_ = (RequestGtokenLogin)_o1_;

@@ -54,6 +54,7 @@ namespace gnet {
 			// Any two instances compare equal because the class has no fields, which matches the
 			// constant hash below.
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestInvitationCode)))
 			{

@@ -52,6 +52,7 @@ namespace gnet {
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// An exact type match is required, so a subclass instance is never equal to this one.
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestKeyExchange)))

@@ -62,9 +62,8 @@ namespace gnet {
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
-			// Passing null here throws, since GetType is called on the argument without a null
-			// check.
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestMails)))
 			{
 				RequestMails _o_ = (RequestMails)_o1_;

@@ -52,6 +52,7 @@ namespace gnet {
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// All instances are equal, in line with the constant zero hash.
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestOpenBoss)))

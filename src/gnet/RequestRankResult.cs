@@ -52,6 +52,7 @@ namespace gnet {
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
 			// All instances are equal, matching the zero hash code.
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestRankResult)))

@@ -62,8 +62,9 @@ namespace gnet {
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 
-			// Exact type check; a null argument throws here rather than returning false.
+			// Exact type check.
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestReadMail)))
 			{
 				RequestReadMail _o_ = (RequestReadMail)_o1_;

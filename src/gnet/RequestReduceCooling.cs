@@ -69,7 +69,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestReduceCooling))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestReduceCooling))) {
                 RequestReduceCooling _o_ = (RequestReduceCooling)_o1_;
                 if (!this.time.Equals(_o_.time)) {
                     return false;

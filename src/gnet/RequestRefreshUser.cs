@@ -67,7 +67,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestRefreshUser))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestRefreshUser))) {
                 RequestRefreshUser _o_ = (RequestRefreshUser)_o1_;
                 if (!this.num.Equals(_o_.num)) {
                     return false;

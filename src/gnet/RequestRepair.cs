@@ -65,7 +65,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestRepair))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestRepair))) {
                 RequestRepair _o_ = (RequestRepair)_o1_;
                 if (!this.vid.Equals(_o_.vid)) {
                     return false;

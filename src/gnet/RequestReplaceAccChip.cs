@@ -84,7 +84,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestReplaceAccChip))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestReplaceAccChip))) {
                 RequestReplaceAccChip _o_ = (RequestReplaceAccChip)_o1_;
                 // List.Equals compares references, so two messages with equal contents in separate
                 // lists are not equal.

@@ -63,7 +63,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestReplaceLead))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestReplaceLead))) {
                 RequestReplaceLead _o_ = (RequestReplaceLead)_o1_;
                 if (!this.teamid.Equals(_o_.teamid)) {
                     return false;

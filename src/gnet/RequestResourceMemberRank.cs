@@ -65,7 +65,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestResourceMemberRank))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestResourceMemberRank))) {
                 RequestResourceMemberRank _o_ = (RequestResourceMemberRank)_o1_;
                 if (!this.teamid.Equals(_o_.teamid)) {
                     return false;

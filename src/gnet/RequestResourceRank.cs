@@ -53,7 +53,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestResourceRank))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestResourceRank))) {
                 return true;
             }
             return false;

@@ -63,7 +63,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestResourcemRank))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestResourcemRank))) {
                 RequestResourcemRank _o_ = (RequestResourcemRank)_o1_;
                 if (!this.teamid.Equals(_o_.teamid)) {
                     return false;

@@ -58,7 +58,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestRoleInfo))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestRoleInfo))) {
                 RequestRoleInfo _o_ = (RequestRoleInfo)_o1_;
                 if (!this.flag.Equals(_o_.flag)) {
                     return false;

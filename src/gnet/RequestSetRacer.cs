@@ -60,7 +60,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestSetRacer))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestSetRacer))) {
                 RequestSetRacer _o_ = (RequestSetRacer)_o1_;
                 if (!this.racer.Equals(_o_.racer)) {
                     return false;

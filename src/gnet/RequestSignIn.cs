@@ -53,7 +53,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestSignIn))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestSignIn))) {
                 return true;
             }
             return false;

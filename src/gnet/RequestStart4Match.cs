@@ -87,7 +87,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestStart4Match))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestStart4Match))) {
                 RequestStart4Match _o_ = (RequestStart4Match)_o1_;
                 if (!this.mid.Equals(_o_.mid)) {
                     return false;

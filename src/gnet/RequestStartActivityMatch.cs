@@ -90,7 +90,7 @@ namespace gnet {
             if (_o1_ == this) {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestStartActivityMatch))) {
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestStartActivityMatch))) {
                 RequestStartActivityMatch _o_ = (RequestStartActivityMatch)_o1_;
                 if (!this.aid.Equals(_o_.aid)) {
                     return false;

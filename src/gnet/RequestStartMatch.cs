@@ -98,7 +98,7 @@ namespace gnet
 			
 			// Equality needs the exact runtime type, so a subclass instance never equals this one
 			// even with the same fields.
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestStartMatch)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestStartMatch)))
 			{
 				RequestStartMatch _o_ = (RequestStartMatch)_o1_;
 				if (this.mid != _o_.mid)

@@ -91,7 +91,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestStartResourceMatch)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestStartResourceMatch)))
 			{
 				RequestStartResourceMatch _o_ = (RequestStartResourceMatch)_o1_;
 				if (this.mid != _o_.mid)

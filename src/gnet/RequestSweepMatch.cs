@@ -75,7 +75,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestSweepMatch)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestSweepMatch)))
 			{
 				RequestSweepMatch _o_ = (RequestSweepMatch)_o1_;
 				if (this.mapid != _o_.mapid)

@@ -64,7 +64,7 @@ namespace gnet
 			
 			// With no fields, any two instances of this exact type compare equal, and all of them
 			// hash to 0.
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestSystemMessage)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestSystemMessage)))
 			{
 				return true;
 			}

@@ -69,7 +69,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestTeamMemberRank)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestTeamMemberRank)))
 			{
 				RequestTeamMemberRank _o_ = (RequestTeamMemberRank)_o1_;
 				if (this.teamid != _o_.teamid)

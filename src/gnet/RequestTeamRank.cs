@@ -70,7 +70,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestTeamRank)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestTeamRank)))
 			{
 				RequestTeamRank _o_ = (RequestTeamRank)_o1_;
 				if (this.teamid != _o_.teamid)

@@ -60,7 +60,7 @@ namespace gnet
 			}
 			
 			// Any two instances of this type compare equal, which matches the constant hash of 0.
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestTenEggs)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestTenEggs)))
 			{
 				return true;
 			}

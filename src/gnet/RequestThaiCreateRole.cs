@@ -75,7 +75,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiCreateRole)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiCreateRole)))
 			{
 				RequestThaiCreateRole _o_ = (RequestThaiCreateRole)_o1_;
 				if (this.id != _o_.id)

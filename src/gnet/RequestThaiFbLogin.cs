@@ -85,7 +85,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiFbLogin)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiFbLogin)))
 			{
 				RequestThaiFbLogin _o_ = (RequestThaiFbLogin)_o1_;
 				if (!this.fbid.Equals(_o_.fbid))

@@ -61,7 +61,7 @@ namespace gnet
 			
 			// With no fields, any two instances of this type compare equal, consistent with the
 			// constant hash of 0.
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiGetServerCode)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiGetServerCode)))
 			{
 				return true;
 			}

@@ -63,7 +63,7 @@ namespace gnet
 			}
 			
 			// Any two instances of this type compare equal, and all of them hash to 0.
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiGetUserId)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiGetUserId)))
 			{
 				return true;
 			}

@@ -60,7 +60,7 @@ namespace gnet
 			}
 			
 			// All instances of this type compare equal, which matches the constant hash of 0.
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiKeyExchange)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiKeyExchange)))
 			{
 				return true;
 			}

@@ -81,7 +81,7 @@ namespace gnet
 				return true;
 			}
 			
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiLogin)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestThaiLogin)))
 			{
 				RequestThaiLogin _o_ = (RequestThaiLogin)_o1_;
 				if (!this.username.Equals(_o_.username))

@@ -79,7 +79,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestThaiMergeFb)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestThaiMergeFb)))
 			{
 				RequestThaiMergeFb target = (RequestThaiMergeFb)_o1_;
 				if (!fbid.Equals(target.fbid))

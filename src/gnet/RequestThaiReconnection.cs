@@ -111,7 +111,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestThaiReconnection)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestThaiReconnection)))
 			{
 				RequestThaiReconnection target = (RequestThaiReconnection)_o1_;
 				if (version != target.version)

@@ -71,7 +71,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestThaiRegister)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestThaiRegister)))
 			{
 				RequestThaiRegister target = (RequestThaiRegister)_o1_;
 				if (!username.Equals(target.username))

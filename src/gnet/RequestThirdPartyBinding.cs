@@ -92,7 +92,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestThirdPartyBinding)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestThirdPartyBinding)))
 			{
 				RequestThirdPartyBinding target = (RequestThirdPartyBinding)_o1_;
 				if (!thirdpartyid.Equals(target.thirdpartyid))

@@ -76,7 +76,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestThirdPartyLogin)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestThirdPartyLogin)))
 			{
 				RequestThirdPartyLogin target = (RequestThirdPartyLogin)_o1_;
 				if (!thirdpartyid.Equals(target.thirdpartyid))

@@ -71,7 +71,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestUpDateTeamNotice)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestUpDateTeamNotice)))
 			{
 				RequestUpDateTeamNotice target = (RequestUpDateTeamNotice)_o1_;
 				if (team_id != target.team_id)

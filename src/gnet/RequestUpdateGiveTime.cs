@@ -64,7 +64,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestUpdateGiveTime)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestUpdateGiveTime)))
 			{
 				RequestUpdateGiveTime target = (RequestUpdateGiveTime)_o1_;
 				if (frienduid != target.frienduid)

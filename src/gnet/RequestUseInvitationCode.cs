@@ -63,7 +63,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestUseInvitationCode)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestUseInvitationCode)))
 			{
 				RequestUseInvitationCode target = (RequestUseInvitationCode)_o1_;
 				if (!use_code.Equals(target.use_code))

@@ -55,7 +55,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestUserMatchRate)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestUserMatchRate)))
 			{
 				return true;
 			}else{

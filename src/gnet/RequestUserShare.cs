@@ -55,7 +55,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if(_o1_.GetType().Equals(typeof(RequestUserShare)))
+			if(_o1_ != null && _o1_.GetType().Equals(typeof(RequestUserShare)))
 			{
 				return true;
 			}else{

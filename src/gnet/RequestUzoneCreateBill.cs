@@ -37,6 +37,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			// Any other instance of this exact type counts as equal, since there are no fields to
 			// compare.
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (RequestUzoneCreateBill)))

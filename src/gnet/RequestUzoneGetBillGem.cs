@@ -44,6 +44,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (RequestUzoneGetBillGem))) {
 				RequestUzoneGetBillGem _o_ = (RequestUzoneGetBillGem)_o1_;
 				if (!orderid.Equals (_o_.orderid)) return false;

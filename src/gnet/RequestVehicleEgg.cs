@@ -44,6 +44,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (RequestVehicleEgg))) {
 				RequestVehicleEgg _o_ = (RequestVehicleEgg)_o1_;
 				if (egg_type != _o_.egg_type) return false;

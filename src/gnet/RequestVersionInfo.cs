@@ -43,6 +43,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (RequestVersionInfo))) {
 				RequestVersionInfo _o_ = (RequestVersionInfo)_o1_;
 				// Exact float comparison, so a version sent as 1.1 must come back bit-for-bit the

@@ -53,6 +53,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (RequestViewPeer))) {
 				RequestViewPeer _o_ = (RequestViewPeer)_o1_;
 				if (map != _o_.map) return false;

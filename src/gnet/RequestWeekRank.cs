@@ -45,6 +45,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (RequestWeekRank))) {
 				RequestWeekRank _o_ = (RequestWeekRank)_o1_;
 				if (uid != _o_.uid) return false;

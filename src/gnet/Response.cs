@@ -63,6 +63,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (Response))) {
 				Response _o_ = (Response)_o1_;
 				if (platform != _o_.platform) return false;

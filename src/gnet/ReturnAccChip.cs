@@ -50,6 +50,8 @@ namespace gnet
 		public override bool Equals (object _o1_) {
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals (_o1_.GetType (), typeof (ReturnAccChip))) {
 				ReturnAccChip _o_ = (ReturnAccChip)_o1_;
 				if (result != _o_.result) return false;

@@ -116,7 +116,7 @@ public class ReturnActionRank : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnActionRank)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnActionRank)))
 		{
 			ReturnActionRank _o_ = (ReturnActionRank)_o1_;
 			if (result != _o_.result) return false;

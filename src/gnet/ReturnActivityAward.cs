@@ -103,7 +103,7 @@ public class ReturnActivityAward : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnActivityAward)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnActivityAward)))
 		{
 			ReturnActivityAward _o_ = (ReturnActivityAward)_o1_;
 			if (result != _o_.result) return false;

@@ -80,7 +80,7 @@ public class ReturnAddCarTeam : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnAddCarTeam)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnAddCarTeam)))
 		{
 			ReturnAddCarTeam _o_ = (ReturnAddCarTeam)_o1_;
 			// Only the result code takes part in equality and hashing.

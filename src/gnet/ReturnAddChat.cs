@@ -80,7 +80,7 @@ public class ReturnAddChat : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnAddChat)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnAddChat)))
 		{
 			ReturnAddChat _o_ = (ReturnAddChat)_o1_;
 			if (result != _o_.result) return false;

@@ -83,7 +83,7 @@ public class ReturnAddFriend : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnAddFriend)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnAddFriend)))
 		{
 			ReturnAddFriend _o_ = (ReturnAddFriend)_o1_;
 			if (result != _o_.result) return false;

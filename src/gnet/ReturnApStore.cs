@@ -76,7 +76,7 @@ public class ReturnApStore : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnApStore)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnApStore)))
 		{
 			ReturnApStore _o_ = (ReturnApStore)_o1_;
 			if (ap != _o_.ap) return false;

@@ -106,7 +106,7 @@ public class ReturnAwards : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnAwards)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnAwards)))
 		{
 			ReturnAwards _o_ = (ReturnAwards)_o1_;
 			// Reference comparison of the collections, not of their contents.

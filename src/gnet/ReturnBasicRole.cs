@@ -97,7 +97,7 @@ public class ReturnBasicRole : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnBasicRole)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnBasicRole)))
 		{
 			ReturnBasicRole _o_ = (ReturnBasicRole)_o1_;
 			if (!role.Equals(_o_.role)) return false;

@@ -115,7 +115,7 @@ public class ReturnBuyAccSlot : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnBuyAccSlot)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnBuyAccSlot)))
 		{
 			ReturnBuyAccSlot _o_ = (ReturnBuyAccSlot)_o1_;
 			if (result != _o_.result) return false;

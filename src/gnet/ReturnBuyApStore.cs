@@ -111,7 +111,7 @@ public class ReturnBuyApStore : GNET.IO.Protocol
 		{
 			return true;
 		}
-		else if (_o1_.GetType().Equals(typeof(ReturnBuyApStore)))
+		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnBuyApStore)))
 		{
 			ReturnBuyApStore _o_ = (ReturnBuyApStore)_o1_;
 			if (result != _o_.result) return false;

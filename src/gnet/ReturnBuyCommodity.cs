@@ -100,7 +100,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
-			else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnBuyCommodity)))
+			else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnBuyCommodity)))
 			{
 				ReturnBuyCommodity _o_ = (ReturnBuyCommodity)_o1_;
 				if (result != _o_.result) return false;

@@ -169,7 +169,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
-			else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnBuyItem)))
+			else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnBuyItem)))
 			{
 				ReturnBuyItem _o_ = (ReturnBuyItem)_o1_;
 				if (result != _o_.result) return false;

@@ -75,7 +75,7 @@ namespace gnet
 		public override bool Equals(Object _o1_)
 		{
 			if (_o1_ == this) return true;
-			else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnBuySweepTime)))
+			else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnBuySweepTime)))
 			{
 				ReturnBuySweepTime _o_ = (ReturnBuySweepTime)_o1_;
 				if (result != _o_.result) return false;

@@ -129,6 +129,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if(object.ReferenceEquals(_o1_.GetType(), typeof(ReturnChargeBattery))) {
 				ReturnChargeBattery _o_ = (ReturnChargeBattery)_o1_;
 				if(this.aid != _o_.aid) return false; 

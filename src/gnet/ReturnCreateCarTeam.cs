@@ -122,6 +122,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if(object.ReferenceEquals(_o1_.GetType(), typeof(ReturnCreateCarTeam))) {
 				ReturnCreateCarTeam _o_ = (ReturnCreateCarTeam)_o1_;
 				if(this.result != _o_.result) return false; 

@@ -176,6 +176,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if(object.ReferenceEquals(_o1_.GetType(), typeof(ReturnCreateRole))) {
 				ReturnCreateRole _o_ = (ReturnCreateRole)_o1_;
 				if(this.id != _o_.id) return false; 

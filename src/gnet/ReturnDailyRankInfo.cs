@@ -136,7 +136,7 @@ public class ReturnDailyRankInfo : GNET.IO.Protocol
 	
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnDailyRankInfo)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnDailyRankInfo)) {
 			ReturnDailyRankInfo _o_ = (ReturnDailyRankInfo)_o1_;
 			if (mapid != _o_.mapid) return false;
 			if (attrtype != _o_.attrtype) return false;

@@ -65,7 +65,7 @@ public class ReturnDelAcc : GNET.IO.Protocol
 
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnDelAcc)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnDelAcc)) {
 			ReturnDelAcc _o_ = (ReturnDelAcc)_o1_;
 			if (result != _o_.result) return false;
 			return true;

@@ -67,7 +67,7 @@ public class ReturnDelFriend : GNET.IO.Protocol
 
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnDelFriend)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnDelFriend)) {
 			ReturnDelFriend _o_ = (ReturnDelFriend)_o1_;
 			if (result != _o_.result) return false;
 			return true;

@@ -75,7 +75,7 @@ public class ReturnDelVehicle : GNET.IO.Protocol
 
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnDelVehicle)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnDelVehicle)) {
 			ReturnDelVehicle _o_ = (ReturnDelVehicle)_o1_;
 			if (vid != _o_.vid) return false;
 			if (result != _o_.result) return false;

@@ -93,7 +93,7 @@ public class ReturnDesign : GNET.IO.Protocol
 	
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnDesign)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnDesign)) {
 			ReturnDesign _o_ = (ReturnDesign)_o1_;
 			if (result != _o_.result) return false;
 			if (id != _o_.id) return false;

@@ -99,7 +99,7 @@ public class ReturnEgg : GNET.IO.Protocol
 	
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnEgg)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnEgg)) {
 			ReturnEgg _o_ = (ReturnEgg)_o1_;
 			if (result != _o_.result) return false;
 			if (item_type != _o_.item_type) return false;

@@ -153,7 +153,7 @@ public class ReturnEggsInfos : GNET.IO.Protocol
 	
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnEggsInfos)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnEggsInfos)) {
 			ReturnEggsInfos _o_ = (ReturnEggsInfos)_o1_;
 			if (result != _o_.result) return false;
 			if (!eggs.Equals(_o_.eggs)) return false;

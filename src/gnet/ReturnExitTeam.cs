@@ -87,7 +87,7 @@ public class ReturnExitTeam : GNET.IO.Protocol
 	
 	public override bool Equals(object _o1_) {
 		if (_o1_ == this) return true;
-		else if (_o1_.GetType() == typeof(ReturnExitTeam)) {
+		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnExitTeam)) {
 			ReturnExitTeam _o_ = (ReturnExitTeam)_o1_;
 			if (result != _o_.result) return false;
 			if (exittype != _o_.exittype) return false;

@@ -322,6 +322,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(ReturnFinishMatch)))
 			{
 				ReturnFinishMatch _o_ = (ReturnFinishMatch)_o1_;

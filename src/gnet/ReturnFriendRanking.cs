@@ -102,7 +102,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if(_o1_ == this) return true;
-			else if(Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnFriendRanking)))
+			else if(_o1_ != null && Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnFriendRanking)))
 			{
 				ReturnFriendRanking _o_ = (ReturnFriendRanking)_o1_;
 				if(mapid != _o_.mapid) return false;

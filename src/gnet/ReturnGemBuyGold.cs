@@ -111,7 +111,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if(_o1_ == this) return true;
-			else if(Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGemBuyGold)))
+			else if(_o1_ != null && Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGemBuyGold)))
 			{
 				ReturnGemBuyGold _o_ = (ReturnGemBuyGold)_o1_;
 				if(gem != _o_.gem) return false;

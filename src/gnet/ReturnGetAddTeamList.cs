@@ -100,7 +100,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if(_o1_ == this) return true;
-			else if(Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetAddTeamList)))
+			else if(_o1_ != null && Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetAddTeamList)))
 			{
 				ReturnGetAddTeamList _o_ = (ReturnGetAddTeamList)_o1_;
 				if(result != _o_.result) return false;

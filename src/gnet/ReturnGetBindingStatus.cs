@@ -98,7 +98,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if(_o1_ == this) return true;
-			else if(Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetBindingStatus)))
+			else if(_o1_ != null && Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetBindingStatus)))
 			{
 				ReturnGetBindingStatus _o_ = (ReturnGetBindingStatus)_o1_;
 				if(result != _o_.result) return false;

@@ -75,7 +75,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if(_o1_ == this) return true;
-			else if(Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetBuyStatus)))
+			else if(_o1_ != null && Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetBuyStatus)))
 			{
 				ReturnGetBuyStatus _o_ = (ReturnGetBuyStatus)_o1_;
 				if(result != _o_.result) return false;

@@ -147,7 +147,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetChat)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetChat)))
             {
                 ReturnGetChat _o_ = (ReturnGetChat)_o1_;
                 if (result != _o_.result)

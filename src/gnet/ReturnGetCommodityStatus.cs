@@ -125,7 +125,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetCommodityStatus)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetCommodityStatus)))
             {
                 ReturnGetCommodityStatus _o_ = (ReturnGetCommodityStatus)_o1_;
                 if (result != _o_.result)

@@ -114,7 +114,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetCurGem)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetCurGem)))
             {
                 ReturnGetCurGem _o_ = (ReturnGetCurGem)_o1_;
                 if (result != _o_.result)

@@ -89,7 +89,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetEnergy)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetEnergy)))
             {
                 ReturnGetEnergy _o_ = (ReturnGetEnergy)_o1_;
                 if (result != _o_.result)

@@ -122,7 +122,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetFriendList)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetFriendList)))
             {
                 ReturnGetFriendList _o_ = (ReturnGetFriendList)_o1_;
                 if (result != _o_.result)

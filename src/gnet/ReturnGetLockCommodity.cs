@@ -110,7 +110,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetLockCommodity)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetLockCommodity)))
             {
                 ReturnGetLockCommodity _o_ = (ReturnGetLockCommodity)_o1_;
                 if (result != _o_.result)

@@ -96,7 +96,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetLuck)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetLuck)))
             {
                 ReturnGetLuck _o_ = (ReturnGetLuck)_o1_;
                 if (result != _o_.result)

@@ -111,7 +111,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetMatchList)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetMatchList)))
             {
                 ReturnGetMatchList _o_ = (ReturnGetMatchList)_o1_;
                 if (result != _o_.result)

@@ -145,7 +145,7 @@ namespace gnet
             // ==============STANDARD_EQUALS===============
             if (_o1_ == this)
                 return true;
-            else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetMatchType)))
+            else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetMatchType)))
             {
                 ReturnGetMatchType _o_ = (ReturnGetMatchType)_o1_;
                 if (result != _o_.result)

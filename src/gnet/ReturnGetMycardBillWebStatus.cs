@@ -77,7 +77,7 @@ namespace gnet {
 		public override bool Equals(object _o1_) {
 			if (_o1_ == this) {
 				return true;
-			} else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetMycardBillWebStatus))) {
+			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetMycardBillWebStatus))) {
 				ReturnGetMycardBillWebStatus _o_ = (ReturnGetMycardBillWebStatus)_o1_;
 				if (result != _o_.result) return false;
 				if (billstatus != _o_.billstatus) return false;

@@ -80,7 +80,7 @@ namespace gnet {
 		public override bool Equals(object _o1_) {
 			if (_o1_ == this) {
 				return true;
-			} else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetNgBill))) {
+			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetNgBill))) {
 				ReturnGetNgBill _o_ = (ReturnGetNgBill)_o1_;
 				if (result != _o_.result) return false;
 				// List.Equals compares references, so two copies holding the same orders are not

@@ -135,7 +135,7 @@ namespace gnet {
 		public override bool Equals(object _o1_) {
 			if (_o1_ == this) {
 				return true;
-			} else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetResourceInfo))) {
+			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetResourceInfo))) {
 				ReturnGetResourceInfo _o_ = (ReturnGetResourceInfo)_o1_;
 				if (result != _o_.result) return false;
 				if (teamnum != _o_.teamnum) return false;

@@ -127,7 +127,7 @@ namespace gnet {
 		public override bool Equals(object _o1_) {
 			if (_o1_ == this) {
 				return true;
-			} else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetSignInInfo))) {
+			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetSignInInfo))) {
 				ReturnGetSignInInfo _o_ = (ReturnGetSignInInfo)_o1_;
 				if (result != _o_.result) return false;
 				if (month != _o_.month) return false;

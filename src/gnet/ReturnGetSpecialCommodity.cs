@@ -106,7 +106,7 @@ namespace gnet {
 		public override bool Equals(object _o1_) {
 			if (_o1_ == this) {
 				return true;
-			} else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetSpecialCommodity))) {
+			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetSpecialCommodity))) {
 				ReturnGetSpecialCommodity _o_ = (ReturnGetSpecialCommodity)_o1_;
 				if (result != _o_.result) return false;
 				// Dictionary.Equals compares references, so equal contents in two separate maps

@@ -66,7 +66,7 @@ namespace gnet {
 		public override bool Equals(object _o1_) {
 			if (_o1_ == this) {
 				return true;
-			} else if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetTaskInfo))) {
+			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetTaskInfo))) {
 				ReturnGetTaskInfo _o_ = (ReturnGetTaskInfo)_o1_;
 				if (result != _o_.result) return false;
 				if (taskid != _o_.taskid) return false;

@@ -124,7 +124,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGoldTenEggs)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGoldTenEggs)))
 			{
 				ReturnGoldTenEggs returnGoldTenEggs = (ReturnGoldTenEggs)_o1_;
 				// List.Equals compares references, so two messages with equal contents but

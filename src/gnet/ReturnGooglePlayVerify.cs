@@ -84,7 +84,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGooglePlayVerify)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGooglePlayVerify)))
 			{
 				ReturnGooglePlayVerify returnGooglePlayVerify = (ReturnGooglePlayVerify)_o1_;
 				return this.ret == returnGooglePlayVerify.ret && this.num == returnGooglePlayVerify.num;

@@ -62,7 +62,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGtokenKeyExchange)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGtokenKeyExchange)))
 			{
 				ReturnGtokenKeyExchange returnGtokenKeyExchange = (ReturnGtokenKeyExchange)_o1_;
 				return this.result == returnGtokenKeyExchange.result && this.nonce.Equals(returnGtokenKeyExchange.nonce);

@@ -66,7 +66,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGtokenLogin)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGtokenLogin)))
 			{
 				ReturnGtokenLogin returnGtokenLogin = (ReturnGtokenLogin)_o1_;
 				return this.result == returnGtokenLogin.result && this.timestamp == returnGtokenLogin.timestamp && this.userid == returnGtokenLogin.userid;

@@ -81,7 +81,7 @@ namespace gnet
             {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGtokenReconnection)))
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGtokenReconnection)))
             {
                 ReturnGtokenReconnection returnGtokenReconnection = (ReturnGtokenReconnection)_o1_;
                 return this.result == returnGtokenReconnection.result && this.nonce.Equals(returnGtokenReconnection.nonce);

@@ -83,7 +83,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnInvitationCode)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnInvitationCode)))
 			{
 				ReturnInvitationCode returnInvitationCode = (ReturnInvitationCode)_o1_;
 				return this.result == returnInvitationCode.result && this.my_code.Equals(returnInvitationCode.my_code) && this.max_num == returnInvitationCode.max_num && this.use_num == returnInvitationCode.use_num && this.use_flag == returnInvitationCode.use_flag;

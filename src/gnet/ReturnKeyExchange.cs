@@ -103,7 +103,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnKeyExchange)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnKeyExchange)))
 			{
 				ReturnKeyExchange returnKeyExchange = (ReturnKeyExchange)_o1_;
 				return this.result == returnKeyExchange.result && this.nonce.Equals(returnKeyExchange.nonce);

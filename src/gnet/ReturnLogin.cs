@@ -161,7 +161,7 @@ namespace gnet
             {
                 return true;
             }
-            if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnLogin)))
+            if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnLogin)))
             {
                 ReturnLogin returnLogin = (ReturnLogin)_o1_;
                 return this.result == returnLogin.result && this.timestamp == returnLogin.timestamp && this.uuid.Equals(returnLogin.uuid);

@@ -61,7 +61,7 @@ namespace gnet
 			{
 				return true;
 			}
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnLogout)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnLogout)))
 			{
 				ReturnLogout returnLogout = (ReturnLogout)_o1_;
 				return this.result == returnLogout.result;

@@ -94,6 +94,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType() == typeof(ReturnMatchTeamName))
 			{
 				ReturnMatchTeamName _o_ = (ReturnMatchTeamName)_o1_;

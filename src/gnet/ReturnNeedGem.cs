@@ -76,6 +76,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType() == typeof(ReturnNeedGem))
 			{
 				ReturnNeedGem _o_ = (ReturnNeedGem)_o1_;

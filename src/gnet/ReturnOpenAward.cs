@@ -149,6 +149,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType() == typeof(ReturnOpenAward))
 			{
 				ReturnOpenAward _o_ = (ReturnOpenAward)_o1_;

@@ -123,6 +123,7 @@ namespace gnet
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType() == typeof(ReturnOpenBoss))
 			{
 				ReturnOpenBoss _o_ = (ReturnOpenBoss)_o1_;

@@ -112,6 +112,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnRanks))) {
 				ReturnRanks _o_ = (ReturnRanks)_o1_;
 				if (this.mapid != _o_.mapid)

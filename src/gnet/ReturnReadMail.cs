@@ -357,6 +357,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnReadMail))) {
 				ReturnReadMail _o_ = (ReturnReadMail)_o1_;
 				if (this.mailid != _o_.mailid)

@@ -95,6 +95,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnRecycleItems))) {
 				ReturnRecycleItems _o_ = (ReturnRecycleItems)_o1_;
 				if (this.retcode != _o_.retcode)

@@ -98,6 +98,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnRefreshUser))) {
 				ReturnRefreshUser _o_ = (ReturnRefreshUser)_o1_;
 				if (this.result != _o_.result)

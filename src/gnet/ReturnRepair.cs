@@ -91,6 +91,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnRepair))) {
 				ReturnRepair _o_ = (ReturnRepair)_o1_;
 				if (this.aid != _o_.aid)

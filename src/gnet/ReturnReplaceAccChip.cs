@@ -146,6 +146,7 @@ namespace gnet
 		public override bool Equals(object _o1_) 
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(ReturnReplaceAccChip))) 
 			{
 				ReturnReplaceAccChip _o_ = (ReturnReplaceAccChip)_o1_;

@@ -127,6 +127,7 @@ namespace gnet
 		public override bool Equals(object _o1_) 
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(ReturnResourceRank))) 
 			{
 				ReturnResourceRank _o_ = (ReturnResourceRank)_o1_;

@@ -122,6 +122,7 @@ namespace gnet
 		public override bool Equals(object _o1_) 
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(ReturnResponse))) 
 			{
 				ReturnResponse _o_ = (ReturnResponse)_o1_;

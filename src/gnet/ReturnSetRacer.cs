@@ -98,6 +98,7 @@ namespace gnet
 		public override bool Equals(object _o1_) 
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(ReturnSetRacer))) 
 			{
 				ReturnSetRacer _o_ = (ReturnSetRacer)_o1_;

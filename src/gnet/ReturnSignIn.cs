@@ -129,6 +129,7 @@ namespace gnet
 		public override bool Equals(object _o1_) 
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (_o1_.GetType().Equals(typeof(ReturnSignIn))) 
 			{
 				ReturnSignIn _o_ = (ReturnSignIn)_o1_;

@@ -120,6 +120,7 @@ namespace gnet {
 
 		public override bool Equals(object _o1_) {
 			if(_o1_ == this) return true;
+			if(_o1_ == null) return false;
 			if(_o1_.GetType() == typeof(ReturnStart4Match)) {
 				ReturnStart4Match _o_ = (ReturnStart4Match)_o1_;
 				if(mid != _o_.mid) return false;

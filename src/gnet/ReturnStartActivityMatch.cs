@@ -113,6 +113,7 @@ namespace gnet {
 
 		public override bool Equals(object _o1_) {
 			if(_o1_ == this) return true;
+			if(_o1_ == null) return false;
 			if(_o1_.GetType() == typeof(ReturnStartActivityMatch)) {
 				ReturnStartActivityMatch _o_ = (ReturnStartActivityMatch)_o1_;
 				if(aid != _o_.aid) return false;

@@ -100,6 +100,7 @@ namespace gnet {
 
 		public override bool Equals(object _o1_) {
 			if(_o1_ == this) return true;
+			if(_o1_ == null) return false;
 			if(_o1_.GetType() == typeof(ReturnStartResourceMatch)) {
 				ReturnStartResourceMatch _o_ = (ReturnStartResourceMatch)_o1_;
 				if(mid != _o_.mid) return false;

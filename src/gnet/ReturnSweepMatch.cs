@@ -112,6 +112,7 @@ namespace gnet {
 
 		public override bool Equals(object _o1_) {
 			if(_o1_ == this) return true;
+			if(_o1_ == null) return false;
 			if(_o1_.GetType() == typeof(ReturnSweepMatch)) {
 				ReturnSweepMatch _o_ = (ReturnSweepMatch)_o1_;
 				if(result != _o_.result) return false;

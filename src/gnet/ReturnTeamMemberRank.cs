@@ -85,6 +85,7 @@ namespace gnet {
 
 		public override bool Equals(object _o1_) {
 			if(_o1_ == this) return true;
+			if(_o1_ == null) return false;
 			if(_o1_.GetType() == typeof(ReturnTeamMemberRank)) {
 				ReturnTeamMemberRank _o_ = (ReturnTeamMemberRank)_o1_;
 				if(result != _o_.result) return false;

@@ -98,6 +98,7 @@ namespace gnet {
 
 		public override bool Equals(object _o1_) {
 			if(_o1_ == this) return true;
+			if(_o1_ == null) return false;
 			if(_o1_.GetType() == typeof(ReturnTeamRank)) {
 				ReturnTeamRank _o_ = (ReturnTeamRank)_o1_;
 				if(result != _o_.result) return false;

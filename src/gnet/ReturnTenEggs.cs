@@ -149,7 +149,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnTenEggs)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnTenEggs)))
 			{
 				ReturnTenEggs _o_ = (ReturnTenEggs)_o1_;
 				if (this.result != _o_.result) { return false; }

@@ -134,7 +134,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiCreateRole)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiCreateRole)))
 			{
 				ReturnThaiCreateRole _o_ = (ReturnThaiCreateRole)_o1_;
 

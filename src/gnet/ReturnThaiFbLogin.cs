@@ -107,7 +107,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiFbLogin)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiFbLogin)))
 			{
 				ReturnThaiFbLogin _o_ = (ReturnThaiFbLogin)_o1_;
 

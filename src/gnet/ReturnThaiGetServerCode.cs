@@ -90,7 +90,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiGetServerCode)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiGetServerCode)))
 			{
 				ReturnThaiGetServerCode _o_ = (ReturnThaiGetServerCode)_o1_;
 

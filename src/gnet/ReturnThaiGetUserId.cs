@@ -100,7 +100,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiGetUserId)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiGetUserId)))
 			{
 				ReturnThaiGetUserId _o_ = (ReturnThaiGetUserId)_o1_;
 

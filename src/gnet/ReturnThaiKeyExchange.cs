@@ -138,7 +138,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiKeyExchange)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiKeyExchange)))
 			{
 				ReturnThaiKeyExchange _o_ = (ReturnThaiKeyExchange)_o1_;
 

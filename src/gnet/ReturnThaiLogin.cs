@@ -97,7 +97,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiLogin)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiLogin)))
 			{
 				ReturnThaiLogin _o_ = (ReturnThaiLogin)_o1_;
 

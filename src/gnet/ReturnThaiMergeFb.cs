@@ -107,7 +107,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiMergeFb)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiMergeFb)))
 			{
 				ReturnThaiMergeFb _o_ = (ReturnThaiMergeFb)_o1_;
 

@@ -93,7 +93,7 @@ namespace gnet
 				return true;
 			}
 
-			if (object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiReconnection)))
+			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiReconnection)))
 			{
 				ReturnThaiReconnection _o_ = (ReturnThaiReconnection)_o1_;
 

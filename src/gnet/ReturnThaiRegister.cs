@@ -116,6 +116,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnThaiRegister)))
 			{
 				ReturnThaiRegister _ReturnThaiRegister_ = (ReturnThaiRegister)_o1_;

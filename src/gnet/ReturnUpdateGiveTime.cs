@@ -89,6 +89,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnUpdateGiveTime)))
 			{
 				ReturnUpdateGiveTime _ReturnUpdateGiveTime_ = (ReturnUpdateGiveTime)_o1_;

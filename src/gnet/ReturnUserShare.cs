@@ -93,6 +93,7 @@ namespace gnet
 		public override bool Equals(System.Object _o1_)
 		{
 			if (_o1_ == this) return true;
+			if (_o1_ == null) return false;
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnUserShare)))
 			{
 				ReturnUserShare _ReturnUserShare_ = (ReturnUserShare)_o1_;

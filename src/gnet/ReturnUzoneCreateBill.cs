@@ -98,6 +98,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnUzoneCreateBill)))
             {
                 ReturnUzoneCreateBill _o_ = (ReturnUzoneCreateBill)_o1_;

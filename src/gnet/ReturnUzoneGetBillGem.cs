@@ -84,6 +84,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnUzoneGetBillGem)))
             {
                 ReturnUzoneGetBillGem _o_ = (ReturnUzoneGetBillGem)_o1_;

@@ -85,6 +85,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnVehicleEgg)))
             {
                 ReturnVehicleEgg _o_ = (ReturnVehicleEgg)_o1_;

@@ -83,6 +83,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnVehicleInfo)))
             {
                 ReturnVehicleInfo _o_ = (ReturnVehicleInfo)_o1_;

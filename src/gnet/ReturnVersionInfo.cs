@@ -65,6 +65,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnVersionInfo)))
             {
                 ReturnVersionInfo _o_ = (ReturnVersionInfo)_o1_;

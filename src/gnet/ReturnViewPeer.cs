@@ -123,6 +123,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnViewPeer)))
             {
                 ReturnViewPeer _o_ = (ReturnViewPeer)_o1_;

@@ -106,6 +106,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnWeekRank)))
             {
                 ReturnWeekRank _o_ = (ReturnWeekRank)_o1_;

@@ -73,6 +73,8 @@ namespace gnet
         {
             if (_o1_ == this)
                 return true;
+            if (_o1_ == null)
+                return false;
             if (System.Object.ReferenceEquals(_o1_.GetType(), typeof(SendWeekAward)))
             {
                 SendWeekAward _o_ = (SendWeekAward)_o1_;

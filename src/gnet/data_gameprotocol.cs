@@ -49,6 +49,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				Award _o_ = (Award)_o1_;
@@ -189,6 +191,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				BasicRole _o_ = (BasicRole)_o1_;
@@ -320,6 +324,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				ThaiKeyExchange _o_ = (ThaiKeyExchange)_o1_;
@@ -427,6 +433,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				ActivityAward _o_ = (ActivityAward)_o1_;
@@ -526,6 +534,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				ActivityAwardInfos _o_ = (ActivityAwardInfos)_o1_;
@@ -630,6 +640,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				Daily _o_ = (Daily)_o1_;
@@ -708,6 +720,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				BossInfo _o_ = (BossInfo)_o1_;
@@ -795,6 +809,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				Acc _o_ = (Acc)_o1_;
@@ -876,6 +892,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				ChatInfos _o_ = (ChatInfos)_o1_;
@@ -964,6 +982,8 @@ namespace gnet
 		{
 			if (_o1_ == this)
 				return true;
+			if (_o1_ == null)
+				return false;
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				DBAward _o_ = (DBAward)_o1_;
