@@ -54,7 +54,7 @@ namespace gnet
             if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(GiftBean))) {
                 GiftBean _o2_ = (GiftBean)_o1_;
-                if (!gifts.Equals(_o2_.gifts)) return false;
+                if (!Beans.Same(gifts, _o2_.gifts)) return false;
                 return true;
             }
             return false;
@@ -62,7 +62,7 @@ namespace gnet
 
         public override int GetHashCode() {
             int _h_ = 0;
-            _h_ += gifts.GetHashCode();
+            _h_ += Beans.Hash(gifts);
             return _h_;
         }
 

@@ -112,8 +112,8 @@ namespace gnet
 			{
 				ModifyVehicle _o_ = (ModifyVehicle)_o1_;
 				if (vid != _o_.vid) return false;
-				if (!adds.Equals(_o_.adds)) return false;
-				if (!dels.Equals(_o_.dels)) return false;
+				if (!Beans.Same(adds, _o_.adds)) return false;
+				if (!Beans.Same(dels, _o_.dels)) return false;
 				return true;
 			}
 			return false;
@@ -123,8 +123,8 @@ namespace gnet
 	    {
 	        int _h_ = 0;
 	        _h_ += vid;
-	        _h_ += adds.GetHashCode();
-	        _h_ += dels.GetHashCode();
+	        _h_ += Beans.Hash(adds);
+	        _h_ += Beans.Hash(dels);
 	        return _h_;
 	    }
 		public override String ToString()

@@ -117,7 +117,7 @@ namespace gnet
 				NotifyLogonAwards _o_ = (NotifyLogonAwards)_o1_;
 				if (result != _o_.result) return false;
 				if (logdays != _o_.logdays) return false;
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!Beans.Same(awards, _o_.awards)) return false;
 				return true;
 			}
 			return false;
@@ -128,7 +128,7 @@ namespace gnet
 	        int _h_ = 0;
 	        _h_ += result;
 	        _h_ += logdays;
-	        _h_ += awards.GetHashCode();
+	        _h_ += Beans.Hash(awards);
 	        return _h_;
 	    }
 		public override String ToString()

@@ -96,7 +96,7 @@ namespace gnet
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(Q_FinishQuest)))
 			{
 				Q_FinishQuest _o_ = (Q_FinishQuest)_o1_;
-				if (!tids.Equals(_o_.tids)) return false;
+				if (!Beans.Same(tids, _o_.tids)) return false;
 				return true;
 			}
 			return false;
@@ -105,7 +105,7 @@ namespace gnet
 		public override int GetHashCode()
 	    {
 	        int _h_ = 0;
-	        _h_ += tids.GetHashCode();
+	        _h_ += Beans.Hash(tids);
 	        return _h_;
 	    }
 		public override String ToString()

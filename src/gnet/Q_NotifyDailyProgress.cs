@@ -103,7 +103,7 @@ namespace gnet
 			{
 				Q_NotifyDailyProgress _o_ = (Q_NotifyDailyProgress)_o1_;
 				if (id != _o_.id) return false;
-				if (!tasks.Equals(_o_.tasks)) return false;
+				if (!Beans.Same(tasks, _o_.tasks)) return false;
 				return true;
 			}
 			return false;
@@ -113,7 +113,7 @@ namespace gnet
 	    {
 	        int _h_ = 0;
 	        _h_ += id;
-	        _h_ += tasks.GetHashCode();
+	        _h_ += Beans.Hash(tasks);
 	        return _h_;
 	    }
 		public override String ToString()

@@ -106,10 +106,10 @@ namespace gnet
             if (_o1_ == null) return false;
             if (Object.ReferenceEquals(_o1_.GetType(), typeof(QuestsBean))) {
                 QuestsBean _o2_ = (QuestsBean)_o1_;
-                if (!task_untag.SetEquals(_o2_.task_untag)) return false;
-                if (!task_tag.SetEquals(_o2_.task_tag)) return false;
-                if (!task_tagfail.SetEquals(_o2_.task_tagfail)) return false;
-                if (!task_finish.SetEquals(_o2_.task_finish)) return false;
+                if (!Beans.Same(task_untag, _o2_.task_untag)) return false;
+                if (!Beans.Same(task_tag, _o2_.task_tag)) return false;
+                if (!Beans.Same(task_tagfail, _o2_.task_tagfail)) return false;
+                if (!Beans.Same(task_finish, _o2_.task_finish)) return false;
                 if (!daily.Equals(_o2_.daily)) return false;
                 if (!random.Equals(_o2_.random)) return false;
                 if (!weekly.Equals(_o2_.weekly)) return false;
@@ -120,21 +120,13 @@ namespace gnet
 
         public override int GetHashCode() {
             int _h_ = 0;
-            _h_ += SetHash(task_untag);
-            _h_ += SetHash(task_tag);
-            _h_ += SetHash(task_tagfail);
-            _h_ += SetHash(task_finish);
+            _h_ += Beans.Hash(task_untag);
+            _h_ += Beans.Hash(task_tag);
+            _h_ += Beans.Hash(task_tagfail);
+            _h_ += Beans.Hash(task_finish);
             _h_ += daily.GetHashCode();
             _h_ += random.GetHashCode();
             _h_ += weekly.GetHashCode();
-            return _h_;
-        }
-
-        private static int SetHash(HashSet<int> _s_) {
-            int _h_ = 0;
-            foreach (int _v_ in _s_) {
-                _h_ += _v_.GetHashCode();
-            }
             return _h_;
         }
 

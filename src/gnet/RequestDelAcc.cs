@@ -82,8 +82,7 @@ namespace gnet
 			if (_o1_.GetType() == typeof(RequestDelAcc))
 			{
 				RequestDelAcc _o_ = (RequestDelAcc) _o1_;
-				// List.Equals compares references, not contents.
-				if (!aids.Equals(_o_.aids)) return false;
+				if (!Beans.Same(aids, _o_.aids)) return false;
 				return true;
 			}
 			return false;
@@ -92,7 +91,7 @@ namespace gnet
 		public override int GetHashCode()
 		{
 			int _hc_ = 0;
-			_hc_ += aids.GetHashCode();
+			_hc_ += Beans.Hash(aids);
 			return _hc_;
 		}
 

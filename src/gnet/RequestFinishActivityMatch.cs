@@ -182,9 +182,7 @@ public class RequestFinishActivityMatch : GNET.IO.Protocol
 			if (distance != _oth_.distance) return false;
 			if (usepower != _oth_.usepower) return false;
 			if (usedura != _oth_.usedura) return false;
-			// Dictionary.Equals compares references, so two copies with the same entries are not
-			// equal here.
-			if (!notify.Equals(_oth_.notify)) return false;
+			if (!Beans.Same(notify, _oth_.notify)) return false;
 			if (!data.Equals(_oth_.data)) return false;
 			return true;
 		}
@@ -204,7 +202,7 @@ public class RequestFinishActivityMatch : GNET.IO.Protocol
 		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.distance), 0);
 		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.usepower), 0);
 		_h_ += System.BitConverter.ToInt32(System.BitConverter.GetBytes(this.usedura), 0);
-		_h_ += this.notify.GetHashCode();
+		_h_ += Beans.Hash(this.notify);
 		_h_ += this.data.GetHashCode();
 		return _h_;
 	}

@@ -82,9 +82,7 @@ namespace gnet {
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(RequestRecycleItems)))
 			{
 				RequestRecycleItems _o_ = (RequestRecycleItems)_o1_;
-				// List.Equals compares references, so two requests holding equal contents in
-				// separate lists are not equal.
-				if (!items.Equals(_o_.items)) return false;
+				if (!GNET.Common.Beans.Same(items, _o_.items)) return false;
 				return true;
 			}
 
@@ -94,7 +92,7 @@ namespace gnet {
 		public override int GetHashCode()
 		{
 			int _h_ = 0;
-			_h_ += items.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(items);
 			return _h_;
 		}
 

@@ -86,9 +86,7 @@ namespace gnet {
             }
             if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RequestReplaceAccChip))) {
                 RequestReplaceAccChip _o_ = (RequestReplaceAccChip)_o1_;
-                // List.Equals compares references, so two messages with equal contents in separate
-                // lists are not equal.
-                if (!this.accidlist.Equals(_o_.accidlist)) {
+                if (!Beans.Same(this.accidlist, _o_.accidlist)) {
                     return false;
                 }
                 if (!this.newaccid.Equals(_o_.newaccid)) {
@@ -101,8 +99,7 @@ namespace gnet {
 
         public override int GetHashCode() {
             int _h_ = 0;
-            // The list's hash is its reference hash, which matches Equals comparing by reference.
-            _h_ += accidlist.GetHashCode();
+            _h_ += Beans.Hash(accidlist);
             _h_ += newaccid.GetHashCode();
             return _h_;
         }

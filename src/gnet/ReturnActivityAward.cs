@@ -107,9 +107,7 @@ public class ReturnActivityAward : GNET.IO.Protocol
 		{
 			ReturnActivityAward _o_ = (ReturnActivityAward)_o1_;
 			if (result != _o_.result) return false;
-			// Dictionary.Equals compares references, so two messages with equal contents but
-			// separate dictionaries are unequal.
-			if (!activityaward.Equals(_o_.activityaward)) return false;
+			if (!GNET.Common.Beans.Same(activityaward, _o_.activityaward)) return false;
 			return true;
 		} else 
 		{
@@ -121,7 +119,7 @@ public class ReturnActivityAward : GNET.IO.Protocol
 	{
 		int _h_ = 0;
 		_h_ += this.result;
-		_h_ += this.activityaward.GetHashCode();
+		_h_ += GNET.Common.Beans.Hash(this.activityaward);
 		return _h_;
 	}
 

@@ -109,9 +109,8 @@ public class ReturnAwards : GNET.IO.Protocol
 		else if (_o1_ != null && _o1_.GetType().Equals(typeof(ReturnAwards)))
 		{
 			ReturnAwards _o_ = (ReturnAwards)_o1_;
-			// Reference comparison of the collections, not of their contents.
-			if (!awards.Equals(_o_.awards)) return false;
-			if (!accs.Equals(_o_.accs)) return false;
+			if (!GNET.Common.Beans.Same(awards, _o_.awards)) return false;
+			if (!GNET.Common.Beans.Same(accs, _o_.accs)) return false;
 			return true;
 		} else 
 		{
@@ -122,8 +121,8 @@ public class ReturnAwards : GNET.IO.Protocol
 	public override int GetHashCode()
 	{
 		int _h_ = 0;
-		_h_ += this.awards.GetHashCode();
-		_h_ += this.accs.GetHashCode();
+		_h_ += GNET.Common.Beans.Hash(this.awards);
+		_h_ += GNET.Common.Beans.Hash(this.accs);
 		return _h_;
 	}
 

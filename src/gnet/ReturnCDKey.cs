@@ -102,9 +102,7 @@ namespace gnet
 			{
 				ReturnCDKey _o_ = (ReturnCDKey)_o1_;
 				if (result != _o_.result) return false;
-				// List.Equals compares references, so two equal-content lists from separate
-				// replies are not equal.
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!Beans.Same(awards, _o_.awards)) return false;
 				return true;
 			} 
 			else return false;
@@ -114,7 +112,7 @@ namespace gnet
 		{
 			int _hc = 0;
 			_hc += result;
-			_hc += awards.GetHashCode();
+			_hc += Beans.Hash(awards);
 			return _hc;
 		}
 

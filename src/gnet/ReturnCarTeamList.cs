@@ -132,7 +132,7 @@ namespace gnet
 				ReturnCarTeamList _o_ = (ReturnCarTeamList)_o1_;
 				if (result != _o_.result) return false;
 				if (gettype != _o_.gettype) return false;
-				if (!teamlist.Equals(_o_.teamlist)) return false;
+				if (!Beans.Same(teamlist, _o_.teamlist)) return false;
 				return true;
 			} 
 			else return false;
@@ -143,7 +143,7 @@ namespace gnet
 			int _hc = 0;
 			_hc += result;
 			_hc += gettype;
-			_hc += teamlist.GetHashCode();
+			_hc += Beans.Hash(teamlist);
 			return _hc;
 		}
 

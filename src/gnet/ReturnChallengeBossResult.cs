@@ -177,9 +177,7 @@ namespace gnet
 			if(object.ReferenceEquals(_o1_.GetType(), typeof(ReturnChallengeBossResult))) {
 				ReturnChallengeBossResult _o_ = (ReturnChallengeBossResult)_o1_;
 				if(this.result != _o_.result) return false; 
-				// Dictionary.Equals compares references, so two replies with equal but separate
-				// maps are unequal.
-				if(!this.awards.Equals(_o_.awards)) return false; 
+				if(!Beans.Same(this.awards, _o_.awards)) return false; 
 				if(this.award1 != _o_.award1) return false; 
 				if(this.award2 != _o_.award2) return false; 
 				if(this.award3 != _o_.award3) return false; 
@@ -195,7 +193,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += this.result;
-			_h_ += this.awards.GetHashCode();
+			_h_ += Beans.Hash(this.awards);
 			_h_ += this.award1;
 			_h_ += this.award2;
 			_h_ += this.award3;

@@ -141,8 +141,8 @@ public class ReturnDailyRankInfo : GNET.IO.Protocol
 			if (mapid != _o_.mapid) return false;
 			if (attrtype != _o_.attrtype) return false;
 			if (attrvalue != _o_.attrvalue) return false;
-			if (!records.Equals(_o_.records)) return false;
-			if (!ranks.Equals(_o_.ranks)) return false;
+			if (!GNET.Common.Beans.Same(records, _o_.records)) return false;
+			if (!GNET.Common.Beans.Same(ranks, _o_.ranks)) return false;
 			return true;
 		}
 		else return false;
@@ -153,8 +153,8 @@ public class ReturnDailyRankInfo : GNET.IO.Protocol
 		_h_ += mapid;
 		_h_ += attrtype;
 		_h_ += BitConverter.ToInt32(BitConverter.GetBytes(attrvalue), 0);
-		_h_ += records.GetHashCode();
-		_h_ += ranks.GetHashCode();
+		_h_ += GNET.Common.Beans.Hash(records);
+		_h_ += GNET.Common.Beans.Hash(ranks);
 		return _h_;
 	}
 	

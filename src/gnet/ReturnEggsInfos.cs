@@ -156,7 +156,7 @@ public class ReturnEggsInfos : GNET.IO.Protocol
 		else if (_o1_ != null && _o1_.GetType() == typeof(ReturnEggsInfos)) {
 			ReturnEggsInfos _o_ = (ReturnEggsInfos)_o1_;
 			if (result != _o_.result) return false;
-			if (!eggs.Equals(_o_.eggs)) return false;
+			if (!GNET.Common.Beans.Same(eggs, _o_.eggs)) return false;
 			if (nor_prob != _o_.nor_prob) return false;
 			if (adv_prob != _o_.adv_prob) return false;
 			if (veh_prob != _o_.veh_prob) return false;
@@ -168,7 +168,7 @@ public class ReturnEggsInfos : GNET.IO.Protocol
 	public override int GetHashCode() {
 		int _h_ = 0;
 		_h_ += result;
-		_h_ += eggs.GetHashCode();
+		_h_ += GNET.Common.Beans.Hash(eggs);
 		_h_ += nor_prob;
 		_h_ += adv_prob;
 		_h_ += veh_prob;

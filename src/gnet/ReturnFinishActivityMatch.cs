@@ -299,10 +299,6 @@ namespace gnet
 			return _os_;
 		}
 		
-		/// <summary>
-		/// The collections are compared with their own Equals, which is reference equality for
-		/// Dictionary and List, so two decoded packets with equal contents are not equal.
-		/// </summary>
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
@@ -313,13 +309,13 @@ namespace gnet
 				if (aid != _o_.aid) return false;
 				if (mid != _o_.mid) return false;
 				if (result != _o_.result) return false;
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!GNET.Common.Beans.Same(awards, _o_.awards)) return false;
 				if (rate != _o_.rate) return false;
 				if (newrecord != _o_.newrecord) return false;
-				if (!get.Equals(_o_.get)) return false;
-				if (!getacc.Equals(_o_.getacc)) return false;
-				if (!left.Equals(_o_.left)) return false;
-				if (!leftacc.Equals(_o_.leftacc)) return false;
+				if (!GNET.Common.Beans.Same(get, _o_.get)) return false;
+				if (!GNET.Common.Beans.Same(getacc, _o_.getacc)) return false;
+				if (!GNET.Common.Beans.Same(left, _o_.left)) return false;
+				if (!GNET.Common.Beans.Same(leftacc, _o_.leftacc)) return false;
 				return true;
 			}
 			return false;
@@ -331,13 +327,13 @@ namespace gnet
 			_h_ += aid;
 			_h_ += mid;
 			_h_ += result;
-			_h_ += awards.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(awards);
 			_h_ += rate;
 			_h_ += newrecord;
-			_h_ += get.GetHashCode();
-			_h_ += getacc.GetHashCode();
-			_h_ += left.GetHashCode();
-			_h_ += leftacc.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(get);
+			_h_ += GNET.Common.Beans.Hash(getacc);
+			_h_ += GNET.Common.Beans.Hash(left);
+			_h_ += GNET.Common.Beans.Hash(leftacc);
 			return _h_;
 		}
 		

@@ -315,10 +315,6 @@ namespace gnet
 			return _os_;
 		}
 		
-		/// <summary>
-		/// The dictionary and lists compare by reference, so separately decoded packets with equal
-		/// contents are unequal.
-		/// </summary>
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
@@ -328,13 +324,13 @@ namespace gnet
 				ReturnFinishMatch _o_ = (ReturnFinishMatch)_o1_;
 				if (mid != _o_.mid) return false;
 				if (result != _o_.result) return false;
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!GNET.Common.Beans.Same(awards, _o_.awards)) return false;
 				if (rate != _o_.rate) return false;
 				if (newrecord != _o_.newrecord) return false;
-				if (!get.Equals(_o_.get)) return false;
-				if (!getacc.Equals(_o_.getacc)) return false;
-				if (!left.Equals(_o_.left)) return false;
-				if (!leftacc.Equals(_o_.leftacc)) return false;
+				if (!GNET.Common.Beans.Same(get, _o_.get)) return false;
+				if (!GNET.Common.Beans.Same(getacc, _o_.getacc)) return false;
+				if (!GNET.Common.Beans.Same(left, _o_.left)) return false;
+				if (!GNET.Common.Beans.Same(leftacc, _o_.leftacc)) return false;
 				if (threestar != _o_.threestar) return false;
 				if (threestargem != _o_.threestargem) return false;
 				return true;
@@ -347,13 +343,13 @@ namespace gnet
 			int _h_ = 0;
 			_h_ += mid;
 			_h_ += result;
-			_h_ += awards.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(awards);
 			_h_ += rate;
 			_h_ += newrecord;
-			_h_ += get.GetHashCode();
-			_h_ += getacc.GetHashCode();
-			_h_ += left.GetHashCode();
-			_h_ += leftacc.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(get);
+			_h_ += GNET.Common.Beans.Hash(getacc);
+			_h_ += GNET.Common.Beans.Hash(left);
+			_h_ += GNET.Common.Beans.Hash(leftacc);
 			_h_ += threestar;
 			_h_ += threestargem;
 			return _h_;

@@ -177,9 +177,6 @@ namespace gnet
 			return _os_;
 		}
 		
-		/// <summary>
-		/// awards compares by reference, so equal decoded contents still compare unequal.
-		/// </summary>
 		public override bool Equals(object _o1_)
 		{
 			if (_o1_ == this) return true;
@@ -189,7 +186,7 @@ namespace gnet
 				ReturnFinishResourceMatch _o_ = (ReturnFinishResourceMatch)_o1_;
 				if (mid != _o_.mid) return false;
 				if (result != _o_.result) return false;
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!GNET.Common.Beans.Same(awards, _o_.awards)) return false;
 				if (flag != _o_.flag) return false;
 				if (rate != _o_.rate) return false;
 				if (wincount != _o_.wincount) return false;
@@ -205,7 +202,7 @@ namespace gnet
 			int _h_ = 0;
 			_h_ += mid;
 			_h_ += result;
-			_h_ += awards.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(awards);
 			_h_ += flag;
 			_h_ += rate;
 			_h_ += wincount;

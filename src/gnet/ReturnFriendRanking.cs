@@ -106,9 +106,7 @@ namespace gnet
 			{
 				ReturnFriendRanking _o_ = (ReturnFriendRanking)_o1_;
 				if(mapid != _o_.mapid) return false;
-				// List.Equals is reference equality, so two separately decoded messages with the
-				// same ranks are not equal.
-				if(!this.ranks.Equals(_o_.ranks)) return false;
+				if(!Beans.Same(this.ranks, _o_.ranks)) return false;
 				return true;
 			}
 			else return false;
@@ -118,7 +116,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += mapid;
-			_h_ += ranks.GetHashCode();
+			_h_ += Beans.Hash(ranks);
 			return _h_;
 		}
 		

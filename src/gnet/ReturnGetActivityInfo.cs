@@ -99,8 +99,7 @@ namespace gnet
 			{
 				ReturnGetActivityInfo _o_ = (ReturnGetActivityInfo)_o1_;
 				if(result != _o_.result) return false;
-				// This is reference comparison of the lists, not an element-by-element comparison.
-				if(!this.activityinfo.Equals(_o_.activityinfo)) return false;
+				if(!Beans.Same(this.activityinfo, _o_.activityinfo)) return false;
 				return true;
 			}
 			else return false;
@@ -110,7 +109,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += result;
-			_h_ += activityinfo.GetHashCode();
+			_h_ += Beans.Hash(activityinfo);
 			return _h_;
 		}
 		

@@ -92,9 +92,7 @@ namespace gnet
 			{
 				ReturnGetAddFriendList _o_ = (ReturnGetAddFriendList)_o1_;
 				if(result != _o_.result) return false;
-				// This compares list references, so equal contents in separate lists still count
-				// as different.
-				if(!this.friendlist.Equals(_o_.friendlist)) return false;
+				if(!Beans.Same(this.friendlist, _o_.friendlist)) return false;
 				return true;
 			}
 			else return false;
@@ -104,7 +102,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += result;
-			_h_ += friendlist.GetHashCode();
+			_h_ += Beans.Hash(friendlist);
 			return _h_;
 		}
 		

@@ -104,7 +104,7 @@ namespace gnet
 			{
 				ReturnGetAddTeamList _o_ = (ReturnGetAddTeamList)_o1_;
 				if(result != _o_.result) return false;
-				if(!this.list.Equals(_o_.list)) return false;
+				if(!Beans.Same(this.list, _o_.list)) return false;
 				return true;
 			}
 			else return false;
@@ -114,7 +114,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += result;
-			_h_ += list.GetHashCode();
+			_h_ += Beans.Hash(list);
 			return _h_;
 		}
 		

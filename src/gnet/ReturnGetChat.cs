@@ -152,9 +152,7 @@ namespace gnet
                 ReturnGetChat _o_ = (ReturnGetChat)_o1_;
                 if (result != _o_.result)
                     return false;
-                // List.Equals compares references, so two replies holding separate lists with
-                // equal content are not equal.
-                if (!chats.Equals(_o_.chats))
+                if (!Beans.Same(chats, _o_.chats))
                     return false;
                 if (index != _o_.index)
                     return false;
@@ -172,7 +170,7 @@ namespace gnet
             int _h_ = 0;
             // Fields are summed; int addition wraps on overflow without throwing.
             _h_ += result;
-            _h_ += chats.GetHashCode();
+            _h_ += Beans.Hash(chats);
             _h_ += index;
             _h_ += chat_id;
             return _h_;

@@ -130,8 +130,7 @@ namespace gnet
                 ReturnGetCommodityStatus _o_ = (ReturnGetCommodityStatus)_o1_;
                 if (result != _o_.result)
                     return false;
-                // Dictionary.Equals compares references, not content.
-                if (!commoditystatus.Equals(_o_.commoditystatus))
+                if (!Beans.Same(commoditystatus, _o_.commoditystatus))
                     return false;
                 return true;
             }
@@ -144,7 +143,7 @@ namespace gnet
             // ----------_Code___方法----------
             int _h_ = 0;
             _h_ += result;
-            _h_ += commoditystatus.GetHashCode();
+            _h_ += Beans.Hash(commoditystatus);
             return _h_;
         }
 

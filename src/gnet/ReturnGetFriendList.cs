@@ -129,8 +129,7 @@ namespace gnet
                     return false;
                 if (givegifttime != _o_.givegifttime)
                     return false;
-                // List.Equals compares references, not content.
-                if (!friendlist.Equals(_o_.friendlist))
+                if (!Beans.Same(friendlist, _o_.friendlist))
                     return false;
                 return true;
             }
@@ -144,7 +143,7 @@ namespace gnet
             int _h_ = 0;
             _h_ += result;
             _h_ += givegifttime;
-            _h_ += friendlist.GetHashCode();
+            _h_ += Beans.Hash(friendlist);
             return _h_;
         }
 

@@ -115,8 +115,7 @@ namespace gnet
                 ReturnGetLockCommodity _o_ = (ReturnGetLockCommodity)_o1_;
                 if (result != _o_.result)
                     return false;
-                // Reference comparison of the lists, not content.
-                if (!commoditylist.Equals(_o_.commoditylist))
+                if (!Beans.Same(commoditylist, _o_.commoditylist))
                     return false;
                 return true;
             }
@@ -129,7 +128,7 @@ namespace gnet
             // ----------_Code___方法----------
             int _h_ = 0;
             _h_ += result;
-            _h_ += commoditylist.GetHashCode();
+            _h_ += Beans.Hash(commoditylist);
             return _h_;
         }
 

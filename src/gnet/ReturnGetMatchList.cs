@@ -116,8 +116,7 @@ namespace gnet
                 ReturnGetMatchList _o_ = (ReturnGetMatchList)_o1_;
                 if (result != _o_.result)
                     return false;
-                // Reference comparison of the lists.
-                if (!matchlist.Equals(_o_.matchlist))
+                if (!Beans.Same(matchlist, _o_.matchlist))
                     return false;
                 return true;
             }
@@ -130,7 +129,7 @@ namespace gnet
             // ----------_Code___方法----------
             int _h_ = 0;
             _h_ += result;
-            _h_ += matchlist.GetHashCode();
+            _h_ += Beans.Hash(matchlist);
             return _h_;
         }
 

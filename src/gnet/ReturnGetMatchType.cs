@@ -152,7 +152,7 @@ namespace gnet
                     return false;
                 if (matchtype != _o_.matchtype)
                     return false;
-                if (!matchlist.Equals(_o_.matchlist))
+                if (!Beans.Same(matchlist, _o_.matchlist))
                     return false;
                 if (tickets != _o_.tickets)
                     return false;
@@ -170,7 +170,7 @@ namespace gnet
             int _h_ = 0;
             _h_ += result;
             _h_ += matchtype;
-            _h_ += matchlist.GetHashCode();
+            _h_ += Beans.Hash(matchlist);
             _h_ += tickets;
             // Takes the float's raw bits as an int so it can join the sum; 1.0f adds 1065353216.
             _h_ += BitConverter.ToInt32(BitConverter.GetBytes(score), 0);

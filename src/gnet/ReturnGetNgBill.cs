@@ -83,9 +83,7 @@ namespace gnet {
 			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetNgBill))) {
 				ReturnGetNgBill _o_ = (ReturnGetNgBill)_o1_;
 				if (result != _o_.result) return false;
-				// List.Equals compares references, so two copies holding the same orders are not
-				// equal here.
-				if (!ngbill.Equals(_o_.ngbill)) return false;
+				if (!Beans.Same(ngbill, _o_.ngbill)) return false;
 				return true;
 			}
 			return false;
@@ -94,7 +92,7 @@ namespace gnet {
 		public override int GetHashCode() {
 			int _hash_ = 0;
 			_hash_ += result;
-			_hash_ += ngbill.GetHashCode();
+			_hash_ += Beans.Hash(ngbill);
 			return _hash_;
 		}
 		

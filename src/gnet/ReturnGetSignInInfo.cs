@@ -135,7 +135,7 @@ namespace gnet {
 				if (signinday != _o_.signinday) return false;
 				if (supplementday != _o_.supplementday) return false;
 				if (supplementedday != _o_.supplementedday) return false;
-				if (!signinawards.Equals(_o_.signinawards)) return false;
+				if (!Beans.Same(signinawards, _o_.signinawards)) return false;
 				return true;
 			}
 			return false;
@@ -149,7 +149,7 @@ namespace gnet {
 			_hash_ += signinday;
 			_hash_ += supplementday;
 			_hash_ += supplementedday;
-			_hash_ += signinawards.GetHashCode();
+			_hash_ += Beans.Hash(signinawards);
 			return _hash_;
 		}
 		

@@ -109,10 +109,8 @@ namespace gnet {
 			} else if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGetSpecialCommodity))) {
 				ReturnGetSpecialCommodity _o_ = (ReturnGetSpecialCommodity)_o1_;
 				if (result != _o_.result) return false;
-				// Dictionary.Equals compares references, so equal contents in two separate maps
-				// still count as different.
-				if (!commodity.Equals(_o_.commodity)) return false;
-				if (!buystatus.Equals(_o_.buystatus)) return false;
+				if (!Beans.Same(commodity, _o_.commodity)) return false;
+				if (!Beans.Same(buystatus, _o_.buystatus)) return false;
 				if (commoditytype != _o_.commoditytype) return false;
 				return true;
 			}
@@ -122,8 +120,8 @@ namespace gnet {
 		public override int GetHashCode() {
 			int _hash_ = 0;
 			_hash_ += result;
-			_hash_ += commodity.GetHashCode();
-			_hash_ += buystatus.GetHashCode();
+			_hash_ += Beans.Hash(commodity);
+			_hash_ += Beans.Hash(buystatus);
 			_hash_ += commoditytype;
 			return _hash_;
 		}

@@ -196,9 +196,7 @@ namespace gnet
                 if (teamlevel != _o_.teamlevel) return false;
                 if (teammember != _o_.teammember) return false;
                 if (teammax != _o_.teammax) return false;
-                // List.Equals compares references, so two replies with equal members but separate
-                // lists are not equal.
-                if (!list.Equals(_o_.list)) return false;
+                if (!GNET.Common.Beans.Same(list, _o_.list)) return false;
                 if (!team_notice.Equals(_o_.team_notice)) return false;
                 return true;
             }
@@ -216,7 +214,7 @@ namespace gnet
             _h_ += (int)teamlevel;
             _h_ += (int)teammember;
             _h_ += (int)teammax;
-            _h_ += list.GetHashCode();
+            _h_ += GNET.Common.Beans.Hash(list);
             _h_ += team_notice.GetHashCode();
             return _h_;
         }

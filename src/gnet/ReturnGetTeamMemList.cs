@@ -105,7 +105,7 @@ namespace gnet
             {
                 ReturnGetTeamMemList _o_ = (ReturnGetTeamMemList)_o1_;
                 if (result != _o_.result) return false;
-                if (!list.Equals(_o_.list)) return false;
+                if (!GNET.Common.Beans.Same(list, _o_.list)) return false;
                 return true;
             }
             return false;
@@ -115,7 +115,7 @@ namespace gnet
         {
             int _h_ = 0;
             _h_ += (int)result;
-            _h_ += list.GetHashCode();
+            _h_ += GNET.Common.Beans.Hash(list);
             return _h_;
         }
 

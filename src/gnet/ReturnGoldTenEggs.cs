@@ -127,9 +127,7 @@ namespace gnet
 			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(ReturnGoldTenEggs)))
 			{
 				ReturnGoldTenEggs returnGoldTenEggs = (ReturnGoldTenEggs)_o1_;
-				// List.Equals compares references, so two messages with equal contents but
-				// separate lists are not equal.
-				return this.result == returnGoldTenEggs.result && this.get.Equals(returnGoldTenEggs.get) && this.getacc.Equals(returnGoldTenEggs.getacc);
+				return this.result == returnGoldTenEggs.result && Beans.Same(this.get, returnGoldTenEggs.get) && Beans.Same(this.getacc, returnGoldTenEggs.getacc);
 			}
 			return false;
 		}
@@ -137,8 +135,8 @@ namespace gnet
 		{
 			int num = 0;
 			num += this.result;
-			num += this.get.GetHashCode();
-			return num + this.getacc.GetHashCode();
+			num += Beans.Hash(this.get);
+			return num + Beans.Hash(this.getacc);
 		}
 		public override string ToString()
 		{

@@ -133,7 +133,7 @@ namespace gnet
 			{
 				ReturnMailNotify _o_ = (ReturnMailNotify)_o1_;
 				if (result != _o_.result) return false;
-				if (!mails.Equals(_o_.mails)) return false;
+				if (!GNET.Common.Beans.Same(mails, _o_.mails)) return false;
 				return true;
 			}
 			return false;
@@ -143,7 +143,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += result;
-			_h_ += mails.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(mails);
 			return _h_;
 		}
 

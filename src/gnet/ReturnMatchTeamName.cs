@@ -99,7 +99,7 @@ namespace gnet
 			{
 				ReturnMatchTeamName _o_ = (ReturnMatchTeamName)_o1_;
 				if (result != _o_.result) return false;
-                if (!teamname.Equals(_o_.teamname)) return false;
+                if (!GNET.Common.Beans.Same(teamname, _o_.teamname)) return false;
 				return true;
 			}
 			return false;
@@ -109,7 +109,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += result;
-            _h_ += teamname.GetHashCode();
+            _h_ += GNET.Common.Beans.Hash(teamname);
 			return _h_;
 		}
 

@@ -130,7 +130,7 @@ namespace gnet
 				if (bossid != _o_.bossid) return false;
 				if (video != _o_.video) return false;
 				if (map != _o_.map) return false;
-				if (!bossinfos.Equals(_o_.bossinfos)) return false;
+				if (!GNET.Common.Beans.Same(bossinfos, _o_.bossinfos)) return false;
 				if (lasttime != _o_.lasttime) return false;
 				if (laststat != _o_.laststat) return false;
 				if (totalime != _o_.totalime) return false;
@@ -145,7 +145,7 @@ namespace gnet
 			_h_ += bossid;
 			_h_ += video;
 			_h_ += map;
-			_h_ += bossinfos.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(bossinfos);
 			_h_ += lasttime;
 			_h_ += laststat;
 			_h_ += totalime;

@@ -133,7 +133,7 @@ namespace gnet
 				if (scores != _o_.scores) return false;
 				if (challenges != _o_.challenges) return false;
 				if (wins != _o_.wins) return false;
-				if (!all.Equals(_o_.all)) return false;
+				if (!GNET.Common.Beans.Same(all, _o_.all)) return false;
 				return true;
 			}
 			return false;
@@ -147,7 +147,7 @@ namespace gnet
 			_h_ += scores;
 			_h_ += challenges;
 			_h_ += wins;
-			_h_ += all.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(all);
 			return _h_;
 		}
 

@@ -118,9 +118,7 @@ namespace gnet
 				ReturnRanks _o_ = (ReturnRanks)_o1_;
 				if (this.mapid != _o_.mapid)
 					return false;
-				// List.Equals compares references, so two replies with equal but separate lists
-				// are not equal.
-				if (!this.ranks.Equals(_o_.ranks))
+				if (!Beans.Same(this.ranks, _o_.ranks))
 					return false;
 				return true;
 			}
@@ -131,7 +129,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += this.mapid;
-			_h_ += this.ranks.GetHashCode();
+			_h_ += Beans.Hash(this.ranks);
 			return _h_;
 		}
 

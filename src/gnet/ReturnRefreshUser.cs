@@ -104,7 +104,7 @@ namespace gnet
 				ReturnRefreshUser _o_ = (ReturnRefreshUser)_o1_;
 				if (this.result != _o_.result)
 					return false;
-				if (!this.matchlist.Equals(_o_.matchlist))
+				if (!Beans.Same(this.matchlist, _o_.matchlist))
 					return false;
 				return true;
 			}
@@ -115,7 +115,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += this.result;
-			_h_ += this.matchlist.GetHashCode();
+			_h_ += Beans.Hash(this.matchlist);
 			return _h_;
 		}
 

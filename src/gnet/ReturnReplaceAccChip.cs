@@ -151,7 +151,7 @@ namespace gnet
 			{
 				ReturnReplaceAccChip _o_ = (ReturnReplaceAccChip)_o1_;
 				if (result != _o_.result) return false;
-				if (!accidlist.Equals(_o_.accidlist)) return false;
+				if (!Beans.Same(accidlist, _o_.accidlist)) return false;
 				if (newaccid != _o_.newaccid) return false;
 				return true;
 			}
@@ -165,7 +165,7 @@ namespace gnet
 		{
 			int _hash_ = 0;
 			_hash_ += (int)result;
-			_hash_ += (int)accidlist.GetHashCode();
+			_hash_ += (int)Beans.Hash(accidlist);
 			_hash_ += (int)newaccid;
 			return _hash_;
 		}

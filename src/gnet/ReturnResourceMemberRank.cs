@@ -131,7 +131,7 @@ namespace gnet
 			{
 				ReturnResourceMemberRank _o_ = (ReturnResourceMemberRank)_o1_;
 				if (result != _o_.result) return false;
-				if (!ranks.Equals(_o_.ranks)) return false;
+				if (!Beans.Same(ranks, _o_.ranks)) return false;
 				return true;
 			}
 			return false;
@@ -144,7 +144,7 @@ namespace gnet
 		{
 			int _hash_ = 0;
 			_hash_ += (int)result;
-			_hash_ += (int)ranks.GetHashCode();
+			_hash_ += (int)Beans.Hash(ranks);
 			return _hash_;
 		}
 

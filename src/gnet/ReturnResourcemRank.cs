@@ -144,7 +144,7 @@ namespace gnet
 				if (result != _o_.result) return false;
 				if (rank != _o_.rank) return false;
 				if (score != _o_.score) return false;
-				if (!ranks.Equals(_o_.ranks)) return false;
+				if (!Beans.Same(ranks, _o_.ranks)) return false;
 				return true;
 			}
 			return false;
@@ -159,7 +159,7 @@ namespace gnet
 			_hash_ += (int)result;
 			_hash_ += (int)rank;
 			_hash_ += (int)score;
-			_hash_ += (int)ranks.GetHashCode();
+			_hash_ += (int)Beans.Hash(ranks);
 			return _hash_;
 		}
 

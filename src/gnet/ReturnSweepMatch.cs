@@ -116,11 +116,9 @@ namespace gnet {
 			if(_o1_.GetType() == typeof(ReturnSweepMatch)) {
 				ReturnSweepMatch _o_ = (ReturnSweepMatch)_o1_;
 				if(result != _o_.result) return false;
-				// Collections are compared by reference, so two messages with equal contents but
-				// separate collections are not equal.
-				if(!awards.Equals(_o_.awards)) return false;
-				if(!get.Equals(_o_.get)) return false;
-				if(!getacc.Equals(_o_.getacc)) return false;
+				if(!Beans.Same(awards, _o_.awards)) return false;
+				if(!Beans.Same(get, _o_.get)) return false;
+				if(!Beans.Same(getacc, _o_.getacc)) return false;
 				return true;
 			}
 			return false;
@@ -129,9 +127,9 @@ namespace gnet {
 		public override int GetHashCode() {
 			int _h_ = 0;
 			_h_ += result;
-			_h_ += awards.GetHashCode();
-			_h_ += get.GetHashCode();
-			_h_ += getacc.GetHashCode();
+			_h_ += Beans.Hash(awards);
+			_h_ += Beans.Hash(get);
+			_h_ += Beans.Hash(getacc);
 			return _h_;
 		}
 

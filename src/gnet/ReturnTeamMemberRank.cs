@@ -89,8 +89,7 @@ namespace gnet {
 			if(_o1_.GetType() == typeof(ReturnTeamMemberRank)) {
 				ReturnTeamMemberRank _o_ = (ReturnTeamMemberRank)_o1_;
 				if(result != _o_.result) return false;
-				// List equality is by reference, not by content.
-				if(!ranks.Equals(_o_.ranks)) return false;
+				if(!Beans.Same(ranks, _o_.ranks)) return false;
 				return true;
 			}
 			return false;
@@ -99,7 +98,7 @@ namespace gnet {
 		public override int GetHashCode() {
 			int _h_ = 0;
 			_h_ += result;
-			_h_ += ranks.GetHashCode();
+			_h_ += Beans.Hash(ranks);
 			return _h_;
 		}
 

@@ -104,8 +104,7 @@ namespace gnet {
 				if(result != _o_.result) return false;
 				if(rank != _o_.rank) return false;
 				if(score != _o_.score) return false;
-				// List comparison is by reference only.
-				if(!ranks.Equals(_o_.ranks)) return false;
+				if(!Beans.Same(ranks, _o_.ranks)) return false;
 				return true;
 			}
 			return false;
@@ -117,7 +116,7 @@ namespace gnet {
 			_h_ += rank;
 			_h_ += score;
 			// Sums may wrap on overflow.
-			_h_ += ranks.GetHashCode();
+			_h_ += Beans.Hash(ranks);
 			return _h_;
 		}
 

@@ -154,8 +154,8 @@ namespace gnet
 				ReturnTenEggs _o_ = (ReturnTenEggs)_o1_;
 				if (this.result != _o_.result) { return false; }
 
-				if (!this.get.Equals(_o_.get)) { return false; }
-				if (!this.getacc.Equals(_o_.getacc)) { return false; }
+				if (!GNET.Common.Beans.Same(this.get, _o_.get)) { return false; }
+				if (!GNET.Common.Beans.Same(this.getacc, _o_.getacc)) { return false; }
 
 				return true;
 			}
@@ -169,8 +169,8 @@ namespace gnet
 			int _h_ = 0;
 			_h_ += this.result;
 
-			_h_ += this.get.GetHashCode();
-			_h_ += this.getacc.GetHashCode();
+			_h_ += GNET.Common.Beans.Hash(this.get);
+			_h_ += GNET.Common.Beans.Hash(this.getacc);
 
 			return _h_;
 		}

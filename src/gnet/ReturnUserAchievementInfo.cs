@@ -129,8 +129,8 @@ namespace gnet
 			{
 				ReturnUserAchievementInfo _ReturnUserActievementInfo_ = (ReturnUserAchievementInfo)_o1_;
 				if (!this.result.Equals(_ReturnUserActievementInfo_.result)) return false;
-				if (!this.availablestatistics.Equals(_ReturnUserActievementInfo_.availablestatistics)) return false;
-				if (!this.notstatistics.Equals(_ReturnUserActievementInfo_.notstatistics)) return false;
+				if (!Beans.Same(this.availablestatistics, _ReturnUserActievementInfo_.availablestatistics)) return false;
+				if (!Beans.Same(this.notstatistics, _ReturnUserActievementInfo_.notstatistics)) return false;
 				return true;
 			}
 			return false;
@@ -143,8 +143,8 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += this.result;
-			_h_ += this.availablestatistics.GetHashCode();
-			_h_ += this.notstatistics.GetHashCode();
+			_h_ += Beans.Hash(this.availablestatistics);
+			_h_ += Beans.Hash(this.notstatistics);
 			return _h_;
 		}
 

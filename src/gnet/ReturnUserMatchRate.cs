@@ -106,7 +106,7 @@ namespace gnet
 			if (Object.ReferenceEquals(_o1_.GetType(), typeof(ReturnUserMatchRate)))
 			{
 				ReturnUserMatchRate _ReturnUserMatchRate_ = (ReturnUserMatchRate)_o1_;
-				if (!this.matchrate.Equals(_ReturnUserMatchRate_.matchrate)) return false;
+				if (!Beans.Same(this.matchrate, _ReturnUserMatchRate_.matchrate)) return false;
 				if (!this.sweeptime.Equals(_ReturnUserMatchRate_.sweeptime)) return false;
 				return true;
 			}
@@ -119,7 +119,7 @@ namespace gnet
 		public override int GetHashCode()
 		{
 			int _h_ = 0;
-			_h_ += this.matchrate.GetHashCode();
+			_h_ += Beans.Hash(this.matchrate);
 			_h_ += this.sweeptime;
 			return _h_;
 		}

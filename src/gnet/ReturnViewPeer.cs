@@ -133,9 +133,7 @@ namespace gnet
                 if (rank != _o_.rank) return false;
                 if (score != _o_.score) return false;
                 if (!vehicles.Equals(_o_.vehicles)) return false;
-                // Dictionary.Equals compares references, so two messages with equal gift contents
-                // still compare unequal.
-                if (!gifts.Equals(_o_.gifts)) return false;
+                if (!GNET.Common.Beans.Same(gifts, _o_.gifts)) return false;
                 return true;
             }
             return false; 
@@ -149,7 +147,7 @@ namespace gnet
             _h_ += rank;
             _h_ += score;
             _h_ += vehicles.GetHashCode();
-            _h_ += gifts.GetHashCode();
+            _h_ += GNET.Common.Beans.Hash(gifts);
             return _h_;
         }
 

@@ -113,10 +113,8 @@ namespace gnet
                 ReturnWeekRank _o_ = (ReturnWeekRank)_o1_;
                 if (mapid != _o_.mapid) return false;
                 if (maxcp != _o_.maxcp) return false;
-                // List and Dictionary Equals compare references, so equal contents do not make two
-                // rankings equal.
-                if (!records.Equals(_o_.records)) return false;
-                if (!ranks.Equals(_o_.ranks)) return false;
+                if (!GNET.Common.Beans.Same(records, _o_.records)) return false;
+                if (!GNET.Common.Beans.Same(ranks, _o_.ranks)) return false;
                 return true;
             }
             return false; 
@@ -127,8 +125,8 @@ namespace gnet
             int _h_ = 0;
             _h_ += mapid;
             _h_ += maxcp;
-            _h_ += records.GetHashCode();
-            _h_ += ranks.GetHashCode();
+            _h_ += GNET.Common.Beans.Hash(records);
+            _h_ += GNET.Common.Beans.Hash(ranks);
             return _h_;
         }
 

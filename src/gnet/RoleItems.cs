@@ -68,8 +68,8 @@ namespace gnet {
 			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(RoleItems))) {
 				RoleItems _o_ = (RoleItems)_o1_;
 				if (id != _o_.id) return false;
-				if (!chips.Equals(_o_.chips)) return false;
-				if (!designs.Equals(_o_.designs)) return false;
+				if (!Beans.Same(chips, _o_.chips)) return false;
+				if (!Beans.Same(designs, _o_.designs)) return false;
 				return true;
 			}
 			return false;
@@ -77,8 +77,8 @@ namespace gnet {
 		public override int GetHashCode() {
 			int _h_ = 0;
 			_h_ += id;
-			_h_ += chips.GetHashCode();
-			_h_ += designs.GetHashCode();
+			_h_ += Beans.Hash(chips);
+			_h_ += Beans.Hash(designs);
 			return _h_;
 		}
 		public override string ToString() {

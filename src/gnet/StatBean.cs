@@ -43,19 +43,14 @@ namespace gnet {
 			if (_o1_ == this) return true;
 			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(StatBean))) {
 				StatBean _o_ = (StatBean)_o1_;
-				if (stats.Count != _o_.stats.Count) return false;
-				foreach (KeyValuePair<short, string> _e_ in stats) {
-					string _v_;
-					if (!_o_.stats.TryGetValue(_e_.Key, out _v_) || _e_.Value != _v_) return false;
-				}
+				if (!Beans.Same(stats, _o_.stats)) return false;
 				return true;
 			}
 			return false;
 		}
 		public override int GetHashCode() {
 			int _h_ = 0;
-			foreach (KeyValuePair<short, string> _e_ in stats)
-				_h_ += _e_.Key.GetHashCode() ^ (_e_.Value == null ? 0 : _e_.Value.GetHashCode());
+			_h_ += Beans.Hash(stats);
 			return _h_;
 		}
 		public override string ToString() {

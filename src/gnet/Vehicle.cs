@@ -83,8 +83,8 @@ namespace gnet {
 				if (exp != _o_.exp) return false;
 				if (level != _o_.level) return false;
 				if (stat != _o_.stat) return false;
-				if (!skills.Equals(_o_.skills)) return false;
-				if (!accs.Equals(_o_.accs)) return false;
+				if (!Beans.Same(skills, _o_.skills)) return false;
+				if (!Beans.Same(accs, _o_.accs)) return false;
 				return true;
 			}
 			return false;
@@ -95,8 +95,8 @@ namespace gnet {
 			_h_ += exp;
 			_h_ += level;
 			_h_ += stat;
-			_h_ += skills.GetHashCode();
-			_h_ += accs.GetHashCode();
+			_h_ += Beans.Hash(skills);
+			_h_ += Beans.Hash(accs);
 			return _h_;
 		}
 		public override string ToString() {

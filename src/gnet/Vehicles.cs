@@ -96,24 +96,24 @@ namespace gnet {
 			if (_o1_ == this) return true;
 			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(Vehicles))) {
 				Vehicles _o_ = (Vehicles)_o1_;
-				if (!cars.Equals(_o_.cars)) return false;
-				if (!accs.Equals(_o_.accs)) return false;
+				if (!Beans.Same(cars, _o_.cars)) return false;
+				if (!Beans.Same(accs, _o_.accs)) return false;
 				if (defaultcar != _o_.defaultcar) return false;
 				if (maxid != _o_.maxid) return false;
 				if (carslot != _o_.carslot) return false;
-				if (!accslot.Equals(_o_.accslot)) return false;
+				if (!Beans.Same(accslot, _o_.accslot)) return false;
 				return true;
 			}
 			return false;
 		}
 		public override int GetHashCode() {
 			int _h_ = 0;
-			_h_ += cars.GetHashCode();
-			_h_ += accs.GetHashCode();
+			_h_ += Beans.Hash(cars);
+			_h_ += Beans.Hash(accs);
 			_h_ += defaultcar;
 			_h_ += maxid;
 			_h_ += carslot;
-			_h_ += accslot.GetHashCode();
+			_h_ += Beans.Hash(accslot);
 			return _h_;
 		}
 		public override string ToString() {

@@ -49,7 +49,7 @@ namespace gnet {
 			if (_o1_ != null && object.ReferenceEquals(_o1_.GetType(), typeof(Weekly))) {
 				Weekly _o_ = (Weekly)_o1_;
 				if (day != _o_.day) return false;
-				if (!records.Equals(_o_.records)) return false;
+				if (!Beans.Same(records, _o_.records)) return false;
 				return true;
 			}
 			return false;
@@ -58,7 +58,7 @@ namespace gnet {
 			int _h_ = 0;
 			// Int sum that wraps on overflow instead of throwing.
 			_h_ += day;
-			_h_ += records.GetHashCode();
+			_h_ += Beans.Hash(records);
 			return _h_;
 		}
 		public override string ToString() {

@@ -539,7 +539,7 @@ namespace gnet
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				ActivityAwardInfos _o_ = (ActivityAwardInfos)_o1_;
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!Beans.Same(awards, _o_.awards)) return false;
 				return true;
 			}
 			else
@@ -549,7 +549,7 @@ namespace gnet
 		public override int GetHashCode()
 		{
 			int _h_ = 0;
-			_h_ += awards.GetHashCode();
+			_h_ += Beans.Hash(awards);
 			return _h_;
 		}
 		
@@ -645,8 +645,8 @@ namespace gnet
 			if (object.ReferenceEquals(_o1_.GetType(), this.GetType()))
 			{
 				Daily _o_ = (Daily)_o1_;
-				if (!status.Equals(_o_.status)) return false;
-				if (!awards.Equals(_o_.awards)) return false;
+				if (!Beans.Same(status, _o_.status)) return false;
+				if (!Beans.Same(awards, _o_.awards)) return false;
 				if (day != _o_.day) return false;
 				return true;
 			}
@@ -657,8 +657,8 @@ namespace gnet
 		public override int GetHashCode()
 		{
 			int _h_ = 0;
-			_h_ += status.GetHashCode();
-			_h_ += awards.GetHashCode();
+			_h_ += Beans.Hash(status);
+			_h_ += Beans.Hash(awards);
 			// Adding day lets two instances with identical dictionaries but different days hash
 			// apart.
 			_h_ += day;
@@ -815,7 +815,7 @@ namespace gnet
 			{
 				Acc _o_ = (Acc)_o1_;
 				if (id != _o_.id) return false;
-				if (!property.Equals(_o_.property)) return false;
+				if (!Beans.Same(property, _o_.property)) return false;
 				return true;
 			}
 			else
@@ -826,7 +826,7 @@ namespace gnet
 		{
 			int _h_ = 0;
 			_h_ += (int)id;
-			_h_ += property.GetHashCode();
+			_h_ += Beans.Hash(property);
 			return _h_;
 		}
 		
