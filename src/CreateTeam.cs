@@ -39,7 +39,7 @@ public class CreateTeam : MonoBehaviour {
 		}
 		if(Singleton<GameUser>.Instance.Gem<Gem)
 		{
-			MainStart.ShowError(ServerCodeDB.GetCodeInfo(104),null);
+			MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM),null);
 			return;
 		}
 		RequestCreateCarTeam xx = new RequestCreateCarTeam(teamEmblem,teamName);

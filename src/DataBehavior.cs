@@ -77,7 +77,7 @@ public class buyPromoteRole:MonoBehaviour
 					money = role.gem;
 					if (Singleton<GameUser>.Instance.Gem < money)
 					{
-						MainStart.ShowError(ServerCodeDB.GetCodeInfo(104));
+						MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM));
 						return;
 					}
 					else

@@ -61,7 +61,7 @@ public class EggCar : MonoBehaviour {
         else if (ep.type == 1) {
             if (Singleton<GameUser>.Instance.Gem < int.Parse(ep.price))
             {
-                MainStart.ShowError(ServerCodeDB.GetCodeInfo(104), null);                
+                MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM), null);                
                 return false;
             }
             else {

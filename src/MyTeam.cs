@@ -24,7 +24,7 @@ public class MyTeam : MonoBehaviour {
         TeamMem member = Singleton<GameUser>.Instance.myTeamMem;
         if (teamInfo == null || member == null)
         {
-            MainStart.ShowError(ServerCodeDB.GetCodeInfo(70004), null);
+            MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NOTTEAM), null);
             return;
         }
         FuckUtils.FetchControl<UILabel>(gameObject, @"cheduiinfo/cheduiname").text = teamInfo.teamname;

@@ -647,7 +647,7 @@ public class BuyGold : MonoBehaviour
 		// itself is done through the protocol message.
 		if (Singleton<GameUser>.Instance.Gem < Singleton<GameUser>.Instance.GemBuyGoldPrice)
         {
-			MainStart.ShowError(ServerCodeDB.GetCodeInfo(104), null);
+			MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM), null);
 			return;
 		}
 		MainStart.manager.SendProtocol(new gnet.RequestGemBuyGold ());

@@ -43,7 +43,7 @@ public class RemoveChipOfAcc : MonoBehaviour {
             if (Singleton<GameUser>.Instance.Gem < int.Parse(SystemPropertyDB.getValue(81)))
             {
                 //钻石不够
-                np = delegate() { MainStart.ShowError(ServerCodeDB.GetCodeInfo(104), null); };
+                np = delegate() { MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM), null); };
                 GameHelper.Instance.Invoke(np, 0.2f);
                 return;
             }

@@ -16,7 +16,7 @@ public class RequestEat : MonoBehaviour
 		
 		if(Singleton<GameUser>.Instance.GetBasicRole.gem < eatData.gem)
 		{
-			MainStart.ShowError(ServerCodeDB.GetCodeInfo(104),null);
+			MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM),null);
 			return;	
 		}
 		

@@ -33,7 +33,7 @@ public class RequestSaoDang : MonoBehaviour {
             {
                 if (Singleton<GameUser>.Instance.Gem < sweepGem) 
                 {
-                    MainStart.ShowError(ServerCodeDB.GetCodeInfo(104));
+                    MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM));
                 }
                 else
                 {

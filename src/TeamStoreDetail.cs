@@ -190,7 +190,7 @@ public class TeamStoreDetail : MonoBehaviour
 
         if (Singleton<GameUser>.Instance.Gem < tsa.gem)
         {
-            MainStart.ShowError(ServerCodeDB.GetCodeInfo(104), null);
+            MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM), null);
             return;
         }
 

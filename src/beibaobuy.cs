@@ -19,7 +19,7 @@ public class beibaobuy : MonoBehaviour {
         }
         if (Singleton<GameUser>.Instance.Gem < gem)
         {
-            MainStart.ShowError(ServerCodeDB.GetCodeInfo(104), null);
+            MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM), null);
             return;
         }
         short slots = 0;

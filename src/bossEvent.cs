@@ -233,7 +233,7 @@ public class bossEvent : MonoBehaviour
 	public void onClickCD ()
 	{
 		if (Singleton<GameUser>.Instance.Gem < gemNum) {
-			MainStart.ShowError (ServerCodeDB.GetCodeInfo(104));
+			MainStart.ShowError (ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM));
 			return;
 		}
 		MainStart.ShowError (ServerCodeDB.GetCodeInfo(1007,gemNum),delegate{

@@ -17,7 +17,7 @@ public class bossFanpaiClick : MonoBehaviour {
 			if(bf.openTimes >= 1) {	//需扣钻石
 				MainStart.ShowError(ServerCodeDB.GetCodeInfo(1008,50*bf.openTimes),delegate{
 					if(Singleton<GameUser>.Instance.Gem < 50*bf.openTimes) {
-						MainStart.ShowError(ServerCodeDB.GetCodeInfo(104));
+						MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM));
 						return;
 					}
 					Singleton<GameUser>.Instance.FlushGem(-50*bf.openTimes);

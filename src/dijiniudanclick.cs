@@ -79,7 +79,7 @@ public class dijiniudanclick : MonoBehaviour {
         {
             if (Singleton<GameUser>.Instance.Gem < int.Parse(ep.price))
             {
-                MainStart.ShowError(ServerCodeDB.GetCodeInfo(104), null);
+                MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM), null);
                 return false;
             }
             else

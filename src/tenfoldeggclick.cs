@@ -47,7 +47,7 @@ public class tenfoldeggclick : MonoBehaviour {
         {
             if (Singleton<GameUser>.Instance.Gem < Int32.Parse(ep.price))
             {
-                MainStart.ShowError(ServerCodeDB.GetCodeInfo(104));
+                MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NO_GEM));
                 return false;
             }
             return true;

@@ -124,7 +124,7 @@ namespace gnet
 					Singleton<GameUser>.Instance.FlushGem(-price);
 				}
 				
-				MainStart.ShowError(ServerCodeDB.GetCodeInfo(111), null);
+				MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.BUY_OK), null);
 			}
 			else
 			{

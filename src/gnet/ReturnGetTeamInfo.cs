@@ -102,10 +102,10 @@ namespace gnet
                 {
                     GameUser.Instance.myTeamMem = null;
                     GameUser.Instance.myTeamInfo = null;
-                    MainStart.ShowError(ServerCodeDB.GetCodeInfo(70004));
+                    MainStart.ShowError(ServerCodeDB.GetCodeInfo(ERROR_CODE.NOTTEAM));
                 }           
             }
-            else if (result == 70004)
+            else if (result == ERROR_CODE.NOTTEAM)
             {
                 GameUser.Instance.myTeamMem = null; 
                 GameUser.Instance.myTeamInfo = null;   
