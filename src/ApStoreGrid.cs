@@ -74,24 +74,24 @@ public class ApStoreGrid : MonoBehaviour
         if (nextPageThreshold > 0f && UICamera.currentTouch != null)
         {
             Vector2 totalDelta = UICamera.currentTouch.totalDelta;
-            float num = 0f;
+            float drag = 0f;
             switch (mScrollView.movement)
             {
                 case UIScrollView.Movement.Horizontal:
-                    num = totalDelta.x;
+                    drag = totalDelta.x;
                     break;
 
                 case UIScrollView.Movement.Vertical:
-                    num = totalDelta.y;
+                    drag = totalDelta.y;
                     break;
 
                 default:
-                    num = totalDelta.magnitude;
+                    drag = totalDelta.magnitude;
                     break;
             }
             // A positive drag (right or up) goes to the previous page and clamps at 0; the page
             // before it is re-enabled for the next swipe.
-            if (num > nextPageThreshold)
+            if (drag > nextPageThreshold)
             {
                 page--;
                 if (page < 0)
@@ -107,7 +107,7 @@ public class ApStoreGrid : MonoBehaviour
                 }
                 Debug.Log("last page:" + page);
             }
-            else if (num < -nextPageThreshold)
+            else if (drag < -nextPageThreshold)
             {
                 page++;
                 if (page >= (pages - 1))
@@ -152,20 +152,20 @@ public class ApStoreGrid : MonoBehaviour
         if (((target != null) && (mScrollView != null)) && (mScrollView.panel != null))
         {
             Transform cachedTransform = mScrollView.panel.cachedTransform;
-            Vector3 vector = cachedTransform.InverseTransformPoint(target.position);
-            Vector3 vector4 = cachedTransform.InverseTransformPoint(panelCenter);
-            Vector3 b = vector - vector4;
+            Vector3 targetPos = cachedTransform.InverseTransformPoint(target.position);
+            Vector3 centerPos = cachedTransform.InverseTransformPoint(panelCenter);
+            Vector3 delta = targetPos - centerPos;
             if (!mScrollView.canMoveHorizontally)
             {
-                b.x = 0f;
+                delta.x = 0f;
             }
             if (!mScrollView.canMoveVertically)
             {
-                b.y = 0f;
+                delta.y = 0f;
             }
-            b.z = 0f;
+            delta.z = 0f;
             // Moves by the offset in panel space at spring strength 10.
-            SpringPanel component = SpringPanel.Begin(mScrollView.panel.gameObject, cachedTransform.localPosition - b, 10f);
+            SpringPanel component = SpringPanel.Begin(mScrollView.panel.gameObject, cachedTransform.localPosition - delta, 10f);
             component.onFinished = onFinished;
         }
     }
@@ -254,9 +254,9 @@ public class ApStoreGrid : MonoBehaviour
         // Assumes at least one list with a non-null first entry, since the first page prefab is
         // chosen from it.
         int itemType = ApStoreDB.apStoreDataToList(false)[i][0].mApStoreItem.itemType;
-        GameObject obj2 = NGUITools.AddChild(gameObject, this.getPrefab(itemType));
-        obj2.transform.localPosition = new Vector3((float)(i * 930), 0f, 0f);
-        obj2.name = i.ToString();
+        GameObject pageObject = NGUITools.AddChild(gameObject, this.getPrefab(itemType));
+        pageObject.transform.localPosition = new Vector3((float)(i * 930), 0f, 0f);
+        pageObject.name = i.ToString();
         int idx = 0;
         bool newList = false;
         foreach (List<ApStore> list in ApStoreDB.apStoreDataToList(false))
@@ -269,7 +269,7 @@ public class ApStoreGrid : MonoBehaviour
                     // index 1.
                     if (i > 1)
                     {
-                        obj2.SetActive(false);
+                        pageObject.SetActive(false);
                     }
                     continue;
                 }
@@ -281,23 +281,23 @@ public class ApStoreGrid : MonoBehaviour
                 {
                     if (i > 1)
                     {
-                        obj2.SetActive(false);
+                        pageObject.SetActive(false);
                     }
                     i++;
                     if (i > 5)
                     {
                         break;
                     }
-                    obj2 = NGUITools.AddChild(gameObject, this.getPrefab(itemType));
-                    obj2.transform.localPosition = new Vector3((float)(i * 930), 0f, 0f);
-                    obj2.name = i.ToString();
+                    pageObject = NGUITools.AddChild(gameObject, this.getPrefab(itemType));
+                    pageObject.transform.localPosition = new Vector3((float)(i * 930), 0f, 0f);
+                    pageObject.name = i.ToString();
                     idx = 0;
                     newList = false;
                 }
                 setView(store, idx++, i);
                 if (i > 1)
                 {
-                    obj2.SetActive(false);
+                    pageObject.SetActive(false);
                 }
             }
             if (i > 5)
@@ -317,26 +317,26 @@ public class ApStoreGrid : MonoBehaviour
     /// </summary>
     public GameObject getPrefab(int itemType)
     {
-        GameObject obj2 = null;
+        GameObject prefab = null;
         switch (itemType)
         {
             case 11:
-                obj2 = carPrefab;
-                return obj2;
+                prefab = carPrefab;
+                return prefab;
 
             case 8:
-                obj2 = cardPrefab;
-                return obj2;
+                prefab = cardPrefab;
+                return prefab;
 
             case 0x14d:
-                obj2 = partPrefab;
-                return obj2;
+                prefab = partPrefab;
+                return prefab;
 
             case 13:
-                obj2 = carAndPartPrefab;
-                return obj2;
+                prefab = carAndPartPrefab;
+                return prefab;
         }
-        return obj2;
+        return prefab;
     }
 
     /// <summary>
@@ -344,26 +344,26 @@ public class ApStoreGrid : MonoBehaviour
     /// </summary>
     public int getItemMaxCount(int itemType)
     {
-        int num = 0;
+        int maxCount = 0;
         switch (itemType)
         {
             case 11:
-                num = 2;
-                return num;
+                maxCount = 2;
+                return maxCount;
 
             case 8:
-                num = 2;
-                return num;
+                maxCount = 2;
+                return maxCount;
 
             case 0x14d:
-                num = 9;
-                return num;
+                maxCount = 9;
+                return maxCount;
 
             case 13:
-                num = 4;
-                return num;
+                maxCount = 4;
+                return maxCount;
         }
-        return num;
+        return maxCount;
     }
 
     /// <summary>

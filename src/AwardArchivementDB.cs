@@ -73,10 +73,10 @@ public class AwardArchivementDB : BaseDB
 		for (int j = 0; j < awardIds.Length; j++)
 		{
 			int awardId = awardIds[j];
-			int num1 = AwardArchivementDB.GetAAMap()[awardId].ACount;
-			int num2 = 0;
-			AwardArchivementDB.GetAaDataMap().TryGetValue(awardId, out num2);
-			if (num2 >= num1)
+			int required = AwardArchivementDB.GetAAMap()[awardId].ACount;
+			int progress = 0;
+			AwardArchivementDB.GetAaDataMap().TryGetValue(awardId, out progress);
+			if (progress >= required)
 			{
 				overAwards.Add(awardId);
 			}

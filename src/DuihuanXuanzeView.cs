@@ -33,12 +33,12 @@ public class DuihuanXuanzeItem : MonoBehaviour
 
     public void Show(int designId, int num, int duihuanDesignId)
     {
-        int num1 = 0;
+        int sourceCount = 0;
         PieceId = designId;
-        Singleton<GameUser>.Instance.m_item.designs.TryGetValue(duihuanDesignId, out num1);
+        Singleton<GameUser>.Instance.m_item.designs.TryGetValue(duihuanDesignId, out sourceCount);
         // Locked when the source fragment has fewer than five copies, or when this slot is the
         // source itself, so a fragment cannot be traded for itself.
-        lockGO.SetActive(num1 < 5 || designId == duihuanDesignId);
+        lockGO.SetActive(sourceCount < 5 || designId == duihuanDesignId);
 
         Pieces pieces = PiecesDB.GetPieces(designId);
         Blueprint bludPrint = BlueprintDB.GetBlueprint(BlueprintPiecesDB.getBPByPiecesId(pieces.id).BlueprintId);
@@ -131,9 +131,9 @@ public class DuihuanXuanzeView : MonoBehaviour
                         else
                         {
                             BlueprintPieces bp = list[i];
-                            int num = 0;
-                            Singleton<GameUser>.Instance.m_item.designs.TryGetValue(bp.PiecesId, out num);
-                            listItem[i].Show(bp.PiecesId, num, orginId);
+                            int pieceCount = 0;
+                            Singleton<GameUser>.Instance.m_item.designs.TryGetValue(bp.PiecesId, out pieceCount);
+                            listItem[i].Show(bp.PiecesId, pieceCount, orginId);
                         }
                     }
                 }

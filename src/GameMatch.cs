@@ -309,7 +309,7 @@ public class GameMatch : MonoBehaviour
 	/// </summary>
 	public void SetCamera(int index)
 	{
-		GameObject obj1 = GameObject.Find("Game_UI/Main_Camera");
+		GameObject mainCameraObject = GameObject.Find("Game_UI/Main_Camera");
 		
 		curCamera.enabled = false;
 		AudioListener al = curCamera.GetComponent<AudioListener>();

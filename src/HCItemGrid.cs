@@ -138,16 +138,16 @@ using System.Collections.Generic;
 				Transform panelTrans = mScrollView.panel.transform;
 				Vector3 pos = panelTrans.InverseTransformPoint(target.position);
 				Vector3 offset = panelTrans.InverseTransformPoint(panelCenter);
-				Vector3 vector3 = pos - offset;
+				Vector3 delta = pos - offset;
 				
 				if (!mScrollView.canMoveHorizontally)
-					vector3.x = 0f;
+					delta.x = 0f;
 				if (!mScrollView.canMoveVertically)
-					vector3.y = 0f;
-				vector3.z = 0f;
+					delta.y = 0f;
+				delta.z = 0f;
 				
 				float springStrength = 8f;
-				SpringPanel sp = SpringPanel.Begin(mScrollView.panel.gameObject, (panelTrans.localPosition) - vector3, springStrength);
+				SpringPanel sp = SpringPanel.Begin(mScrollView.panel.gameObject, (panelTrans.localPosition) - delta, springStrength);
 				sp.onFinished = onFinished;
 			}
 		}

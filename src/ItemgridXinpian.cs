@@ -79,21 +79,21 @@ public class itemgridXinpian : MonoBehaviour
 		if (nextPageThreshold > 0f && UICamera.currentTouch != null)
 		{
 			Vector2 totalDelta = UICamera.currentTouch.totalDelta;
-			float num = 0f;
+			float drag = 0f;
 			switch (mScrollView.movement)
 			{
 			case UIScrollView.Movement.Horizontal:
-				num = totalDelta.x;
+				drag = totalDelta.x;
 				break;
 			case UIScrollView.Movement.Vertical:
-				num = totalDelta.y;
+				drag = totalDelta.y;
 				break;
 			default:
-				num = totalDelta.magnitude;
+				drag = totalDelta.magnitude;
 				break;
 			}
 			// A positive drag (right or up) goes back one page, clamped at 0.
-			if (num > (float)nextPageThreshold)
+			if (drag > (float)nextPageThreshold)
 			{
 				page--;
 				if (page < 0)
@@ -103,45 +103,45 @@ public class itemgridXinpian : MonoBehaviour
 				else
 				{
 					// Page count rounds up, so 25 chips give 2 + 1 = 3 pages.
-					int num2 = count / 12 + ((count % 12 == 0) ? 0 : 1);
+					int pageCount = count / 12 + ((count % 12 == 0) ? 0 : 1);
 					// Only pages within one of the current page stay active: the page two ahead is
 					// hidden and the one behind is shown.
-					int num3 = page + 2;
-					if (num3 <= num2 - 1)
+					int pageIndex = page + 2;
+					if (pageIndex <= pageCount - 1)
 					{
-						base.transform.GetChild(num3).gameObject.SetActive(value: false);
+						base.transform.GetChild(pageIndex).gameObject.SetActive(value: false);
 					}
-					num3 = page - 1;
-					if (num3 >= 0)
+					pageIndex = page - 1;
+					if (pageIndex >= 0)
 					{
-						base.transform.GetChild(num3).gameObject.SetActive(value: true);
+						base.transform.GetChild(pageIndex).gameObject.SetActive(value: true);
 					}
 				}
 				Debug.Log("last page:" + page);
 			}
-			else if (num < (float)(-nextPageThreshold))
+			else if (drag < (float)(-nextPageThreshold))
 			{
 				// A negative drag goes forward one page, clamped at the last page.
 				page++;
-				int num4 = count / 12 + ((count % 12 == 0) ? 0 : 1);
+				int pageCount = count / 12 + ((count % 12 == 0) ? 0 : 1);
 				// On reaching the last page no child is shown or hidden.
-				if (page >= num4 - 1)
+				if (page >= pageCount - 1)
 				{
-					page = num4 - 1;
+					page = pageCount - 1;
 				}
 				else
 				{
 					// Mirrors the backward case: the page two behind is hidden and the one ahead
 					// is shown.
-					int num5 = page - 2;
-					if (num5 >= 0)
+					int pageIndex = page - 2;
+					if (pageIndex >= 0)
 					{
-						base.transform.GetChild(num5).gameObject.SetActive(value: false);
+						base.transform.GetChild(pageIndex).gameObject.SetActive(value: false);
 					}
-					num5 = page + 1;
-					if (num5 <= num4 - 1)
+					pageIndex = page + 1;
+					if (pageIndex <= pageCount - 1)
 					{
-						base.transform.GetChild(num5).gameObject.SetActive(value: true);
+						base.transform.GetChild(pageIndex).gameObject.SetActive(value: true);
 					}
 				}
 				Debug.Log("next page:" + page);
@@ -166,21 +166,21 @@ public class itemgridXinpian : MonoBehaviour
 		if (target != null && mScrollView != null && mScrollView.panel != null)
 		{
 			Transform cachedTransform = mScrollView.panel.cachedTransform;
-			Vector3 a = cachedTransform.InverseTransformPoint(target.position);
-			Vector3 vector = cachedTransform.InverseTransformPoint(panelCenter);
-			Vector3 vector2 = a - vector;
+			Vector3 targetPos = cachedTransform.InverseTransformPoint(target.position);
+			Vector3 centerPos = cachedTransform.InverseTransformPoint(panelCenter);
+			Vector3 delta = targetPos - centerPos;
 			if (!mScrollView.canMoveHorizontally)
 			{
-				vector2.x = 0f;
+				delta.x = 0f;
 			}
 			if (!mScrollView.canMoveVertically)
 			{
-				vector2.y = 0f;
+				delta.y = 0f;
 			}
-			vector2.z = 0f;
+			delta.z = 0f;
 			// Subtracting the offset moves the panel opposite the target's displacement; 8 is the
 			// spring strength.
-			SpringPanel springPanel = SpringPanel.Begin(mScrollView.panel.gameObject, cachedTransform.localPosition - vector2, 8f);
+			SpringPanel springPanel = SpringPanel.Begin(mScrollView.panel.gameObject, cachedTransform.localPosition - delta, 8f);
 			springPanel.onFinished = onFinished;
 		}
 	}
@@ -191,10 +191,10 @@ public class itemgridXinpian : MonoBehaviour
 	/// </summary>
 	protected void BuildPage(int _page)
 	{
-		int num = 0;
+		int slot = 0;
 		// Slot range is [_page*12, (_page+1)*12), e.g. page 2 covers chips 24 to 35.
-		int num2 = _page * 12;
-		int num3 = (_page + 1) * 12;
+		int firstSlot = _page * 12;
+		int endSlot = (_page + 1) * 12;
 		GameObject gameObject = null;
 		Transform transform = base.transform.Find(_page.ToString() ?? "");
 		if ((bool)transform)
@@ -211,15 +211,15 @@ public class itemgridXinpian : MonoBehaviour
 		transforms.Add(gameObject.transform);
 		foreach (AccChip chip2 in chips)
 		{
-			if (num >= num2 && num < num3)
+			if (slot >= firstSlot && slot < endSlot)
 			{
-				string path = $"{_page}/{num - num2}";
-				string text = string.Concat(chip2.id, string.Empty);
+				string path = $"{_page}/{slot - firstSlot}";
+				string chipId = string.Concat(chip2.id, string.Empty);
 				Transform transform2 = base.transform.Find(path);
 				transform2.GetComponent<BoxCollider>().enabled = true;
 				UISprite component = transform2.Find("item").GetComponent<UISprite>();
 				component.atlas = FuckUtils.GetAtlasByCarpartType(12);
-				// A chip with no database entry is skipped before num is incremented, so later
+				// A chip with no database entry is skipped before slot is incremented, so later
 				// chips shift back one slot and the slot keeps its old contents.
 				if (ChipDB.GetChip(chip2.id) != null)
 				{
@@ -249,17 +249,17 @@ public class itemgridXinpian : MonoBehaviour
 					transform2.Find("new").GetComponent<UILabel>().gameObject.SetActive(value: false);
 				}
 			}
-			else if (num >= num3)
+			else if (slot >= endSlot)
 			{
 				break;
 			}
-			num++;
+			slot++;
 		}
 		// Slots after the last chip are blanked and their colliders disabled so empty cells cannot
 		// be clicked.
-		for (; num < num3; num++)
+		for (; slot < endSlot; slot++)
 		{
-			string path2 = $"{_page}/{num - num2}";
+			string path2 = $"{_page}/{slot - firstSlot}";
 			Transform transform3 = base.transform.Find(path2);
 			transform3.GetComponent<BoxCollider>().enabled = false;
 			transform3.Find("item").GetComponent<UISprite>().spriteName = string.Empty;
@@ -291,8 +291,8 @@ public class itemgridXinpian : MonoBehaviour
 	/// </summary>
 	public void showHint(bool isShow)
 	{
-		GameObject[] array = activeFalseGO;
-		foreach (GameObject go in array)
+		GameObject[] hintObjects = activeFalseGO;
+		foreach (GameObject go in hintObjects)
 		{
 			NGUITools.SetActive(go, isShow);
 		}
@@ -323,26 +323,26 @@ public class itemgridXinpian : MonoBehaviour
 	/// </summary>
 	public void Save()
 	{
-		int num = count / 12;
-		int num2 = ((count % 12 == 0) ? 0 : 1);
-		int num3 = num + num2;
+		int fullPages = count / 12;
+		int extraPage = ((count % 12 == 0) ? 0 : 1);
+		int pageCount = fullPages + extraPage;
 		// With zero chips the empty-state hint is shown and no page is built.
-		if (num3 == 0)
+		if (pageCount == 0)
 		{
 			showHint(isShow: true);
 			return;
 		}
-		if (page >= num3)
+		if (page >= pageCount)
 		{
-			page = num3 - 1;
+			page = pageCount - 1;
 			Transform transform = base.transform.GetChild(page);
 			CenterOn(transform, panelCenter);
 		}
-		for (int i = 0; i < num3; i++)
+		for (int i = 0; i < pageCount; i++)
 		{
 			BuildPage(i);
 		}
-		int j = num3;
+		int j = pageCount;
 		// Intended to drop leftover page children past the last needed page; j is never
 		// incremented, so it relies on childCount shrinking once each child is unparented.
 		while (j < base.transform.childCount)

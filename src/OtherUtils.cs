@@ -178,7 +178,7 @@ public class DailyHYDView : MonoBehaviour
             Transform child = uIGrid.transform.GetChild(0);
             NGUITools.Destroy(child.gameObject);
         }
-        int num = 0;
+        int activity = 0;
         // Copying the status into a SortedDictionary orders the rows by task type key.
         SortedDictionary<int, gnet.DailyInfo> sortedDictionary = new SortedDictionary<int, gnet.DailyInfo>(model.status);
         foreach (KeyValuePair<int, gnet.DailyInfo> item in sortedDictionary)
@@ -213,15 +213,15 @@ public class DailyHYDView : MonoBehaviour
             // and value >= limit count toward the activity total.
             if (item.Value.value == -1f || item.Value.value >= item.Value.limit)
             {
-                num += item.Value.active;
+                activity += item.Value.active;
                 uILabel3.gameObject.SetActive(true);
                 uILabel3.text = NoteDB.GetNote(10388).text;
                 uISprite.color = new Color32(133, 240, 255, byte.MaxValue);
             }
         }
-        int lv = SetProgressAndReward(num);
+        int lv = SetProgressAndReward(activity);
         SetHYDBtn(lv);
-        hydLab.text = num.ToString();
+        hydLab.text = activity.ToString();
         // The grid is re-laid out only after all rows are added.
         uIGrid.GetComponent<UIBetterGrid>().Start();
     }
@@ -230,49 +230,49 @@ public class DailyHYDView : MonoBehaviour
     {
         // Activity is capped at 100, the last threshold, so the bar never goes past full.
         value = ((value <= 100) ? value : 100);
-        int num = 0;
-        int num2 = 0;
+        int level = 0;
+        int gapProgress = 0;
         foreach (int item in dailyHYDLv)
         {
             if (value >= item)
             {
-                num++;
+                level++;
             }
             else
             {
                 break;
             }
         }
-        int num3 = (num <= dailyHYDLv.Count - 1) ? num : (dailyHYDLv.Count - 1);
-        // num3 is at least 1 here because dailyHYDLv starts at 0 and value is never below 0 after
-        // clamping, so num3 - 1 is a valid index. Example: value 40 passes 0, 10 and 30, so num =
-        // 3, num3 = 3, num2 = 40 - 30 = 10.
-        num2 = value - dailyHYDLv[num3 - 1];
+        int clampedLevel = (level <= dailyHYDLv.Count - 1) ? level : (dailyHYDLv.Count - 1);
+        // clampedLevel is at least 1 here because dailyHYDLv starts at 0 and value is never below 0
+        // after clamping, so clampedLevel - 1 is a valid index. Example: value 40 passes 0, 10 and
+        // 30, so level = 3, clampedLevel = 3, gapProgress = 40 - 30 = 10.
+        gapProgress = value - dailyHYDLv[clampedLevel - 1];
         // Each of the five gaps between thresholds fills one fifth of the bar. Continuing the
         // example, (3 - 1) * 0.2 = 0.4 for the two full gaps below 30.
-        float num4 = (float)(num3 - 1) * 0.2f;
+        float fill = (float)(clampedLevel - 1) * 0.2f;
         // This adds the fraction of the current gap: 10 / (50 - 30) * 0.2 = 0.1, giving 0.5. At
-        // value 100, num is 6 and num3 is clamped to 5, so the bar becomes 0.8 + 20 / 20 * 0.2 =
+        // value 100, level is 6 and clampedLevel is 5, so the bar becomes 0.8 + 20 / 20 * 0.2 =
         // 1.0.
-        num4 += (float)num2 / (float)(dailyHYDLv[num3] - dailyHYDLv[num3 - 1]) * 0.2f;
-        progress.value = num4;
+        fill += (float)gapProgress / (float)(dailyHYDLv[clampedLevel] - dailyHYDLv[clampedLevel - 1]) * 0.2f;
+        progress.value = fill;
         foreach (Transform reward in rewards)
         {
             reward.GetComponent<UISprite>().color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, 150);
         }
-        // The first threshold is 0, so num counts it too. num - 1 rewards are reached, and
-        // rewards[0] through rewards[num - 2] are lit. Every reward is dimmed first, so unreached
+        // The first threshold is 0, so level counts it too. level - 1 rewards are reached, and
+        // rewards[0] through rewards[level - 2] are lit. Every reward is dimmed first, so unreached
         // ones stay at alpha 150.
-        if (num - 2 >= 0)
+        if (level - 2 >= 0)
         {
-            for (int i = 0; i <= num - 2; i++)
+            for (int i = 0; i <= level - 2; i++)
             {
                 Transform transform = rewards[i];
                 transform.GetComponent<UISprite>().color = Color.white;
             }
         }
         // The returned count includes the 0 threshold. SetHYDBtn relies on that same offset.
-        return num;
+        return level;
     }
 
     private void SetHYDBtn(int lv)
@@ -330,31 +330,31 @@ public class DailyHYDView : MonoBehaviour
             dailyHYDLv.Add(100);
         }
         Dictionary<int, gnet.DailyInfo> status = Singleton<GameUser>.Instance.GetDaily().status;
-        int num = 0;
+        int activity = 0;
         foreach (KeyValuePair<int, gnet.DailyInfo> item in status)
         {
             if (item.Value.value == -1f || item.Value.value >= item.Value.limit)
             {
-                num += item.Value.active;
+                activity += item.Value.active;
             }
         }
-        num = ((num <= 100) ? num : 100);
-        int num2 = 0;
+        activity = ((activity <= 100) ? activity : 100);
+        int level = 0;
         foreach (int item2 in dailyHYDLv)
         {
-            if (num >= item2)
+            if (activity >= item2)
             {
-                num2++;
+                level++;
                 continue;
             }
             break;
         }
-        int num3 = 0;
-        if (num2 - 2 >= 0)
+        int unclaimed = 0;
+        if (level - 2 >= 0)
         {
-            for (int i = 0; i <= num2 - 2; i++)
+            for (int i = 0; i <= level - 2; i++)
             {
-                num3++;
+                unclaimed++;
             }
             foreach (KeyValuePair<int, int> award in Singleton<GameUser>.Instance.GetDaily().awards)
             {
@@ -362,10 +362,10 @@ public class DailyHYDView : MonoBehaviour
                 {
                     // Every claimed award reduces the reachable count. The result stays positive
                     // only while some reached level is still unclaimed.
-                    num3--;
+                    unclaimed--;
                 }
             }
-            if (num3 > 0)
+            if (unclaimed > 0)
             {
                 result = true;
             }

@@ -151,19 +151,19 @@ public class QianghuaItemGrid : MonoBehaviour
         if (target != null && this.mScrollView != null && this.mScrollView.panel != null)
         {
             Transform transform = this.mScrollView.panel.cachedTransform;
-            Vector3 vector = transform.InverseTransformPoint(target.position);
-            Vector3 b = transform.InverseTransformPoint(panelCenter);
-            Vector3 vector2 = vector - b;
+            Vector3 targetPos = transform.InverseTransformPoint(target.position);
+            Vector3 centerPos = transform.InverseTransformPoint(panelCenter);
+            Vector3 delta = targetPos - centerPos;
             if (!this.mScrollView.canMoveHorizontally)
             {
-                vector2.x = 0f;
+                delta.x = 0f;
             }
             if (!this.mScrollView.canMoveVertically)
             {
-                vector2.y = 0f;
+                delta.y = 0f;
             }
-            vector2.z = 0f;
-            SpringPanel.Begin(this.mScrollView.panel.gameObject, transform.localPosition - vector2, 8f).onFinished = onFinished;
+            delta.z = 0f;
+            SpringPanel.Begin(this.mScrollView.panel.gameObject, transform.localPosition - delta, 8f).onFinished = onFinished;
         }
     }
     /// <summary>

@@ -261,10 +261,10 @@ public class UILoopScroll : MonoBehaviour
             dir = -1 * xy;
         }
 
-        int num1 = int.Parse(m_itemList[time1].gameObject.name);
-        int num2 = int.Parse(m_itemList[time2].gameObject.name);
+        int movedIndex = int.Parse(m_itemList[time1].gameObject.name);
+        int edgeIndex = int.Parse(m_itemList[time2].gameObject.name);
 
-        if (num2 <= m_startIndex || num2 >= m_MaxCount - 1)
+        if (edgeIndex <= m_startIndex || edgeIndex >= m_MaxCount - 1)
         {
             m_scrollView.restrictWithinPanel = true;
             return;
@@ -280,7 +280,7 @@ public class UILoopScroll : MonoBehaviour
         m_itemList.RemoveAt(time1);
         m_itemList.Insert(time2, widget);
 
-        int index = num1 > num2 ? num2 - 1 : num2 + 1;
+        int index = movedIndex > edgeIndex ? edgeIndex - 1 : edgeIndex + 1;
         widget.name = index.ToString();
 
         OnItemChangeMsg(widget.gameObject);

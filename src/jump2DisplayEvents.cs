@@ -55,16 +55,16 @@ public class jump2DisplayEvents : MonoBehaviour
 			capture = false;
 			// The spin comes from the last drag delta, not the total: 40x the final step, clamped
 			// to ±720 degrees.
-			float num = (0f - markDiff) * 40f;
-			if (num > 720f)
+			float spin = (0f - markDiff) * 40f;
+			if (spin > 720f)
 			{
-				num = 720f;
+				spin = 720f;
 			}
-			else if (num < -720f)
+			else if (spin < -720f)
 			{
-				num = -720f;
+				spin = -720f;
 			}
-			targetRot = xRot - num;
+			targetRot = xRot - spin;
 			slerp = true;
 		}
 	}
@@ -75,14 +75,14 @@ public class jump2DisplayEvents : MonoBehaviour
 		{
 			// Horizontal drag turns yaw at 0.4 degrees per pixel, vertical drag turns pitch at
 			// 0.3.
-			float num = UICamera.currentTouch.delta.x * 0.4f;
-			float num2 = UICamera.currentTouch.delta.y * 0.3f;
+			float yawStep = UICamera.currentTouch.delta.x * 0.4f;
+			float pitchStep = UICamera.currentTouch.delta.y * 0.3f;
 			if (Singleton<GameUser>.Instance.DisplayVehicle.m_holder != null)
 			{
-				markDiff = num;
-				xRot = Utils.Clamp(xRot + num, -360f, 360f);
+				markDiff = yawStep;
+				xRot = Utils.Clamp(xRot + yawStep, -360f, 360f);
 				// Pitch stays in 300..345, so the camera always looks down on the car.
-				yRot = Utils.Clamp(yRot + num2, 300f, 345f);
+				yRot = Utils.Clamp(yRot + pitchStep, 300f, 345f);
 				GameStart.vCamera.transform.position = Singleton<GameUser>.Instance.DisplayVehicle.m_holder.transform.position + Quaternion.Euler(new Vector3(yRot, xRot, 0f)) * Vector3.forward * distance;
 				GameStart.vCamera.transform.LookAt(Singleton<GameUser>.Instance.DisplayVehicle.m_holder.transform.position);
 				// The offset after LookAt shifts the car off the screen centre.
@@ -102,8 +102,8 @@ public class jump2DisplayEvents : MonoBehaviour
 			// Lerp only approaches targetRot, so the exact equality test below may never stop the
 			// spin; a press does.
 			xRot = Mathf.Lerp(xRot, targetRot, Time.deltaTime / 5f);
-			float num = Utils.Clamp(xRot, -360f, 360f);
-			GameStart.vCamera.transform.position = Singleton<GameUser>.Instance.DisplayVehicle.m_holder.transform.position + Quaternion.Euler(new Vector3(yRot, num, 0f)) * Vector3.forward * distance;
+			float yaw = Utils.Clamp(xRot, -360f, 360f);
+			GameStart.vCamera.transform.position = Singleton<GameUser>.Instance.DisplayVehicle.m_holder.transform.position + Quaternion.Euler(new Vector3(yRot, yaw, 0f)) * Vector3.forward * distance;
 			GameStart.vCamera.transform.LookAt(Singleton<GameUser>.Instance.DisplayVehicle.m_holder.transform);
 			GameStart.vCamera.transform.Translate(new Vector3(0.3f, -0.12f, 0f));
 			if (xRot == targetRot)
