@@ -17,7 +17,7 @@ public class SkillTouch : MonoBehaviour
         {
             GameMatch.game_ui.transform.Find("NewBee/EP12-1").gameObject.SetActive(false);
             gameMatch.PauseState(false);
-            // Resumes at five times normal speed, not 1.
+            // Resumes at the race's time scale, 5, as the pause menu's continue does.
             Time.timeScale = 5f;
         }
 
