@@ -38,7 +38,6 @@ public class PiecesView : MonoBehaviour {
     {
         if (bp != null)
         {
-            mBPPDataList = new List<BlueprintPieces>();
             // TryGetValue writes null into mBPPDataList when the blueprint has no pieces, so a
             // miss gets an empty list after it.
             BlueprintPiecesDB.GetBlueprintPieces(false).TryGetValue(bp.id,out mBPPDataList);
