@@ -25,8 +25,8 @@ public class AwardArchivementiGrid : MonoBehaviour {
         foreach(int itemId in AAIds)
         {
             GameObject item = NGUITools.AddChild(this.gameObject, AAItemPrefab);
-            // Both maps must hold every id from IdOrderBy; a missing key throws
-            // KeyNotFoundException and stops the remaining rows.
+            // The achievement map holds every id from IdOrderBy; an id without progress counts as
+            // 0, as IdOrderBy counts it.
             Dictionary<int, AwardArchivement> AAMAP = AwardArchivementDB.GetAAMap(false);
             Dictionary<int,int> currentA = AwardArchivementDB.GetAaDataMap(null);
             // Rows are named by display position (0, 1, 2…), not by achievement id.
@@ -36,7 +36,7 @@ public class AwardArchivementiGrid : MonoBehaviour {
             FuckUtils.FetchControl<UILabel>(item, "chenghao/info").text = AAMAP[itemId].ALevel + "";
             FuckUtils.FetchControl<UILabel>(item, "chenghao/p/tishi").text = AAMAP[itemId].text;
             // Progress reads as current over target, e.g. 3 of 10 gives "3/10".
-            FuckUtils.FetchControl<UILabel>(item, "chenghao/p/num").text = currentA[itemId] + "/" + AAMAP[itemId].ACount;
+            FuckUtils.FetchControl<UILabel>(item, "chenghao/p/num").text = (currentA.ContainsKey(itemId) ? currentA[itemId] : 0) + "/" + AAMAP[itemId].ACount;
             showAward(item.transform, AAMAP[itemId]);
             count++;
 

@@ -177,7 +177,8 @@ public class RewardsTests : IDisposable
 		Assert.True(TestGame.Pump(() => AwardArchivementDB.GetAaDataMap().ContainsKey(1) && AwardArchivementDB.GetAaDataMap()[1] == 1), "no achievement progress");
 
 		Add<menuInit>(GameStart.menuPanel.gameObject, "").OnClickArchive();
-		// Unfinished first, by id: 2, 3, then the finished 1.
+		// Unfinished first, by id: 2, 3, then the finished 1. The two with no progress are not in
+		// the server's report, and count as 0.
 		Assert.Equal(3, grid.transform.childCount);
 		Assert.Equal("0/10", Row(grid, "0", "chenghao/p/num"));
 		Assert.Equal("1/1", Row(grid, "2", "chenghao/p/num"));

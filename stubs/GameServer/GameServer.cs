@@ -495,13 +495,10 @@ namespace GameServerStandIn
 				}
 				else if (p is RequestUserAchievementInfo)
 				{
+					// Only the achievements the account has progress on; the game counts the rest as 0.
 					ReturnUserAchievementInfo r = new ReturnUserAchievementInfo { result = Success };
-					foreach (JObject a in server.config["AwardArchivement"])
-					{
-						int done;
-						account.Achievements.TryGetValue((string)a["id"], out done);
-						r.availablestatistics[(string)a["id"]] = done;
-					}
+					foreach (KeyValuePair<string, int> a in account.Achievements)
+						r.availablestatistics[a.Key] = a.Value;
 					Send(r);
 				}
 				else if (p is RequestSystemMessage)
