@@ -133,9 +133,9 @@ public class ScoreCheck : BaseGame
 			    roadInfo.info[prevRoad].isCurve && !roadInfo.info[directFixed.curRoad].isCurve && 
 			    roadInfo.GetTrackIndex(prevRoad) < roadInfo.GetTrackIndex(directFixed.curRoad))
 			{
+				inCurve = false;
 				if (!perfectRoads.Contains (prevRoad))
 				{
-					inCurve = false;
 					if (inSpeed > 15 && raceCar.instantSpeed / inSpeed >= 0.8f)
 					{
 						perfectRoads.Add(prevRoad);
