@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -34,11 +35,10 @@ public class SystemPropertyDB : BaseDB
     }
 
     /// <summary>
-    /// The two arrays are passed as two format arguments, so {0} and {1} receive the arrays
-    /// themselves, not their elements.
+    /// The two arrays' elements fill the placeholders in turn: param1's first, then param2's.
     /// </summary>
     public static string getValue(int id, object[] param1, object[] param2)
     {
-        return string.Format(GetDataById<SystemProperty>(id, data).value, param1, param2);
+        return string.Format(GetDataById<SystemProperty>(id, data).value, param1.Concat(param2).ToArray());
     }
 }
