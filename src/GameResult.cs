@@ -361,6 +361,8 @@ public class GameResult : MonoBehaviour
 
         }
 
+        // The win-streak panel is shown again only by a team match's streak below.
+        transform.Find("lianshengsan").gameObject.SetActive(false);
         if (Singleton<GameUser>.Instance.teamResourcesMatchType != 0)
         {
             TeamResouces.text = Singleton<GameUser>.Instance.lastGetResouces + string.Empty;

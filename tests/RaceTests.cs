@@ -639,6 +639,7 @@ public class RaceHost : IDisposable
 		r.record_three = label("records/3");
 		r.record_four = label("records/4");
 		TestGame.Child(go, "team").AddComponent<UIWidget>();
+		TestGame.Child(go, "lianshengsan").AddComponent<UIPanel>();
 		r.TeamResouces = label("team/resources");
 		r.TeamTP = label("team/tp");
 		TestGame.Child(go, "ok").AddComponent<GameResult_Ok>().gameMatch = m;
