@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Puts a car that left the track back onto a road piece further along, after a short delay.
@@ -84,13 +85,15 @@ public class ResetCar : BaseGame
                         + "_" + nextTrackIndex;//同一道上不同路段的名字规则
             Transform tempTf = null;
             Mesh mesh = null;
-            foreach (string name in RoadInfo.meshLengths.Keys)
+            List<string> names = new List<string>(RoadInfo.meshLengths.Keys);
+            for (int i = 0; i < names.Count; i++)
             {
+                string name = names[i];
                 if (name.IndexOf(nextName) != -1)
                 {
                     tempTf = roadInfo.road.Find(name);
-                    // A piece with a DeviceTarget is skipped by moving one piece on. The loop
-                    // keeps scanning the remaining names with the new name.
+                    // A piece with a DeviceTarget is skipped by moving one piece on. The scan
+                    // starts again from the first name with the new name.
                     if (tempTf.GetComponent<DeviceTarget>() != null)
                     {
                         prevTrackIndex++;
@@ -107,6 +110,7 @@ public class ResetCar : BaseGame
 
                         nextName = "r" + nextRoadIndex
                                     + "_" + nextTrackIndex;
+                        i = -1;
                     }
                     else
                     {
