@@ -119,6 +119,29 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void CleanCurvesScoreAndAResetPassesADevice()
+	{
+		using (RaceHost race = new RaceHost("j14curves"))
+		{
+			race.ShowMaps().transform.Find("sv/grid/1/map").SendMessage("OnClick");
+			race.WaitForTheStart();
+			DirectFixed wheels = race.HoldOnTheRoad();
+			ResultModel record = race.Match.rm;
+			// A curve kept at its entry speed scores once; on the next lap it is entered fast and
+			// left slower, then curve 3 is kept at its own entry speed and scores.
+			foreach (var (piece, speed) in new[] { (1, 5), (2, 5), (1, 20), (2, 5), (3, 5), (4, 5) })
+				race.Enter(wheels, piece, speed);
+			Assert.Equal(2, record.wmgw);
+
+			// A car put back from piece 0 lands two pieces on; piece 2 holds a device, so on piece 3.
+			ResetCar reset = wheels.GetComponent<ResetCar>();
+			reset.Reset(GameObject.Find("3DRoot/Race/Road/r1_0").transform, 1);
+			Assert.True(TestGame.Pump(() => reset.reseted), "the car was not put back");
+			Assert.InRange(wheels.transform.position.z, 30f, 40f);
+		}
+	}
+
+	[Fact]
 	public void PauseContinueAndQuit()
 	{
 		using (RaceHost race = new RaceHost("j15pause"))
@@ -490,6 +513,16 @@ public class RaceHost : IDisposable
 		}
 	}
 
+	/// <summary>The held car comes onto lane 1's piece at the given speed (m/s).</summary>
+	public void Enter(DirectFixed wheels, int piece, int speed)
+	{
+		wheels.rigidbody.velocity = wheels.transform.forward * speed;
+		TestGame.Frames(1);
+		wheels.curRoad = GameObject.Find("3DRoot/Race/Road/r1_" + piece).transform;
+		wheels.rigidbody.velocity = wheels.transform.forward * speed;
+		TestGame.Frames(1);
+	}
+
 	/// <summary>The car crosses the start line once more than the track has laps.</summary>
 	public void CrossTheLastLine(DirectFixed wheels)
 	{
@@ -673,19 +706,26 @@ public class RaceHost : IDisposable
 	}
 
 	/// <summary>
-	/// The track level: lane 1 is one straight piece, 10 long, its start (red edge) at the origin
-	/// and its end (blue edge) ahead along z.
+	/// The track level: lane 1 is five pieces, each 10 long, end to end along z from the origin,
+	/// each one's start (red edge) at the end (blue edge) of the one before. Pieces 1 and 3 are
+	/// curves, piece 2 is a device's target. The level holds them out of their numbers' order.
 	/// </summary>
 	static void BuildTrack()
 	{
 		GameObject root = new GameObject("3DRoot");
-		GameObject piece = TestGame.Child(root, "Race/Road/r1_0");
-		Mesh mesh = new Mesh();
-		mesh.vertices = new[] { new Vector3(-1, 0, 10), new Vector3(1, 0, 10), new Vector3(-1, 0, 0), new Vector3(1, 0, 0) };
-		mesh.triangles = new[] { 0, 2, 1, 1, 2, 3 };
-		mesh.colors = new[] { Color.blue, Color.blue, Color.red, Color.red };
-		piece.AddComponent<MeshFilter>().mesh = mesh;
-		piece.AddComponent<RoadProperty>().type = RoadType.Liner;
+		foreach (int i in new[] { 0, 3, 1, 2, 4 })
+		{
+			GameObject piece = TestGame.Child(root, "Race/Road/r1_" + i);
+			piece.transform.position = new Vector3(0, 0, 10 * i);
+			Mesh mesh = new Mesh();
+			mesh.vertices = new[] { new Vector3(-1, 0, 10), new Vector3(1, 0, 10), new Vector3(-1, 0, 0), new Vector3(1, 0, 0) };
+			mesh.triangles = new[] { 0, 2, 1, 1, 2, 3 };
+			mesh.colors = new[] { Color.blue, Color.blue, Color.red, Color.red };
+			piece.AddComponent<MeshFilter>().mesh = mesh;
+			piece.AddComponent<RoadProperty>().type = i % 2 == 1 ? RoadType.Curve : RoadType.Liner;
+			if (i == 2)
+				piece.AddComponent<DeviceTarget>();
+		}
 	}
 
 	/// <summary>
